@@ -2,12 +2,9 @@
 
 using System;
 using System.Linq;
-using coshUTL;
 using DG.Utils;
 using DG.Utils.UI.Logon.Feature.ProfileManagement.Ports;
 using DG.Utils.UI.Logon.Feature.ProfileManagement.Adapters;
-using shCOMM;
-using shDGCLI;
 using System.Windows.Forms;
 #endregion
 

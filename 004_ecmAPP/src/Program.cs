@@ -52,6 +52,28 @@ namespace ecmAPP
     //---------------------------------------------------------------------------
 
     /// <summary>
+    /// Command-line start: --profile=NAME --user=ID --password=PW, the profile being one of the
+    /// logon profiles kept on this machine.
+    /// </summary>
+    [STAThread]
+    public static void Main(string[] args)
+    {
+      Application.EnableVisualStyles();
+      Application.SetCompatibleTextRenderingDefault(false);
+
+      clsLogonProfile profile;
+      if (new CommandLineProfileParser().TryParse(args, out profile))
+      {
+        Main2(profile, SystemIcons.Application);
+      }
+      else
+      {
+        MessageBox.Show("Start " + Application.ProductName + " with a logon profile of this machine, a user and a password:" + Environment.NewLine +
+                        "ecmAPP.exe --profile=NAME --user=ID --password=PW", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+      }
+    }
+
+    /// <summary>
     /// Starting point for the application!
     /// </summary>
     /// <param name="oProfile">

@@ -4,7 +4,6 @@ using System.Text;
 using DG;
 using DG.Environment;
 using DG.DB;
-using DG.Utils.DataExchange;
 
 namespace ecmAPP
 {
@@ -306,8 +305,8 @@ namespace ecmAPP
       ecmContext.PeriodType newPeriod = (ecmContext.PeriodType)frequencyID;
       ecmContext.WeekStartMode oldMode = (ecmContext.WeekStartMode)_weekStartModeID;
       ecmContext.WeekStartMode newMode = (ecmContext.WeekStartMode)weekStartModeID;
-      DayOfWeek oldStart = (DayOfWeek)_firstDayOfWeek;
-      DayOfWeek newStart = (DayOfWeek)firstDayOfWeek;
+      DayOfWeek oldStart = (DayOfWeek)(_firstDayOfWeek - 1);
+      DayOfWeek newStart = (DayOfWeek)(firstDayOfWeek - 1);
 
       SQL.Append("UPDATE CTConfig SET ");
 

@@ -1,5 +1,4 @@
 using DG.DB;
-using DG.Data;
 using DG.Utils;
 using DG.Utils.UI;
 using System;

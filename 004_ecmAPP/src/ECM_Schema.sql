@@ -1,0 +1,192 @@
+-- ECM schema: the commission module's tables (CT*) in the company database, with their seed rows.
+-- frmSchemaLoad fills the tokens before it runs the script: @Type<n>Rate is the default rate of
+-- commission type n, @Rate<n> the default sales person rate of commission category n.
+
+-- Configuration ---------------------------------------------------------------------------------
+CREATE TABLE CTPeriodTypes (
+    PeriodTypeID    int          NOT NULL PRIMARY KEY,
+    Name            varchar(30)  NOT NULL
+);
+GO
+INSERT INTO CTPeriodTypes (PeriodTypeID, Name) VALUES (1, 'Weekly');
+INSERT INTO CTPeriodTypes (PeriodTypeID, Name) VALUES (2, 'Two weekly');
+INSERT INTO CTPeriodTypes (PeriodTypeID, Name) VALUES (3, 'Monthly');
+GO
+CREATE TABLE CTWeekStartModes (
+    WeekStartModeID int          NOT NULL PRIMARY KEY,
+    Name            varchar(30)  NOT NULL,
+    LongName        varchar(100) NOT NULL
+);
+GO
+INSERT INTO CTWeekStartModes (WeekStartModeID, Name, LongName) VALUES (1, 'First full week', 'Period 1 is the first week that starts in the year');
+INSERT INTO CTWeekStartModes (WeekStartModeID, Name, LongName) VALUES (2, 'First partial week', 'Period 1 is the week that holds January 1');
+INSERT INTO CTWeekStartModes (WeekStartModeID, Name, LongName) VALUES (3, 'First day of year', 'Period 1 starts on January 1');
+GO
+CREATE TABLE CTConfig (
+    Version                 varchar(10)  NOT NULL,
+    ApplyInvoiceDiscounts   bit          NOT NULL,
+    UseAnnualContractValue  bit          NOT NULL,
+    FrequencyID             int          NOT NULL,
+    WeekStartModeID         int          NOT NULL,
+    RollingPeriods          bit          NOT NULL,
+    FirstDayOfWeek          int          NOT NULL,
+    PayPeriodBias           int          NOT NULL,
+    UpdaterID               varchar(20)  NOT NULL,
+    LastUpdate              datetime     NOT NULL
+);
+GO
+INSERT INTO CTConfig (Version, ApplyInvoiceDiscounts, UseAnnualContractValue, FrequencyID, WeekStartModeID, RollingPeriods, FirstDayOfWeek, PayPeriodBias, UpdaterID, LastUpdate)
+VALUES ('4.5', 0, 0, 3, 1, 0, 1, 0, 'admin', CURRENT_TIMESTAMP);
+GO
+
+-- Commission categories and types ---------------------------------------------------------------
+CREATE TABLE CTCommissionCategories (
+    CategoryID      int          NOT NULL PRIMARY KEY,
+    Name            varchar(32)  NOT NULL,
+    ShortName       varchar(4)   NOT NULL,
+    DefaultRate     decimal(9,6) NOT NULL
+);
+GO
+INSERT INTO CTCommissionCategories (CategoryID, Name, ShortName, DefaultRate) VALUES (1, 'Hardware', 'HW', @Rate1);
+INSERT INTO CTCommissionCategories (CategoryID, Name, ShortName, DefaultRate) VALUES (2, 'Supplies', 'SUP', @Rate2);
+INSERT INTO CTCommissionCategories (CategoryID, Name, ShortName, DefaultRate) VALUES (3, 'Service', 'SVC', @Rate3);
+INSERT INTO CTCommissionCategories (CategoryID, Name, ShortName, DefaultRate) VALUES (4, 'Contracts', 'CTR', @Rate4);
+INSERT INTO CTCommissionCategories (CategoryID, Name, ShortName, DefaultRate) VALUES (5, 'Software', 'SFTW', @Rate5);
+INSERT INTO CTCommissionCategories (CategoryID, Name, ShortName, DefaultRate) VALUES (6, 'Consulting', 'CONS', @Rate6);
+INSERT INTO CTCommissionCategories (CategoryID, Name, ShortName, DefaultRate) VALUES (7, 'Other', 'OTH', @Rate7);
+INSERT INTO CTCommissionCategories (CategoryID, Name, ShortName, DefaultRate) VALUES (8, 'Other 2', 'OTH2', @Rate8);
+INSERT INTO CTCommissionCategories (CategoryID, Name, ShortName, DefaultRate) VALUES (9, 'Other 3', 'OTH3', @Rate9);
+INSERT INTO CTCommissionCategories (CategoryID, Name, ShortName, DefaultRate) VALUES (10, 'Other 4', 'OTH4', @Rate10);
+GO
+CREATE TABLE CTInvoiceTypes (
+    InvoiceTypeID   int          NOT NULL PRIMARY KEY,
+    Name            varchar(30)  NOT NULL
+);
+GO
+INSERT INTO CTInvoiceTypes (InvoiceTypeID, Name) VALUES (1, 'Sales');
+INSERT INTO CTInvoiceTypes (InvoiceTypeID, Name) VALUES (2, 'Service');
+INSERT INTO CTInvoiceTypes (InvoiceTypeID, Name) VALUES (3, 'Contract');
+INSERT INTO CTInvoiceTypes (InvoiceTypeID, Name) VALUES (4, 'Other');
+GO
+CREATE TABLE CTCommissionTypes (
+    CommissionTypeID int          NOT NULL PRIMARY KEY,
+    Name             varchar(40)  NOT NULL,
+    InvoiceTypeID    int          NOT NULL,
+    DefaultRate      decimal(9,6) NOT NULL
+);
+GO
+INSERT INTO CTCommissionTypes (CommissionTypeID, Name, InvoiceTypeID, DefaultRate) VALUES (1, 'Sales invoice', 1, @Type1Rate);
+INSERT INTO CTCommissionTypes (CommissionTypeID, Name, InvoiceTypeID, DefaultRate) VALUES (2, 'Standard credit memo', 1, 1.0);
+INSERT INTO CTCommissionTypes (CommissionTypeID, Name, InvoiceTypeID, DefaultRate) VALUES (3, 'Service invoice', 2, @Type3Rate);
+INSERT INTO CTCommissionTypes (CommissionTypeID, Name, InvoiceTypeID, DefaultRate) VALUES (4, 'Contract invoice', 3, @Type4Rate);
+INSERT INTO CTCommissionTypes (CommissionTypeID, Name, InvoiceTypeID, DefaultRate) VALUES (5, 'Voided invoice', 4, @Type5Rate);
+INSERT INTO CTCommissionTypes (CommissionTypeID, Name, InvoiceTypeID, DefaultRate) VALUES (6, 'SO shipment', 1, @Type6Rate);
+INSERT INTO CTCommissionTypes (CommissionTypeID, Name, InvoiceTypeID, DefaultRate) VALUES (20, 'Ad hoc', 4, @Type20Rate);
+GO
+
+-- Eligibility ----------------------------------------------------------------------------------
+CREATE TABLE CTEligibilityModes (
+    EligibilityModeID int         NOT NULL PRIMARY KEY,
+    Name              varchar(30) NOT NULL
+);
+GO
+INSERT INTO CTEligibilityModes (EligibilityModeID, Name) VALUES (1, 'None');
+INSERT INTO CTEligibilityModes (EligibilityModeID, Name) VALUES (2, 'Issued');
+INSERT INTO CTEligibilityModes (EligibilityModeID, Name) VALUES (3, 'Paid');
+INSERT INTO CTEligibilityModes (EligibilityModeID, Name) VALUES (4, 'Timely');
+GO
+CREATE TABLE CTSalesGroups (
+    GroupID         int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name            varchar(50)  NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+INSERT INTO CTSalesGroups (Name, UpdaterID, LastUpdate) VALUES ('Default', 'admin', CURRENT_TIMESTAMP);
+GO
+CREATE TABLE CTSalesGroupMembers (
+    MemberID        int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    GroupID         int          NOT NULL,
+    SalesRepID      int          NOT NULL,
+    EffectiveFrom   int          NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+CREATE TABLE CTInvoiceEligibilities (
+    InvoiceEligibilityID int         IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    InvoiceTypeID        int         NOT NULL,
+    GroupID              int         NOT NULL,
+    EffectiveFrom        int         NOT NULL,
+    EligibilityModeID    int         NOT NULL,
+    TimelyDays           int         NOT NULL,
+    UpdaterID            varchar(20) NOT NULL,
+    LastUpdate           datetime    NOT NULL
+);
+GO
+INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (1, 1, 0, 2, 0, 'admin', CURRENT_TIMESTAMP);
+INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (2, 1, 0, 2, 0, 'admin', CURRENT_TIMESTAMP);
+INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (3, 1, 0, 2, 0, 'admin', CURRENT_TIMESTAMP);
+INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (4, 1, 0, 2, 0, 'admin', CURRENT_TIMESTAMP);
+GO
+
+-- Commission periods, base data and payables ---------------------------------------------------
+CREATE TABLE CTCommissionPeriods (
+    CommissionPeriod int         NOT NULL PRIMARY KEY,
+    StateID          int         NOT NULL,
+    UpdaterID        varchar(20) NOT NULL,
+    LastUpdate       datetime    NOT NULL
+);
+GO
+CREATE TABLE CTCommissionStates (
+    StateID         int          NOT NULL PRIMARY KEY,
+    Name            varchar(30)  NOT NULL
+);
+GO
+INSERT INTO CTCommissionStates (StateID, Name) VALUES (1, 'Unknown');
+INSERT INTO CTCommissionStates (StateID, Name) VALUES (2, 'Pending');
+INSERT INTO CTCommissionStates (StateID, Name) VALUES (3, 'Eligible');
+INSERT INTO CTCommissionStates (StateID, Name) VALUES (4, 'OnHold');
+INSERT INTO CTCommissionStates (StateID, Name) VALUES (5, 'Expired');
+INSERT INTO CTCommissionStates (StateID, Name) VALUES (6, 'Paid');
+INSERT INTO CTCommissionStates (StateID, Name) VALUES (7, 'Concluded');
+GO
+CREATE TABLE CTBaseData (
+    BaseDataID       int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ActualPeriod     int           NOT NULL,
+    InvoiceID        int           NOT NULL,
+    DetailOrdinal    int           NOT NULL,
+    ApplyToID        int           NULL,
+    TransactionType  varchar(30)   NOT NULL,
+    CommissionTypeID int           NOT NULL,
+    SalesRepID       int           NOT NULL,
+    ItemID           int           NULL,
+    Qualifier        varchar(30)   NOT NULL,
+    Quantity         decimal(19,4) NOT NULL,
+    Revenue          decimal(19,4) NOT NULL,
+    Cost             decimal(19,4) NOT NULL,
+    StateID          int           NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+CREATE TABLE CTCommissionPayables (
+    PayableID        int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    BaseDataID       int           NULL,
+    ActualPeriod     int           NOT NULL,
+    InvoiceID        int           NULL,
+    DetailOrdinal    int           NOT NULL,
+    SalesRepID       int           NOT NULL,
+    CommissionTypeID int           NOT NULL,
+    PayableTypeID    int           NOT NULL,
+    CategoryID       int           NOT NULL,
+    Description      varchar(100)  NOT NULL,
+    Commissionable   decimal(19,4) NOT NULL,
+    Rate             decimal(9,6)  NOT NULL,
+    Amount           decimal(19,4) NOT NULL,
+    UserEntered      bit           NOT NULL,
+    StateID          int           NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO

@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using DG.DB;
+
+namespace ecmAPP
+{
+    public partial class ecmContext
+    {
+        /// <summary>
+        /// The period references kept by the configuration tables (table, column), which move
+        /// with a change of the period frequency.
+        /// </summary>
+        private static readonly string[][] PeriodReferences =
+        {
+            new[] { "CTSalesGroupMembers", "EffectiveFrom" },
+            new[] { "CTInvoiceEligibilities", "EffectiveFrom" }
+        };
+
+        /// <summary>
+        /// Places commission periods (year * 100 + n, n from 1) on the calendar. Monthly periods
+        /// are the months. Week periods (7 or 14 days) start on the year's first period day set by
+        /// the week start mode and the first day of the week; without rolling periods the last
+        /// period of a year runs up to the next year's first period, with rolling periods the
+        /// periods run on across years in steps of their length from the first period of 2000.
+        /// </summary>
+        private struct PeriodCalendar
+        {
+            public PeriodType Type;
+            public WeekStartMode Mode;
+            public DayOfWeek FirstDay;
+            public bool Rolling;
+
+            public static PeriodCalendar Current
+            {
+                get
+                {
+                    ecmConfiguration config = ecmConfiguration.Instance;
+                    return new PeriodCalendar { Type = config.CommissionPeriodType, Mode = config.CommissionWeekMode, FirstDay = config.StartingWeekDay, Rolling = config.UsesRollingPeriods };
+                }
+            }
+
+            private bool InWeeks
+            {
+                get { return Type == PeriodType.Weekly || Type == PeriodType.TwoWeekly; }
+            }
+
+            private int Length
+            {
+                get { return Type == PeriodType.TwoWeekly ? 14 : 7; }
+            }
+
+            private DateTime YearStart(int year)
+            {
+                DateTime firstOfYear = new DateTime(year, 1, 1);
+                int offset = ((int)FirstDay - (int)firstOfYear.DayOfWeek + 7) % 7;
+                switch (Mode)
+                {
+                    case WeekStartMode.FirstFullWeek:
+                        return firstOfYear.AddDays(offset);
+                    case WeekStartMode.FirstPartialWeek:
+                        return offset == 0 ? firstOfYear : firstOfYear.AddDays(offset - 7);
+                    default:
+                        return firstOfYear;
+                }
+            }
+
+            private DateTime FirstStart(int year)
+            {
+                DateTime start = YearStart(year);
+                if (Rolling)
+                {
+                    DateTime anchor = YearStart(2000);
+                    start = anchor.AddDays(Math.Floor((start - anchor).TotalDays / Length) * Length);
+                }
+                return start;
+            }
+
+            public int Count(int year)
+            {
+                if (!InWeeks)
+                    return 12;
+                return Math.Max(1, (int)((FirstStart(year + 1) - FirstStart(year)).TotalDays / Length));
+            }
+
+            public void Dates(int period, out DateTime start, out DateTime end)
+            {
+                int year = period / 100;
+                int n = period % 100;
+                if (year < 1900 || n < 1 || n > Count(year))
+                    throw new ArgumentOutOfRangeException("period", period, "Not a commission period!");
+                if (!InWeeks)
+                {
+                    start = new DateTime(year, n, 1);
+                    end = start.AddMonths(1).AddDays(-1.0);
+                    return;
+                }
+                start = FirstStart(year).AddDays((n - 1) * Length);
+                end = (n == Count(year)) ? FirstStart(year + 1).AddDays(-1.0) : start.AddDays(Length - 1);
+            }
+
+            public int PeriodFor(DateTime date)
+            {
+                date = date.Date;
+                if (!InWeeks)
+                    return date.Year * 100 + date.Month;
+                int year = date.Year + 1;
+                while (FirstStart(year) > date)
+                    year--;
+                return year * 100 + Math.Min(Count(year), (int)((date - FirstStart(year)).TotalDays / Length) + 1);
+            }
+        }
+
+        /// <summary>The commission period that holds the date.</summary>
+        public static int CommissionPeriodForDate(DateTime date)
+        {
+            return PeriodCalendar.Current.PeriodFor(date);
+        }
+
+        /// <summary>First and last day of a commission period.</summary>
+        public static void DatesForCommissionPeriod(int commissionPeriod, out DateTime start, out DateTime end)
+        {
+            PeriodCalendar.Current.Dates(commissionPeriod, out start, out end);
+        }
+
+        /// <summary>First and last day of a commission period, both moved on by the pay period bias in days.</summary>
+        public static void DatesForCommissionPeriod(int commissionPeriod, int payPeriodBias, out DateTime start, out DateTime end)
+        {
+            DatesForCommissionPeriod(commissionPeriod, out start, out end);
+            start = start.AddDays(payPeriodBias);
+            end = end.AddDays(payPeriodBias);
+        }
+
+        public static int NextCommissionPeriod(int commissionPeriod)
+        {
+            int year = commissionPeriod / 100;
+            return (commissionPeriod % 100 < PeriodCalendar.Current.Count(year)) ? commissionPeriod + 1 : (year + 1) * 100 + 1;
+        }
+
+        public static int PreviousCommissionPeriod(int commissionPeriod)
+        {
+            int year = commissionPeriod / 100;
+            return (commissionPeriod % 100 > 1) ? commissionPeriod - 1 : (year - 1) * 100 + PeriodCalendar.Current.Count(year - 1);
+        }
+
+        /// <summary>
+        /// Moves every stored period reference to the period of the new frequency that holds the
+        /// old period's first day. Runs inside the caller's transaction.
+        /// </summary>
+        public static void AdjustPeriodTypeReferences(PeriodType oldPeriod, PeriodType newPeriod, WeekStartMode oldMode, WeekStartMode newMode, DayOfWeek oldStart, DayOfWeek newStart)
+        {
+            bool rolling = ecmConfiguration.Instance.UsesRollingPeriods;
+            PeriodCalendar from = new PeriodCalendar { Type = oldPeriod, Mode = oldMode, FirstDay = oldStart, Rolling = rolling };
+            PeriodCalendar to = new PeriodCalendar { Type = newPeriod, Mode = newMode, FirstDay = newStart, Rolling = rolling };
+            SQLString sql = new SQLString();
+            Results rs;
+
+            foreach (string[] reference in PeriodReferences)
+            {
+                List<int> periods = new List<int>();
+                sql.Reset();
+                sql.Append("SELECT DISTINCT " + reference[1] + " AS Period FROM " + reference[0] + " WHERE " + reference[1] + " > 0");
+                if (Connection.ExecuteSQLStringWithRs(sql, out rs))
+                {
+                    for (; rs.HasMoreRecords(); rs.MoveNext())
+                        periods.Add(rs.FieldValueInt("Period"));
+                }
+                Connection.CloseResults(rs);
+
+                // Moved through negative values, so a new period never meets an old one not yet moved.
+                foreach (int period in periods)
+                {
+                    DateTime start, end;
+                    from.Dates(period, out start, out end);
+                    sql.Reset();
+                    sql.Append("UPDATE " + reference[0] + " SET " + reference[1] + " = [@NewPeriod] WHERE " + reference[1] + " = [@OldPeriod]");
+                    sql.addInt("@NewPeriod", -to.PeriodFor(start));
+                    sql.addInt("@OldPeriod", period);
+                    ExecuteNonQuery("Adjust period references", sql);
+                }
+                sql.Reset();
+                sql.Append("UPDATE " + reference[0] + " SET " + reference[1] + " = -" + reference[1] + " WHERE " + reference[1] + " < 0");
+                ExecuteNonQuery("Adjust period references", sql);
+            }
+        }
+    }
+}

@@ -1,0 +1,73 @@
+namespace ecmAPP
+{
+    public partial class ecmContext
+    {
+        public enum SchemaStatus
+        {
+            OK,
+            NotInstalled,
+            OutOfDate
+        }
+
+        /// <summary>State of a payable or base data row (CTCommissionStates).</summary>
+        public enum CommissionStatus
+        {
+            Unknown = 1,
+            Pending = 2,
+            Eligible = 3,
+            OnHold = 4,
+            Expired = 5,
+            Paid = 6,
+            Concluded = 7
+        }
+
+        /// <summary>When an invoice's commission becomes payable (CTEligibilityModes).</summary>
+        public enum EligibilityMode
+        {
+            None = 1,
+            Issued = 2,
+            Paid = 3,
+            Timely = 4
+        }
+
+        /// <summary>Invoice types that eligibility rules are kept for (CTInvoiceTypes).</summary>
+        public enum InvoiceType
+        {
+            Sales = 1,
+            Service = 2,
+            Contract = 3,
+            Other = 4
+        }
+
+        /// <summary>
+        /// Commission types (CTCommissionTypes): the source types below FirstNonSource come from the
+        /// host's transactions; FirstNonSource and above are entered or awarded.
+        /// </summary>
+        public enum CommissionType
+        {
+            SalesInvoice = 1,
+            StandardCreditMemo = 2,
+            ServiceInvoice = 3,
+            ContractInvoice = 4,
+            VoidedInvoice = 5,
+            SOShipment = 6,
+            FirstNonSource = 20
+        }
+
+        /// <summary>Commission period frequencies (CTPeriodTypes); a larger ID is a lower frequency.</summary>
+        public enum PeriodType
+        {
+            Weekly = 1,
+            TwoWeekly = 2,
+            Monthly = 3
+        }
+
+        /// <summary>How the first week period of a year is placed (CTWeekStartModes).</summary>
+        public enum WeekStartMode
+        {
+            FirstFullWeek = 1,
+            FirstPartialWeek = 2,
+            FirstDayOfYear = 3
+        }
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace ecmTests
+{
+    /// <summary>Drives the program's forms as a user would, and answers their message boxes.</summary>
+    public static class Ui
+    {
+        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        /// <summary>Creates a form through its (possibly private) constructor.</summary>
+        public static T New<T>(params object[] args)
+        {
+            return (T)Activator.CreateInstance(typeof(T), Any, null, args, null);
+        }
+
+        public static T Get<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, Any).GetValue(target);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            Type type = target as Type ?? target.GetType();
+            try
+            {
+                return type.GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length)
+                           .Invoke(target is Type ? null : target, args);
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        public static void Click(object form, string button)
+        {
+            Get<Button>(form, button).PerformClick();
+        }
+
+        /// <summary>Runs the action, answers each message box or other dialog it shows, and returns their texts.</summary>
+        public static List<string> Answering(DialogResult answer, Action action)
+        {
+            List<string> texts = new List<string>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    FieldInfo text = f.GetType().GetField("msgbox_text", Any);
+                    texts.Add(text != null ? (string)text.GetValue(f) : string.Join(" ", f.Controls.OfType<Label>().Select(l => l.Text)));
+                    f.DialogResult = answer;
+                    f.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return texts;
+        }
+
+        public static List<string> Messages(Action action)
+        {
+            return Answering(DialogResult.OK, action);
+        }
+    }
+}
