@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 using DG.DB;
 
 namespace ecmAPP
@@ -140,6 +141,31 @@ namespace ecmAPP
         {
             int year = commissionPeriod / 100;
             return (commissionPeriod % 100 > 1) ? commissionPeriod - 1 : (year - 1) * 100 + PeriodCalendar.Current.Count(year - 1);
+        }
+
+        /// <summary>Fills the combo with the periods of the year (ID = n, in order from 1) and their dates.</summary>
+        public static void PopulatePeriodDropDown(ComboBox combo, int year)
+        {
+            PeriodCalendar calendar = PeriodCalendar.Current;
+            combo.Items.Clear();
+            for (int n = 1; n <= calendar.Count(year); n++)
+            {
+                DateTime start, end;
+                calendar.Dates(year * 100 + n, out start, out end);
+                combo.Items.Add(new ecmReference(n, n.ToString() + ": " + start.ToShortDateString() + " - " + end.ToShortDateString()));
+            }
+        }
+
+        /// <summary>The state of a commission period: Open until it is processed.</summary>
+        public static CommissionPeriodState CommissionPeriodStatus(int commissionPeriod)
+        {
+            Results rs;
+            SQLString sql = new SQLString();
+            sql.Append("SELECT StateID FROM CTCommissionPeriods WHERE CommissionPeriod = [@Period]");
+            sql.addInt("@Period", commissionPeriod);
+            CommissionPeriodState state = Connection.ExecuteSQLStringWithRs(sql, out rs) ? (CommissionPeriodState)rs.FieldValueInt("StateID") : CommissionPeriodState.Open;
+            Connection.CloseResults(rs);
+            return state;
         }
 
         /// <summary>

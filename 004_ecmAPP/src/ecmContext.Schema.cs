@@ -117,9 +117,20 @@ namespace ecmAPP
         /// <summary>The first processed commission period, 0 when none is.</summary>
         public static int FirstCommissionPeriodProcessed()
         {
+            return ProcessedPeriod("MIN");
+        }
+
+        /// <summary>The last processed commission period, 0 when none is.</summary>
+        public static int LastCommissionPeriodProcessed()
+        {
+            return ProcessedPeriod("MAX");
+        }
+
+        private static int ProcessedPeriod(string aggregate)
+        {
             Results rs;
             SQLString sql = new SQLString();
-            sql.Append("SELECT MIN(CommissionPeriod) AS Period FROM CTCommissionPeriods");
+            sql.Append("SELECT " + aggregate + "(CommissionPeriod) AS Period FROM CTCommissionPeriods");
             Connection.ExecuteSQLStringWithRs(sql, out rs);
             int period = rs.NZFieldValueInt("Period");
             Connection.CloseResults(rs);

@@ -69,5 +69,28 @@ namespace ecmAPP
             FirstPartialWeek = 2,
             FirstDayOfYear = 3
         }
+
+        /// <summary>Commission categories (CTCommissionCategories), as frmSchemaLoad labels them.</summary>
+        public enum CommissionCategory
+        {
+            HW = 1,
+            SUP = 2,
+            SVC = 3,
+            CTR = 4,
+            SFTW = 5,
+            CONS = 6,
+            OTH = 7,
+            OTH2 = 8,
+            OTH3 = 9,
+            OTH4 = 10
+        }
+
+        /// <summary>State of a commission period (CTCommissionPeriods.StateID); Open when not processed.</summary>
+        public enum CommissionPeriodState
+        {
+            Open = 0,
+            Processed = 1,
+            Finalized = 2
+        }
     }
 }
