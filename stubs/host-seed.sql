@@ -267,3 +267,15 @@ INSERT INTO SOShipmentDetails (ShipmentDetailID, ShipmentID, DetailOrdinal, Item
     (1, 1, 1, 2, 2, 1250.00, 900.00, 2500.00),
     (2, 1, 2, 5, 1,  600.00, 250.00,  600.00),
     (3, 2, 1, 1, 1, 4800.00, 3600.00, 4800.00);
+
+-- ---- Lookup definitions (DG.DB.Utils.ControlBL.CoLookupCtrlType) ----------------------------
+-- A lookup box finds the row of TableName whose CodeField equals what the user types and
+-- reports its IDField.
+CREATE TABLE CtlLookUpCtrlTypes (
+    LookupCtrlType varchar(50)  NOT NULL PRIMARY KEY,
+    TableName      varchar(128) NOT NULL,
+    CodeField      varchar(128) NOT NULL,
+    IDField        varchar(128) NOT NULL
+);
+INSERT INTO CtlLookUpCtrlTypes (LookupCtrlType, TableName, CodeField, IDField) VALUES
+    ('AR_INVOICE_NUMBER', 'ARInvoices', 'InvoiceNumber', 'InvoiceID');
