@@ -267,3 +267,136 @@ INSERT INTO SOShipmentDetails (ShipmentDetailID, ShipmentID, DetailOrdinal, Item
     (1, 1, 1, 2, 2, 1250.00, 900.00, 2500.00),
     (2, 1, 2, 5, 1,  600.00, 250.00,  600.00),
     (3, 2, 1, 1, 1, 4800.00, 3600.00, 4800.00);
+
+-- ---- List dialogs ----------------------------------------------------------------------------
+-- A list dialog type (ListDialogTypes) lists the rows of SelectSQL: the ID column (IDColumn)
+-- first, then the display columns in the order of ListDialogColumns (FieldName = the select's
+-- column name, Width in pixels, Format a .NET format string, NULL for as is). SelectSQL has no
+-- WHERE or ORDER BY: a dialog group's detail adds its AdditionalWhere ("WHERE ...").
+-- A dialog group (ListDialogGroups) offers several list dialogs (ListDialogGroupDetails); a
+-- detail with a SecuredObjectID is shown only to users with rights to that object (CoUserRights).
+CREATE TABLE ListDialogTypes (
+    DialogType        varchar(50) NOT NULL PRIMARY KEY,
+    DialogTitle       varchar(100) NOT NULL,
+    SelectSQL         varchar(4000) NOT NULL,
+    IDColumn          varchar(64) NOT NULL,
+    IsProcType        bit NOT NULL DEFAULT 0,
+    InterfaceObjectID int NULL
+);
+INSERT INTO ListDialogTypes (DialogType, DialogTitle, SelectSQL, IDColumn) VALUES
+    ('AR_INVOICES', 'Invoices', 'SELECT i.InvoiceID, i.InvoiceNumber, c.CustomerName, i.Date, i.Amount, i.Due FROM ARInvoices i INNER JOIN ARCustomers c ON c.CustomerID = i.CustomerID', 'InvoiceID'),
+    ('AR_RECEIPTS', 'Receipts', 'SELECT r.ReceiptID, r.ReceiptNumber, c.CustomerName, r.Date, r.Amount FROM ARReceipts r INNER JOIN ARCustomers c ON c.CustomerID = r.CustomerID', 'ReceiptID');
+
+CREATE TABLE ListDialogColumns (
+    DialogType  varchar(50) NOT NULL,
+    ColumnOrder int NOT NULL,
+    FieldName   varchar(64) NOT NULL,
+    Title       varchar(100) NOT NULL,
+    Width       int NOT NULL,
+    Format      varchar(20) NULL,
+    PRIMARY KEY (DialogType, ColumnOrder)
+);
+INSERT INTO ListDialogColumns (DialogType, ColumnOrder, FieldName, Title, Width, Format) VALUES
+    ('AR_INVOICES', 1, 'InvoiceNumber', 'Invoice',  90, NULL),
+    ('AR_INVOICES', 2, 'CustomerName',  'Customer', 200, NULL),
+    ('AR_INVOICES', 3, 'Date',          'Date',     80, 'd'),
+    ('AR_INVOICES', 4, 'Amount',        'Amount',   90, 'N2'),
+    ('AR_INVOICES', 5, 'Due',           'Due',      90, 'N2'),
+    ('AR_RECEIPTS', 1, 'ReceiptNumber', 'Receipt',  90, NULL),
+    ('AR_RECEIPTS', 2, 'CustomerName',  'Customer', 200, NULL),
+    ('AR_RECEIPTS', 3, 'Date',          'Date',     80, 'd'),
+    ('AR_RECEIPTS', 4, 'Amount',        'Amount',   90, 'N2');
+
+CREATE TABLE ListDialogGroups (
+    GroupID             int NOT NULL PRIMARY KEY,
+    GroupName           varchar(50) NOT NULL,
+    AdditionalWhereDesc varchar(100) NOT NULL DEFAULT ''
+);
+INSERT INTO ListDialogGroups (GroupID, GroupName) VALUES (1, 'AR');
+
+CREATE TABLE ListDialogGroupDetails (
+    GroupDetailID              int NOT NULL PRIMARY KEY,
+    GroupID                    int NOT NULL,
+    DialogType                 varchar(50) NOT NULL,
+    Description                varchar(100) NOT NULL DEFAULT '',
+    AdditionalWhere            varchar(1000) NOT NULL DEFAULT '',
+    AdditionalWhere2           varchar(1000) NOT NULL DEFAULT '',
+    DefaultFilter              varchar(1000) NOT NULL DEFAULT '',
+    ReferenceColPosition       int NULL,
+    TransactionTypeColPosition int NULL,
+    SecuredObjectID            varchar(50) NOT NULL DEFAULT ''
+);
+INSERT INTO ListDialogGroupDetails (GroupDetailID, GroupID, DialogType, Description, AdditionalWhere, SecuredObjectID) VALUES
+    (1, 1, 'AR_INVOICES', '',              '',                 ''),
+    (2, 1, 'AR_INVOICES', 'Open invoices', 'WHERE i.Due <> 0', ''),
+    (3, 1, 'AR_RECEIPTS', '',              '',                 'ARReceipts');
+
+-- ---- Rights ----------------------------------------------------------------------------------
+-- A user's right level on a secured object: 1 view, 2 save with approval, 3 save without
+-- approval. No row: no rights.
+CREATE TABLE CoUserRights (
+    UserID          varchar(20) NOT NULL,
+    SecuredObjectID varchar(50) NOT NULL,
+    RightLevel      int NOT NULL,
+    PRIMARY KEY (UserID, SecuredObjectID)
+);
+INSERT INTO CoUserRights (UserID, SecuredObjectID, RightLevel) VALUES
+    ('ADMIN',  'ARReceipts',    3),
+    ('ADMIN',  'CoExportLists', 3),
+    ('JSMITH', 'ARReceipts',    1);
+
+-- ---- Lookup filters --------------------------------------------------------------------------
+-- The filters a lookup control type offers (CtlLookUpCtrlTypeFilters; FilterString is the SQL
+-- condition, Complex when it holds replace matches). A form's lookup (FormID, LookupName) takes
+-- a filter on in CtlLookUpCtrlTypeFormFilters; its replace matches are filled from another
+-- lookup of the form (CtlLookUpCtrlTypeFormFilterDpds).
+CREATE TABLE CtlLookUpCtrlTypeFilters (
+    TypeFilterID   int NOT NULL PRIMARY KEY,
+    LookupCtrlType varchar(50) NOT NULL,
+    FilterName     varchar(50) NOT NULL,
+    DisplayName    varchar(100) NOT NULL,
+    FilterString   varchar(1000) NOT NULL,
+    Complex        bit NOT NULL,
+    CodeDependent  bit NOT NULL,
+    StaticFilter   bit NULL
+);
+INSERT INTO CtlLookUpCtrlTypeFilters (TypeFilterID, LookupCtrlType, FilterName, DisplayName, FilterString, Complex, CodeDependent, StaticFilter) VALUES
+    (1, 'AR_INVOICE_NUMBER', 'OPEN',     'Open invoices',              'Due <> 0',                 0, 0, 1),
+    (2, 'AR_INVOICE_NUMBER', 'SALESREP', 'Invoices of the sales rep',  'AgentID = [@SalesRepID]',  1, 0, NULL),
+    (3, 'AR_RECEIPT_NUMBER', 'OPEN',     'Receipts on account',        'AppliedID IS NULL',        0, 0, NULL);
+
+CREATE TABLE CtlLookUpCtrlTypeFormFilters (
+    TypeFormFilterID int NOT NULL PRIMARY KEY,
+    TypeFilterID     int NOT NULL,
+    FormID           int NOT NULL,
+    LookupName       varchar(50) NOT NULL
+);
+INSERT INTO CtlLookUpCtrlTypeFormFilters (TypeFormFilterID, TypeFilterID, FormID, LookupName) VALUES
+    (1, 2, 1, 'lkupInvoice');
+
+CREATE TABLE CtlLookUpCtrlTypeFormFilterDpds (
+    TypeFormFilterID         int NOT NULL,
+    ReplaceMatch             varchar(50) NOT NULL,
+    DependentLookup          varchar(50) NOT NULL,
+    DependentFormID          int NOT NULL,
+    DependentLookupFieldName varchar(50) NOT NULL,
+    Required                 bit NOT NULL
+);
+INSERT INTO CtlLookUpCtrlTypeFormFilterDpds (TypeFormFilterID, ReplaceMatch, DependentLookup, DependentFormID, DependentLookupFieldName, Required) VALUES
+    (1, '[@SalesRepID]', 'lkupSalesRep', 1, 'AgentID', 1);
+
+-- The filters of a lookup control type, with the form filter ID (0 when the form's lookup has
+-- not taken the filter on).
+CREATE PROCEDURE CtlGetLookUpCtrlTypeFormFilters(IN pLookupCtrlType varchar(50), IN pFormID int, IN pLookupName varchar(50))
+    SELECT f.TypeFilterID, IFNULL(ff.TypeFormFilterID, 0) AS TypeFormFilterID, f.FilterName, f.DisplayName,
+           f.FilterString, f.Complex, f.CodeDependent, f.StaticFilter
+    FROM CtlLookUpCtrlTypeFilters f
+    LEFT OUTER JOIN CtlLookUpCtrlTypeFormFilters ff ON ff.TypeFilterID = f.TypeFilterID AND ff.FormID = pFormID AND ff.LookupName = pLookupName
+    WHERE f.LookupCtrlType = pLookupCtrlType
+    ORDER BY f.TypeFilterID;
+
+-- The replace matches of a form filter and the lookups that fill them.
+CREATE PROCEDURE CtlGetLookUpCtrlTypeFormFilterDpds(IN pTypeFormFilterID int)
+    SELECT ReplaceMatch, DependentLookup, DependentFormID, DependentLookupFieldName, Required
+    FROM CtlLookUpCtrlTypeFormFilterDpds
+    WHERE TypeFormFilterID = pTypeFormFilterID;

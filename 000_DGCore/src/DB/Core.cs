@@ -4,7 +4,7 @@ using Microsoft.Win32;
 namespace DG.DB.Utils
 {
     /// <summary>Registry settings and revision data shared by the suite's applications.</summary>
-    public class Core
+    public partial class Core
     {
         /// <summary>Revision of the client/server update protocol this build speaks.</summary>
         public const int SyncUpdateRevision = 7;
