@@ -125,9 +125,7 @@ namespace DG.EA.UI
         /// <returns><see cref="Basic.IDNull"/> on fail or addInItemID on success</returns>
         public static int RunAddIn( CoAddIn addIn, int lFormID, int lItemID, CoStrings oParams, ref string strMessage )
         {
-            // Never assigned below, so the DLL branch reads and writes the add-in cache and
-            // resolves the ProgID with an empty string.
-            var strMethodPointer = "";
+            var strMethodPointer = addIn.AddInFileName;
             var strParams = "";
             var strAddInPath = "";
             var addInItemID = Basic.IDNull;
@@ -138,7 +136,7 @@ namespace DG.EA.UI
                 //start a vb app
                 if( addIn.AddInFileType == CoAddIn.enmTypeID.ExecAddIn )
                 {
-                    strAddInPath = DG.Environment.Common.ExecutingAppPath + "\\" + addIn.AddInFileName + " ";
+                    strAddInPath = DG.Environment.Common.ExecutingAppPath + "\\" + addIn.AddInFileName;
 
                     // Any value other than "legacy" (case-insensitive), including an unset
                     // variable, selects the named-parameter launch for eAddIns.exe.
@@ -200,7 +198,7 @@ namespace DG.EA.UI
                     if( objAddIn == null )
                     {
                         //get object from GUID or ProgID
-                        objAddIn = System.Activator.CreateInstance( System.Type.GetTypeFromProgID( strMethodPointer ) );
+                        objAddIn = System.Activator.CreateInstance( DG.Utils.COM.Activation.GetTypeFromProgID( strMethodPointer ) );
 
                         strParams = DG.Environment.Common.SqlServerName + "\t";
                         strParams += DG.Environment.Common.DGServer + "\t";
