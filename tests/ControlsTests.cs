@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DG.Controls;
 using DG.DB;
 using DG.DB.Utils.ControlBL;
+using DG.EA.UI;
 using Xunit;
 
 namespace ecmTests
@@ -105,6 +106,54 @@ namespace ecmTests
                 lookup.SetIDFireLookupID(0);
                 Assert.Equal("", lookup.GetFieldValueString("InvoiceNumber"));
                 Assert.Equal(new[] { 5, 2, 0 }, raised);
+            }
+        }
+
+        private static void Payable(int salesRepID, int period, string description, decimal amount)
+        {
+            TestDb.Exec("INSERT INTO CTCommissionPayables (ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
+                      + "VALUES (" + period + ", 5, 1, " + salesRepID + ", 1, 20, 1, '" + description + "', 1000, 0.05, " + amount + ", 0, 3, 'ADMIN', CURRENT_TIMESTAMP)");
+        }
+
+        [Fact]
+        public void FilteredListShowsThePayablesOfOneSalesRep()
+        {
+            TestDb.Reset();
+            Payable(1, 202612, "December", 1234.5m);
+            Payable(2, 202611, "Other rep", 10m);
+            Payable(1, 202611, "November", 20m);
+
+            CustomFilteredVList list = new CustomFilteredVList();
+            int selections = 0, menus = 0;
+            list.lvSelectedIndexChanged += (s, e) => selections++;
+            list.lvRtButtonClick += (s, e) => menus++;
+            using (Form form = new Form())
+            {
+                form.Controls.Add(list);
+                form.Show();
+                list.Init("CT_PAYABLES", false);
+                list.AdditionalWhere = "WHERE cp.SalesRepID=1";
+                list.Go();
+                list.List.Sort(1);
+
+                Assert.Equal(new[] { "202611 INV-1005 Sales invoice HW November 1,000.00 0.0500 20.00 Eligible",
+                                     "202612 INV-1005 Sales invoice HW December 1,000.00 0.0500 1,234.50 Eligible" },
+                             list.List.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
+                Assert.Equal(0, list.List.GetSelectedID());
+
+                list.List.Items[1].Selected = true;
+                Assert.Equal(1, list.List.GetSelectedID());
+                Assert.Single(list.List.SelectedRows);
+                Assert.True(selections > 0);
+
+                MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0);
+                Ui.Call(list.List, "OnMouseUp", right);
+                list.ReadOnly = true;
+                Ui.Call(list.List, "OnMouseUp", right);
+                Assert.Equal(1, menus);
+
+                list.List.SelectedRows.Clear();
+                Assert.Empty(list.List.SelectedRows);
             }
         }
     }

@@ -190,3 +190,16 @@ CREATE TABLE CTCommissionPayables (
     LastUpdate       datetime      NOT NULL
 );
 GO
+
+-- List of a sales rep's payables (host list dialog CT_PAYABLES; the list adds "WHERE cp.SalesRepID=n") --
+INSERT INTO ListDialogTypes (DialogType, DialogTitle, SelectSQL, IDColumn) VALUES ('CT_PAYABLES', 'Commission payables', 'SELECT cp.PayableID, cp.ActualPeriod, i.InvoiceNumber, ct.Name AS CommissionType, cc.ShortName AS Category, cp.Description, cp.Commissionable, cp.Rate, cp.Amount, s.Name AS Status FROM CTCommissionPayables cp INNER JOIN CTCommissionStates s ON s.StateID = cp.StateID LEFT OUTER JOIN CTCommissionTypes ct ON ct.CommissionTypeID = cp.CommissionTypeID LEFT OUTER JOIN CTCommissionCategories cc ON cc.CategoryID = cp.CategoryID LEFT OUTER JOIN ARInvoices i ON i.InvoiceID = cp.InvoiceID', 'PayableID');
+INSERT INTO ListDialogColumns (DialogType, ColumnOrder, FieldName, Title, Width, Format) VALUES ('CT_PAYABLES', 1, 'ActualPeriod', 'Period', 60, NULL);
+INSERT INTO ListDialogColumns (DialogType, ColumnOrder, FieldName, Title, Width, Format) VALUES ('CT_PAYABLES', 2, 'InvoiceNumber', 'Invoice', 80, NULL);
+INSERT INTO ListDialogColumns (DialogType, ColumnOrder, FieldName, Title, Width, Format) VALUES ('CT_PAYABLES', 3, 'CommissionType', 'Type', 120, NULL);
+INSERT INTO ListDialogColumns (DialogType, ColumnOrder, FieldName, Title, Width, Format) VALUES ('CT_PAYABLES', 4, 'Category', 'Category', 60, NULL);
+INSERT INTO ListDialogColumns (DialogType, ColumnOrder, FieldName, Title, Width, Format) VALUES ('CT_PAYABLES', 5, 'Description', 'Description', 240, NULL);
+INSERT INTO ListDialogColumns (DialogType, ColumnOrder, FieldName, Title, Width, Format) VALUES ('CT_PAYABLES', 6, 'Commissionable', 'Commissionable', 100, 'N2');
+INSERT INTO ListDialogColumns (DialogType, ColumnOrder, FieldName, Title, Width, Format) VALUES ('CT_PAYABLES', 7, 'Rate', 'Rate', 60, 'N4');
+INSERT INTO ListDialogColumns (DialogType, ColumnOrder, FieldName, Title, Width, Format) VALUES ('CT_PAYABLES', 8, 'Amount', 'Amount', 90, 'N2');
+INSERT INTO ListDialogColumns (DialogType, ColumnOrder, FieldName, Title, Width, Format) VALUES ('CT_PAYABLES', 9, 'Status', 'Status', 70, NULL);
+GO
