@@ -81,8 +81,10 @@ namespace privilix.mivonex.IFormatters.Gembox
             const string tableNs = "urn:oasis:names:tc:opendocument:xmlns:table:1.0";
             const string text = "urn:oasis:names:tc:opendocument:xmlns:text:1.0";
             const string manifest = "urn:oasis:names:tc:opendocument:xmlns:manifest:1.0";
+            const string style = "urn:oasis:names:tc:opendocument:xmlns:style:1.0";
+            const string number = "urn:oasis:names:tc:opendocument:xmlns:datastyle:1.0";
             const string mime = "application/vnd.oasis.opendocument.spreadsheet";
-            XmlWriterSettings settings = new XmlWriterSettings { Encoding = new UTF8Encoding(false) };
+            XmlWriterSettings settings = new XmlWriterSettings { Encoding = new UTF8Encoding(false), CloseOutput = true };
 
             using (ZipArchive zip = new ZipArchive(File.Create(path), ZipArchiveMode.Create))
             {
@@ -106,7 +108,31 @@ namespace privilix.mivonex.IFormatters.Gembox
                     x.WriteStartElement("office", "document-content", office);
                     x.WriteAttributeString("xmlns", "table", null, tableNs);
                     x.WriteAttributeString("xmlns", "text", null, text);
+                    x.WriteAttributeString("xmlns", "style", null, style);
+                    x.WriteAttributeString("xmlns", "number", null, number);
                     x.WriteAttributeString("office", "version", office, "1.2");
+                    // Dates show as yyyy-MM-dd (cell style "date").
+                    x.WriteStartElement("office", "automatic-styles", office);
+                    x.WriteStartElement("number", "date-style", number);
+                    x.WriteAttributeString("style", "name", style, "yyyy-MM-dd");
+                    foreach (string part in new[] { "year", "-", "month", "-", "day" })
+                    {
+                        if (part == "-")
+                        {
+                            x.WriteElementString("number", "text", number, part);
+                            continue;
+                        }
+                        x.WriteStartElement("number", part, number);
+                        x.WriteAttributeString("number", "style", number, "long");
+                        x.WriteEndElement();
+                    }
+                    x.WriteEndElement();
+                    x.WriteStartElement("style", "style", style);
+                    x.WriteAttributeString("style", "name", style, "date");
+                    x.WriteAttributeString("style", "family", style, "table-cell");
+                    x.WriteAttributeString("style", "data-style-name", style, "yyyy-MM-dd");
+                    x.WriteEndElement();
+                    x.WriteEndElement();
                     x.WriteStartElement("office", "body", office);
                     x.WriteStartElement("office", "spreadsheet", office);
                     x.WriteStartElement("table", "table", tableNs);
@@ -123,6 +149,7 @@ namespace privilix.mivonex.IFormatters.Gembox
                             x.WriteStartElement("table", "table-cell", tableNs);
                             if (value is DateTime)
                             {
+                                x.WriteAttributeString("table", "style-name", tableNs, "date");
                                 x.WriteAttributeString("office", "value-type", office, "date");
                                 x.WriteAttributeString("office", "date-value", office, ((DateTime)value).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture));
                             }
