@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -73,27 +74,30 @@ namespace ecmTests
             Assert.Empty(otherForm["SALESREP"].DependentReplaceValues);
         }
 
-        /// <summary>Runs the action, saving as the path in each save dialog it shows; returns the messages shown.</summary>
-        private static List<string> SaveAs(string path, Action action)
+        /// <summary>Runs the action, saving as the next path each time a save dialog is seen; returns the messages shown.</summary>
+        private static List<string> SaveAs(Action action, params string[] paths)
         {
+            Queue<string> next = new Queue<string>(paths);
             List<string> messages = new List<string>();
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList();
+                Form box = open.FirstOrDefault(f => f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) != null);
+                if (box != null)
+                {
+                    messages.Add(Ui.Get<string>(box, "msgbox_text"));
+                    box.Close();
+                    return;
+                }
+                foreach (Form f in open)
                 {
                     List<Control> all = new List<Control>();
                     for (Stack<Control> todo = new Stack<Control>(new[] { f }); todo.Count > 0;)
                         foreach (Control c in todo.Pop().Controls) { all.Add(c); todo.Push(c); }
-                    ComboBox name = all.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                    if (name == null)
-                    {
-                        messages.Add(Ui.Get<string>(f, "msgbox_text"));
-                        f.Close();
-                        continue;
-                    }
-                    name.Text = path;
-                    all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+                    all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = next.Count > 1 ? next.Dequeue() : next.Peek();
+                    Button save = all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Save");
+                    f.BeginInvoke((Action)save.PerformClick); // after this tick: a timer does not tick inside its own handler
                 }
             };
             timer.Start();
@@ -108,7 +112,7 @@ namespace ecmTests
             return messages;
         }
 
-        private static void Export(string user, string flag, string file)
+        private static List<string> Export(string user, string flag, params string[] files)
         {
             Common.AppUserName = user;
             CoListDialog invoices = CoListModalDialogTypes.GetFromCacheOrLoad("AR_INVOICES");
@@ -117,7 +121,7 @@ namespace ecmTests
             System.Environment.SetEnvironmentVariable(flag, "true");
             try
             {
-                Assert.Empty(SaveAs(file, () => CoListModalDialogTypes.Excel.ExportSQLCommandToExcel("LibraryTests", invoices.SelectSQL + " WHERE i.Due <> 0 ORDER BY i.InvoiceID", invoices.SelectSQL, "AR_INVOICES", "", "WHERE i.Due <> 0", "Open invoices", columns, "OPEN")));
+                return SaveAs(() => CoListModalDialogTypes.Excel.ExportSQLCommandToExcel("LibraryTests", invoices.SelectSQL + " WHERE i.Due <> 0 ORDER BY i.InvoiceID", invoices.SelectSQL, "AR_INVOICES", "", "WHERE i.Due <> 0", "Open invoices", columns, "OPEN"), files);
             }
             finally
             {
@@ -137,7 +141,7 @@ namespace ecmTests
         {
             TestDb.Reset(false);
             string file = Path.Combine(Folder(), "open.csv");
-            Export("ADMIN", "Mivonex:feature:export-csv", file);
+            Assert.Empty(Export("ADMIN", "Mivonex:feature:export-csv", file));
             string[] lines = File.ReadAllLines(file);
             Assert.Equal("ID,Invoice,Customer,Date,Amount,Due", lines[0]);
             Assert.Equal("4,INV-1004,Acme Dental,2026-12-03,820.0000,320.0000", lines[1]);
@@ -158,8 +162,10 @@ namespace ecmTests
         {
             TestDb.Reset(false);
             string folder = Folder();
-            foreach (string ext in new[] { "xlsx", "csv", "ods", "html" })
-                Export("ADMIN", "Mivonex:feature:export-multiple-formats", Path.Combine(folder, "open." + ext));
+            Assert.Equal(new[] { "The file name extension .txt is not a supported extension. The following extensions are supported: xlsx, csv, ods, html" },
+                         Export("ADMIN", "Mivonex:feature:export-multiple-formats", Path.Combine(folder, "open.txt"), Path.Combine(folder, "open.xlsx")));
+            foreach (string ext in new[] { "csv", "ods", "html" })
+                Assert.Empty(Export("ADMIN", "Mivonex:feature:export-multiple-formats", Path.Combine(folder, "open." + ext)));
 
             using (XLWorkbook book = new XLWorkbook(Path.Combine(folder, "open.xlsx")))
             {
