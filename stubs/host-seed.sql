@@ -267,3 +267,31 @@ INSERT INTO SOShipmentDetails (ShipmentDetailID, ShipmentID, DetailOrdinal, Item
     (1, 1, 1, 2, 2, 1250.00, 900.00, 2500.00),
     (2, 1, 2, 5, 1,  600.00, 250.00,  600.00),
     (3, 2, 1, 1, 1, 4800.00, 3600.00, 4800.00);
+
+-- ---- Service contracts (contract dates, ages and reassignments) ------------------------------
+-- A contract number (major) is kept through renewals; each renewal is a new minor.
+CREATE TABLE SCContractTypes (
+    ContractTypeID int NOT NULL PRIMARY KEY,
+    ContractType   varchar(20) NOT NULL,
+    Description    varchar(100) NOT NULL
+);
+INSERT INTO SCContractTypes (ContractTypeID, ContractType, Description) VALUES
+    (1, 'MAINT', 'Maintenance'),
+    (2, 'CPC',   'Cost per copy'),
+    (3, 'LEASE', 'Lease');
+
+CREATE TABLE SCContracts (
+    ContractID     int NOT NULL PRIMARY KEY,
+    ContractMajor  varchar(20) NOT NULL,
+    ContractMinor  int NOT NULL,
+    CustomerID     int NOT NULL,
+    ContractTypeID int NOT NULL,
+    AgentID        int NOT NULL,
+    StartDate      datetime NOT NULL,
+    ExpirationDate datetime NOT NULL
+);
+INSERT INTO SCContracts (ContractID, ContractMajor, ContractMinor, CustomerID, ContractTypeID, AgentID, StartDate, ExpirationDate) VALUES
+    (1, 'CT-2001', 1, 1, 1, 1, '2024-03-01', '2025-02-28'),
+    (2, 'CT-2001', 2, 1, 1, 1, '2025-03-01', '2027-02-28'), -- renewal
+    (3, 'CT-2002', 1, 2, 2, 2, '2026-06-01', '2027-05-31'),
+    (4, 'CT-2003', 1, 3, 3, 3, '2026-11-01', '2029-10-31');

@@ -14,7 +14,14 @@ namespace ecmAPP
         private static readonly string[][] PeriodReferences =
         {
             new[] { "CTSalesGroupMembers", "EffectiveFrom" },
-            new[] { "CTInvoiceEligibilities", "EffectiveFrom" }
+            new[] { "CTInvoiceEligibilities", "EffectiveFrom" },
+            new[] { "CTSalesSplits", "EffectiveFrom" },
+            new[] { "CTSalesTeamTargets", "EffectiveFrom" },
+            new[] { "CTCommissionRules", "EffectiveFrom" },
+            new[] { "CTCommissionRules", "EffectiveTo" },
+            new[] { "CTContractAgeTables", "EffectiveFrom" },
+            new[] { "CTRecurringAdHocs", "FirstPeriod" },
+            new[] { "CTRecurringAdHocs", "LastPeriod" }
         };
 
         /// <summary>
