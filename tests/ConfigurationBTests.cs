@@ -37,5 +37,57 @@ namespace ecmTests
             ecmContext.DeleteSplitRecord(1, 2, 1, 202601);
             Assert.Equal(10, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesSplits"));
         }
+
+        [Fact]
+        public void CommissionRulesKeepTheirSettingsSalesRepsAndRates()
+        {
+            TestDb.Reset();
+            TestDb.Exec("UPDATE CTConfig SET FrequencyID = 1");     // weekly commission periods
+            typeof(ecmConfiguration).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            ComboBox types = new ComboBox(), queries = new ComboBox();
+            ecmContext.PopulateRuleTypesDropDown(types);
+            ecmContext.PopulateRuleQueriesDropDown(queries);
+            Assert.Equal(new[] { 1, 2, 3 }, types.Items.Cast<ecmReference>().Select(r => r.ID));
+            Assert.NotEmpty(queries.Items);
+
+            ecmContext.AddCommissionRule(ecmContext.RuleType.Quota, "Printers", -1, 0, true, false, false, 3, 1, 202601, 0, -1.0);
+            ecmContext.AddCommissionRule(ecmContext.RuleType.ContextEligibility, "Invoices", 1, 0, false, false, false, 1, 0, 202603, 202612, -1.0);
+            ListView rules = new ListView();
+            ecmContext.PopulateCommissionRuleList(rules);
+            Assert.Equal(new[] { "Invoices", "Printers" }, rules.Items.Cast<ListViewItem>().Select(i => i.Text));
+            ecmCommissionRule ce = (ecmCommissionRule)rules.Items[0].Tag, quota = (ecmCommissionRule)rules.Items[1].Tag;
+            Assert.Equal(new object[] { 1, 1, 2026, 3, 2026, 12, false }, new object[] { ce.TypeID, ce.SQLID, ce.EffectiveFromYear, ce.EffectiveFromPeriod, ce.EffectiveToYear, ce.EffectiveToPeriod, ce.NeverExpires });
+            Assert.Equal(new object[] { 0, true, true, false, -1.0 }, new object[] { quota.SQLID, quota.NeverExpires, quota.UseSumOfRevenue, quota.UseExernalActivity, quota.Hurdle });
+
+            // frmRuleRates' calls: a monthly rule holds 4 weekly commission periods; one entry per threshold.
+            Assert.Equal(4, ecmContext.CommissionPeriodsInRulePeriod(3));
+            ecmContext.AddCommissionRuleRateEntry(quota.ID, 1000, 0.02, -1, -1, 4);
+            ecmContext.AddCommissionRuleRateEntry(quota.ID, 500, -1, 50, -1, 1);
+            Assert.Throws<Exception>(() => ecmContext.AddCommissionRuleRateEntry(quota.ID, 500, -1, -1, 5, 1));
+            ecmContext.UpdateCommissionRuleRateEntry(quota.ID, 500, -1, -1, 5, 1);
+            ListView rates = new ListView();
+            ecmContext.PopulateCommissionRuleRateList(rates, quota.ID, quota.Type);
+            Assert.Equal(new object[] { 500.0, 3, "5.0", 1000.0, 1, "0.02", 4 }, new object[] { rates.Items[0].Tag, rates.Items[0].SubItems[1].Tag, rates.Items[0].SubItems[2].Text,
+                rates.Items[1].Tag, rates.Items[1].SubItems[1].Tag, rates.Items[1].SubItems[2].Text, rates.Items[1].SubItems[3].Tag });
+
+            // A shorter rule period caps the boost periods; a null name keeps the name.
+            ecmContext.UpdateCommissionRule(quota.ID, null, 2, 202601, 202652, 1, 0, 0, false, true, false, -1.0, true);
+            ecmContext.PopulateCommissionRuleList(rules);
+            quota = (ecmCommissionRule)rules.Items[1].Tag;
+            Assert.Equal(new object[] { "Printers", 2, 202652, true }, new object[] { quota.Name, quota.PeriodTypeID, quota.EffectiveTo, quota.UseSumOfGP });
+            Assert.Equal(2, TestDb.Scalar("SELECT PeriodCount FROM CTCommissionRuleRates WHERE Threshold = 1000"));
+
+            ListView reps = new ListView();
+            ecmContext.PopulateSalesReps(reps);
+            ecmContext.UpdateCommissionRuleSalesReps(quota.ID, new List<int> { 1, 3 });
+            ecmContext.IndicateCommissionRuleSalesReps(quota.ID, reps);
+            Assert.Equal(new[] { 1, 3 }, reps.Items.Cast<ListViewItem>().Where(i => i.Selected).Select(i => (int)i.Tag).OrderBy(i => i));
+
+            ecmContext.DeleteCommissionRuleRateEntry(quota.ID, 500);
+            ecmContext.DeleteCommissionRule(quota.ID);
+            Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionRuleRates") + TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionRuleSalesReps"));
+            ecmContext.PopulateCommissionRuleList(rules);
+            Assert.Single(rules.Items);
+        }
     }
 }

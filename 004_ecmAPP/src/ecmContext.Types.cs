@@ -92,5 +92,13 @@ namespace ecmAPP
             Processed = 1,
             Finalized = 2
         }
+
+        /// <summary>Commission rule types (CTCommissionRuleTypes).</summary>
+        public enum RuleType
+        {
+            ContextEligibility = 1,
+            Hurdle = 2,
+            Quota = 3
+        }
     }
 }
