@@ -267,3 +267,15 @@ INSERT INTO SOShipmentDetails (ShipmentDetailID, ShipmentID, DetailOrdinal, Item
     (1, 1, 1, 2, 2, 1250.00, 900.00, 2500.00),
     (2, 1, 2, 5, 1,  600.00, 250.00,  600.00),
     (3, 2, 1, 1, 1, 4800.00, 3600.00, 4800.00);
+
+-- ---- Contract codes (the qualifiers of contract invoices) ------------------------------------
+-- IncludesSupplies: the contract covers supplies, so its invoices also carry a supply commission.
+CREATE TABLE SCContractCodes (
+    ContractCodeID   int NOT NULL PRIMARY KEY,
+    ContractCode     varchar(20) NOT NULL,
+    Description      varchar(100) NOT NULL,
+    IncludesSupplies bit NOT NULL
+);
+INSERT INTO SCContractCodes (ContractCodeID, ContractCode, Description, IncludesSupplies) VALUES
+    (1, 'SVC',   'Service only',                   0),
+    (2, 'ALLIN', 'All-inclusive, supplies included', 1);

@@ -190,3 +190,64 @@ CREATE TABLE CTCommissionPayables (
     LastUpdate       datetime      NOT NULL
 );
 GO
+
+-- Configuration (frmConfiguration part A): invoice modes, category mappings, rate tables, sales
+-- rep rates and sales splits. A row applies from its EffectiveFrom period (year * 100 + n) on;
+-- for a period the row in force is the latest of its key with EffectiveFrom <= the period.
+CREATE TABLE CTInvoiceModes (
+    InvoiceModeID    int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CommissionTypeID int          NOT NULL,
+    GroupID          int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    CommissionModeID int          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTCategoryMappings (
+    CommissionTypeID int          NOT NULL,
+    QualifierID      int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    CategoryID       int          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTRateTables (
+    CommissionTypeID int          NOT NULL,
+    QualifierID      int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    Rate             decimal(9,6) NOT NULL,
+    SupplyRate       decimal(9,6) NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSalesRepRates (
+    SalesRepID       int          NOT NULL,
+    CategoryID       int          NOT NULL,
+    RateTypeID       int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    Rate             decimal(9,6) NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSplitMembers (
+    LeaderID         int          NOT NULL,
+    MemberID         int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSplitRates (
+    LeaderID         int           NOT NULL,
+    MemberID         int           NOT NULL,
+    CategoryID       int           NOT NULL,
+    EffectiveFrom    int           NOT NULL,
+    Rate             decimal(19,6) NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO

@@ -14,7 +14,13 @@ namespace ecmAPP
         private static readonly string[][] PeriodReferences =
         {
             new[] { "CTSalesGroupMembers", "EffectiveFrom" },
-            new[] { "CTInvoiceEligibilities", "EffectiveFrom" }
+            new[] { "CTInvoiceEligibilities", "EffectiveFrom" },
+            new[] { "CTInvoiceModes", "EffectiveFrom" },
+            new[] { "CTCategoryMappings", "EffectiveFrom" },
+            new[] { "CTRateTables", "EffectiveFrom" },
+            new[] { "CTSalesRepRates", "EffectiveFrom" },
+            new[] { "CTSplitMembers", "EffectiveFrom" },
+            new[] { "CTSplitRates", "EffectiveFrom" }
         };
 
         /// <summary>

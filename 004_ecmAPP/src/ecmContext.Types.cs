@@ -92,5 +92,27 @@ namespace ecmAPP
             Processed = 1,
             Finalized = 2
         }
+
+        /// <summary>Which commission types a list shows: all of them, or the source types less voids.</summary>
+        public enum CommissionTypeSelection
+        {
+            SourceAndAwards,
+            SourceLessVoids
+        }
+
+        /// <summary>What an invoice mode takes as the commissionable amount (CTInvoiceModes.CommissionModeID).</summary>
+        public enum CommissionMode
+        {
+            Revenue = 1,
+            GP = 2,
+            GPO = 3
+        }
+
+        /// <summary>Kinds of sales rep rates (CTSalesRepRates.RateTypeID); Boost rates come from the rules.</summary>
+        public enum SalesRateTypes
+        {
+            Base = 1,
+            Boost = 2
+        }
     }
 }
