@@ -169,5 +169,46 @@ namespace ecmTests
             ecmContext.PopulateSplitTeamList(teams);
             Assert.Empty(teams.Items);
         }
+
+        [Fact]
+        public void ExportedSettingsImportBackOnlyBeforeAnyPeriodIsProcessed()
+        {
+            TestDb.Reset();
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "configa-test.ecm");
+            ListView details = new ListView();
+            ecmConfiguration.Instance.SaveACVMode(true, true);
+            TestDb.Exec("INSERT INTO CTSalesGroups (Name, UpdaterID, LastUpdate) VALUES ('North', 'ADMIN', CURRENT_TIMESTAMP)");
+            ecmContext.AddInvoiceMode(1, 2, 202701, (int)ecmContext.CommissionMode.GP);
+            ecmContext.AddRateTableRecord(4, 2, 202701, 0.1, 0.05.ToString());
+            using (Form form = Ui.New<frmExportSettings>((System.Drawing.Icon)null))
+            {
+                form.Show();
+                Ui.Get<TextBox>(form, "textFileName").Text = file;
+                Assert.Contains("exported to [" + file + "]", Ui.Messages(() => Ui.Click(form, "btnExport")).Single());
+            }
+
+            // Changed after the export: the North group is gone, another takes a new identity.
+            TestDb.Exec("DELETE FROM CTSalesGroups WHERE GroupID = 2");
+            TestDb.Exec("DELETE FROM CTInvoiceModes");
+            TestDb.Exec("INSERT INTO CTSalesGroups (Name, UpdaterID, LastUpdate) VALUES ('South', 'ADMIN', CURRENT_TIMESTAMP)");
+            ecmConfiguration.Instance.SaveACVMode(false, false);
+            ecmContext.DeleteRateTableRecord(4, 2, 202701);
+
+            string problem = null;
+            ecmContext.ImportConfigurationSettings(file, ref problem);
+            Assert.Equal("", problem);
+            ecmConfiguration.Instance.Refresh();
+            Assert.True(ecmConfiguration.Instance.UseACV);
+            Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesGroups WHERE GroupID = 1 AND Name = 'Default'"));
+            int north = TestDb.Scalar("SELECT GroupID FROM CTSalesGroups WHERE Name = 'North'");
+            Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesGroups WHERE Name = 'South'"));
+            ecmContext.PopulateInvoiceModes(details, 1, north);
+            Assert.Equal(new[] { "202701|GP" }, Rows(details));
+            ecmContext.PopulateRateTables(4, 2, details);
+            Assert.Equal(new[] { "202701|0.1|0.05" }, Rows(details));
+
+            TestDb.Exec("INSERT INTO CTCommissionPeriods (CommissionPeriod, StateID, UpdaterID, LastUpdate) VALUES (202701, 1, 'ADMIN', CURRENT_TIMESTAMP)");
+            Assert.Contains("before any commission period is processed", Assert.ThrowsAny<Exception>(() => ecmContext.ImportConfigurationSettings(file, ref problem)).Message);
+        }
     }
 }
