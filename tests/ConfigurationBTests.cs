@@ -16,26 +16,28 @@ namespace ecmTests
         }
 
         [Fact]
-        public void SalesSplitsAddMembersAndKeepOneRatePerCategoryAndPeriod()
+        public void SalesSplitsTakeNewMembersAndOneRatePerCategoryAndPeriod()
         {
             TestDb.Reset();
-            ListView members = new ListView();
+            ListView members = new ListView(), rates = new ListView();
             ecmContext.PopulateNewSplitMembersList(members, 1);
             Assert.Equal(new[] { 2, 3 }, Tags(members));     // Lee, Wong; not the leader
-
             ecmContext.AddSplitForMember(1, 2, 202601);
-            Assert.Equal(10, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesSplits WHERE LeaderID = 1 AND MemberID = 2 AND EffectiveFrom = 202601 AND Rate = 0"));
             Assert.Throws<Exception>(() => ecmContext.AddSplitForMember(1, 2, 202602));
             ecmContext.PopulateNewSplitMembersList(members, 1);
             Assert.Equal(new[] { 3 }, Tags(members));
+            ecmContext.PopulateSplitMembersList(members, 1);
+            Assert.Equal(new[] { 2 }, Tags(members));
 
-            ecmContext.AddTeamSplitRecord(1, 2, 1, 202607, 0.25);
-            Assert.Equal("A split rate for this category and period already exists!",
-                         Assert.Throws<Exception>(() => ecmContext.AddTeamSplitRecord(1, 2, 1, 202607, 0.5)).Message);
+            ecmContext.AddTeamSplitRecord(1, 2, 1, 202601, 0.25);
+            ecmContext.AddTeamSplitRecord(1, 2, 1, 202607, 0.5);
+            Assert.Equal("There is already a split rate for this category effective from that period!",
+                         Assert.Throws<Exception>(() => ecmContext.AddTeamSplitRecord(1, 2, 1, 202607, 0.4)).Message);
             ecmContext.UpdateSplitRecord(1, 2, 1, 202607, 0.3);
-            Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesSplits WHERE CategoryID = 1 AND EffectiveFrom = 202607 AND Rate = 0.3"));
             ecmContext.DeleteSplitRecord(1, 2, 1, 202601);
-            Assert.Equal(10, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesSplits"));
+            ecmContext.PopulateSplitMemberRates(rates, 1, 2);
+            Assert.Equal(new object[] { "202607", 1, 0.3 }, new object[] { rates.Items[0].Text, rates.Items[0].SubItems[1].Tag, rates.Items[0].SubItems[2].Tag });
+            Assert.Single(rates.Items);
         }
 
         [Fact]

@@ -191,23 +191,72 @@ CREATE TABLE CTCommissionPayables (
 );
 GO
 
--- Splits, sales teams, commission rules, contracts and recurring ad hocs (configuration part B) --
+-- Configuration (frmConfiguration part A): invoice modes, category mappings, rate tables, sales
+-- rep rates and sales splits. A row applies from its EffectiveFrom period (year * 100 + n) on;
+-- for a period the row in force is the latest of its key with EffectiveFrom <= the period.
+CREATE TABLE CTInvoiceModes (
+    InvoiceModeID    int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CommissionTypeID int          NOT NULL,
+    GroupID          int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    CommissionModeID int          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTCategoryMappings (
+    CommissionTypeID int          NOT NULL,
+    QualifierID      int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    CategoryID       int          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTRateTables (
+    CommissionTypeID int          NOT NULL,
+    QualifierID      int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    Rate             decimal(9,6) NOT NULL,
+    SupplyRate       decimal(9,6) NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSalesRepRates (
+    SalesRepID       int          NOT NULL,
+    CategoryID       int          NOT NULL,
+    RateTypeID       int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    Rate             decimal(9,6) NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSplitMembers (
+    LeaderID         int          NOT NULL,
+    MemberID         int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSplitRates (
+    LeaderID         int           NOT NULL,
+    MemberID         int           NOT NULL,
+    CategoryID       int           NOT NULL,
+    EffectiveFrom    int           NOT NULL,
+    Rate             decimal(19,6) NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+
+-- Sales teams, commission rules, contracts and recurring ad hocs (configuration part B) ---------
 -- Every period column holds year * 100 + n. A row applies from its EffectiveFrom period until a
 -- later row with the same key takes over (latest EffectiveFrom <= period); From..To columns hold
 -- the first and last period of a range.
 
--- A split: the leader's commission in a category is shared with the member at Rate.
-CREATE TABLE CTSalesSplits (
-    SplitID         int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    LeaderID        int          NOT NULL,
-    MemberID        int          NOT NULL,
-    CategoryID      int          NOT NULL,
-    EffectiveFrom   int          NOT NULL,
-    Rate            decimal(9,6) NOT NULL,
-    UpdaterID       varchar(20)  NOT NULL,
-    LastUpdate      datetime     NOT NULL
-);
-GO
 -- A sales team: its manager is rewarded, in dollars or as a percentage, when members reach their
 -- thresholds of revenue, GP or GPO (CommissionModeID) in a category.
 CREATE TABLE CTSalesTeams (
@@ -309,11 +358,11 @@ CREATE TABLE CTContractBaseDates (
     LastUpdate      datetime     NOT NULL
 );
 GO
--- Contract age rates per host contract type: a contract AgeMonths or more months old earns Rate
+-- Contract age rates per host contract code (SCContractCodes): a contract AgeMonths or more months old earns Rate
 -- (the row with the largest AgeMonths reached).
 CREATE TABLE CTContractAgeTables (
     TableID         int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    ContractTypeID  int          NOT NULL,
+    ContractCodeID  int          NOT NULL,
     EffectiveFrom   int          NOT NULL,
     UpdaterID       varchar(20)  NOT NULL,
     LastUpdate      datetime     NOT NULL

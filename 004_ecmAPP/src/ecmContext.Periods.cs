@@ -15,7 +15,12 @@ namespace ecmAPP
         {
             new[] { "CTSalesGroupMembers", "EffectiveFrom" },
             new[] { "CTInvoiceEligibilities", "EffectiveFrom" },
-            new[] { "CTSalesSplits", "EffectiveFrom" },
+            new[] { "CTInvoiceModes", "EffectiveFrom" },
+            new[] { "CTCategoryMappings", "EffectiveFrom" },
+            new[] { "CTRateTables", "EffectiveFrom" },
+            new[] { "CTSalesRepRates", "EffectiveFrom" },
+            new[] { "CTSplitMembers", "EffectiveFrom" },
+            new[] { "CTSplitRates", "EffectiveFrom" },
             new[] { "CTSalesTeamTargets", "EffectiveFrom" },
             new[] { "CTCommissionRules", "EffectiveFrom" },
             new[] { "CTCommissionRules", "EffectiveTo" },

@@ -280,15 +280,12 @@ namespace ecmAPP
         /// <summary>Adds a rate entry; one per threshold.</summary>
         public static void AddCommissionRuleRateEntry(int ruleID, double threshold, double rateReward, double dollarReward, double percentReward, int periodCount)
         {
-            SQLString sql = new SQLString();
-            sql.Append("SELECT RuleRateID FROM CTCommissionRuleRates WHERE RuleID = [@RuleID] AND Threshold = [@Threshold]");
-            sql.addInt("@RuleID", ruleID);
-            sql.addDouble("@Threshold", threshold);
-            if (RecordExists(sql))
+            SQLString sql = RuleRateSQL("INSERT INTO CTCommissionRuleRates (RuleID, Threshold, RewardTypeID, Reward, PeriodCount, UpdaterID, LastUpdate)" +
+                                        " SELECT [@RuleID], [@Threshold], [@RewardTypeID], [@Reward], [@PeriodCount], [@UpdaterID], CURRENT_TIMESTAMP" +
+                                        " WHERE NOT EXISTS (SELECT * FROM CTCommissionRuleRates WHERE RuleID = [@RuleID] AND Threshold = [@Threshold])",
+                                        ruleID, threshold, rateReward, dollarReward, percentReward, periodCount);
+            if (Connection.ExecuteSQLString(sql) == 0)
                 throw new Exception("There already is an entry for this threshold!");
-            ExecuteNonQuery("Add rule rate", RuleRateSQL("INSERT INTO CTCommissionRuleRates (RuleID, Threshold, RewardTypeID, Reward, PeriodCount, UpdaterID, LastUpdate)" +
-                                                         " VALUES ([@RuleID], [@Threshold], [@RewardTypeID], [@Reward], [@PeriodCount], [@UpdaterID], CURRENT_TIMESTAMP)",
-                                                         ruleID, threshold, rateReward, dollarReward, percentReward, periodCount));
         }
 
         public static void UpdateCommissionRuleRateEntry(int ruleID, double threshold, double rateReward, double dollarReward, double percentReward, int periodCount)
