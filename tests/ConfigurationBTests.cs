@@ -44,8 +44,7 @@ namespace ecmTests
         public void CommissionRulesKeepTheirSettingsSalesRepsAndRates()
         {
             TestDb.Reset();
-            TestDb.Exec("UPDATE CTConfig SET FrequencyID = 1");     // weekly commission periods
-            typeof(ecmConfiguration).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            SetWeeklyPeriods();
             ComboBox types = new ComboBox(), queries = new ComboBox();
             ecmContext.PopulateRuleTypesDropDown(types);
             ecmContext.PopulateRuleQueriesDropDown(queries);
@@ -61,16 +60,8 @@ namespace ecmTests
             Assert.Equal(new object[] { 1, 1, 2026, 3, 2026, 12, false }, new object[] { ce.TypeID, ce.SQLID, ce.EffectiveFromYear, ce.EffectiveFromPeriod, ce.EffectiveToYear, ce.EffectiveToPeriod, ce.NeverExpires });
             Assert.Equal(new object[] { 0, true, true, false, -1.0 }, new object[] { quota.SQLID, quota.NeverExpires, quota.UseSumOfRevenue, quota.UseExernalActivity, quota.Hurdle });
 
-            // frmRuleRates' calls: a monthly rule holds 4 weekly commission periods; one entry per threshold.
-            Assert.Equal(4, ecmContext.CommissionPeriodsInRulePeriod(3));
+            Assert.Equal(4, ecmContext.CommissionPeriodsInRulePeriod(3));     // a monthly rule holds 4 weekly periods
             ecmContext.AddCommissionRuleRateEntry(quota.ID, 1000, 0.02, -1, -1, 4);
-            ecmContext.AddCommissionRuleRateEntry(quota.ID, 500, -1, 50, -1, 1);
-            Assert.Throws<Exception>(() => ecmContext.AddCommissionRuleRateEntry(quota.ID, 500, -1, -1, 5, 1));
-            ecmContext.UpdateCommissionRuleRateEntry(quota.ID, 500, -1, -1, 5, 1);
-            ListView rates = new ListView();
-            ecmContext.PopulateCommissionRuleRateList(rates, quota.ID, quota.Type);
-            Assert.Equal(new object[] { 500.0, 3, "5.0", 1000.0, 1, "0.02", 4 }, new object[] { rates.Items[0].Tag, rates.Items[0].SubItems[1].Tag, rates.Items[0].SubItems[2].Text,
-                rates.Items[1].Tag, rates.Items[1].SubItems[1].Tag, rates.Items[1].SubItems[2].Text, rates.Items[1].SubItems[3].Tag });
 
             // A shorter rule period caps the boost periods; a null name keeps the name.
             ecmContext.UpdateCommissionRule(quota.ID, null, 2, 202601, 202652, 1, 0, 0, false, true, false, -1.0, true);
@@ -85,11 +76,54 @@ namespace ecmTests
             ecmContext.IndicateCommissionRuleSalesReps(quota.ID, reps);
             Assert.Equal(new[] { 1, 3 }, reps.Items.Cast<ListViewItem>().Where(i => i.Selected).Select(i => (int)i.Tag).OrderBy(i => i));
 
-            ecmContext.DeleteCommissionRuleRateEntry(quota.ID, 500);
             ecmContext.DeleteCommissionRule(quota.ID);
             Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionRuleRates") + TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionRuleSalesReps"));
             ecmContext.PopulateCommissionRuleList(rules);
             Assert.Single(rules.Items);
+        }
+
+        private static void SetWeeklyPeriods()
+        {
+            TestDb.Exec("UPDATE CTConfig SET FrequencyID = 1");
+            typeof(ecmConfiguration).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+
+        [Fact]
+        public void RuleRatesTakeOneRewardPerThresholdAndRateBoostsOnlyForACategory()
+        {
+            TestDb.Reset();
+            SetWeeklyPeriods();
+            ecmContext.AddCommissionRule(ecmContext.RuleType.Quota, "Printers", -1, 0, true, false, false, 3, 0, 202601, 0, -1.0);
+            ListView rules = new ListView();
+            ecmContext.PopulateCommissionRuleList(rules);
+            using (frmRuleRates form = Ui.New<frmRuleRates>((ecmCommissionRule)rules.Items[0].Tag, null))
+            {
+                form.Show();
+                ListView list = Ui.Get<ListView>(form, "listRuleRates");
+                Assert.Equal(4, (int)Ui.Get<NumericUpDown>(form, "nudEffectivePeriods").Maximum);
+                Ui.Get<TextBox>(form, "textThreshold").Text = "1000";
+                Ui.Get<RadioButton>(form, "radioRateAdjustment").Checked = true;
+                Ui.Get<TextBox>(form, "textReward").Text = "0.02";
+                Assert.Contains("unless the rule is associated with a specific commission category", Ui.Messages(() => Ui.Click(form, "btnCreate")).Single());
+
+                Ui.Get<RadioButton>(form, "radioDollar").Checked = true;
+                Ui.Get<TextBox>(form, "textReward").Text = "50";
+                Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnCreate")));
+                Ui.Get<TextBox>(form, "textThreshold").Text = "1000";
+                Ui.Get<TextBox>(form, "textReward").Text = "60";
+                Assert.Equal("Entry not added: There already is an entry for this threshold!", Ui.Messages(() => Ui.Click(form, "btnCreate")).Single());
+
+                list.Items[0].Selected = true;
+                Assert.Equal("50.00", Ui.Get<TextBox>(form, "textReward").Text);
+                Ui.Get<RadioButton>(form, "radioPercentage").Checked = true;
+                Ui.Get<TextBox>(form, "textReward").Text = "5";
+                Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnUpdate")));
+                Assert.Equal(new object[] { 1000.0, 3, "5.0" }, new object[] { list.Items[0].Tag, list.Items[0].SubItems[1].Tag, list.Items[0].SubItems[2].Text });
+
+                list.Items[0].Selected = true;
+                Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnDelete"));
+                Assert.Empty(list.Items);
+            }
         }
     }
 }
