@@ -41,6 +41,59 @@ namespace ecmTests
         }
 
         [Fact]
+        public void SalesTeamsAreDefinedWithTheirMembersAndThresholds()
+        {
+            TestDb.Reset();
+            using (frmTeamDefinition form = Ui.New<frmTeamDefinition>(new object[] { null }))
+            {
+                form.Show();
+                Assert.Equal("You must enter a team name!", Ui.Messages(() => Ui.Click(form, "btnOK")).Single());
+                Ui.Get<TextBox>(form, "textTeamName").Text = "North";
+                Ui.Get<ListView>(form, "listManager").Items[0].Selected = true;      // Jane Doe
+                Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnOK")));
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            using (frmTeamDefinition form = Ui.New<frmTeamDefinition>(new object[] { null }))
+            {
+                form.Show();
+                Ui.Get<TextBox>(form, "textTeamName").Text = "North";
+                Assert.Equal("Team not added: There already is a sales team named North!", Ui.Messages(() => Ui.Click(form, "btnOK")).Single());
+            }
+            ListView teams = new ListView(), members = new ListView(), details = new ListView();
+            ecmContext.PopulateSalesTeamList(teams);
+            int team = (int)teams.Items[0].Tag;
+            ecmContext.UpdateSalesTeamDetails(team, 2, (int)ecmContext.CommissionMode.GP, false);
+            ecmContext.PopulateSalesTeamList(teams);
+            ListViewItem.ListViewSubItemCollection row = teams.Items[0].SubItems;
+            Assert.Equal(new object[] { "Bob Lee", 2, ecmContext.CommissionMode.GP, false }, new object[] { row[1].Text, row[1].Tag, (ecmContext.CommissionMode)(int)row[3].Tag, row[4].Tag });
+
+            ecmContext.PopulateSalesTeamMembersList(members, team, true);
+            Assert.Equal(new[] { 1, 3 }, Tags(members));      // not the manager
+            ecmContext.AddSalesTeamMember(team, 1);
+            ecmContext.AddSalesTeamMember(team, 3);
+            Assert.Throws<Exception>(() => ecmContext.AddSalesTeamMember(team, 3));
+            ecmContext.PopulateSalesTeamMembersList(members, team);
+            int doe = (int)members.Items[0].Tag, wong = (int)members.Items[1].Tag;
+
+            ecmContext.AddSalesTeamMemberDetails(doe, 202601, 1, 1000, 50);
+            Assert.Equal("There is already a threshold for this category effective from that period!",
+                         Assert.Throws<Exception>(() => ecmContext.AddSalesTeamMemberDetails(doe, 202601, 1, 2000, 60)).Message);
+            ecmContext.AddSalesTeamMemberDetails(doe, 202601, 2, 500, 20);
+            ecmContext.UpdateSalesTeamMemberDetails(doe, 202601, 1, 1500, 55);
+            ecmContext.DeleteSalesTeamMemberDetails(doe, 202601, 2);
+            ecmContext.PopulateSalesTeamMemberDetailsList(details, doe);
+            Assert.Equal(new object[] { 202601, 1, 1500.0, 55.0 }, new object[] { details.Items[0].Tag, details.Items[0].SubItems[1].Tag, details.Items[0].SubItems[2].Tag, details.Items[0].SubItems[3].Tag });
+            Assert.Single(details.Items);
+
+            ecmContext.AddSalesTeamMemberDetails(wong, 202601, 1, 1000, 50);
+            ecmContext.DeleteSalesTeamMember(team, wong);
+            ecmContext.PopulateSalesTeamMembersList(members, team);
+            Assert.Equal(new[] { doe }, Tags(members));
+            ecmContext.DeleteSalesTeam(team);
+            Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesTeams") + TestDb.Scalar("SELECT COUNT(*) FROM CTSalesTeamMembers") + TestDb.Scalar("SELECT COUNT(*) FROM CTSalesTeamTargets"));
+        }
+
+        [Fact]
         public void CommissionRulesKeepTheirSettingsSalesRepsAndRates()
         {
             TestDb.Reset();
