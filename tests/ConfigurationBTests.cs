@@ -135,6 +135,74 @@ namespace ecmTests
             Assert.Single(rules.Items);
         }
 
+        [Fact]
+        public void ContractualDatesAreKeptOncePerContractOfTheHost()
+        {
+            TestDb.Reset();
+            Assert.Equal("There is no contract number (major) [CT-9999]!", Assert.Throws<Exception>(() => ecmContext.ValidateContractMajor("CT-9999", true)).Message);
+            ecmContext.ValidateContractMajor("CT-2001", true);
+            ecmContext.CreateContractBaseDateRecord("CT-2001", new DateTime(2024, 3, 1, 10, 30, 0));
+            Assert.Throws<Exception>(() => ecmContext.ValidateContractMajor("CT-2001", true));
+            ecmContext.ValidateContractMajor("CT-2001", false);       // a reassignment may name it
+            ecmContext.UpdateContractBaseDateRecord("CT-2001", new DateTime(2024, 2, 1));
+            ListView list = new ListView();
+            ecmContext.PopulateContractBaseDateList(list);
+            Assert.Equal(new object[] { "CT-2001", new DateTime(2024, 2, 1) }, new object[] { list.Items[0].Text, list.Items[0].SubItems[1].Tag });
+            ecmContext.DeleteContractBaseDateRecord("CT-2001");
+            ecmContext.PopulateContractBaseDateList(list);
+            Assert.Empty(list.Items);
+        }
+
+        [Fact]
+        public void ContractAgeTablesHoldOneTablePerTypeAndPeriodAndOneRatePerAge()
+        {
+            TestDb.Reset();
+            ListView codes = new ListView(), tables = new ListView(), rates = new ListView();
+            ecmContext.PopulateContractCodesList(codes);
+            Assert.Equal(new[] { 2, 1 }, Tags(codes));      // by description
+            ecmContext.AddContractAgeTable(1, 202601);
+            ecmContext.AddContractAgeTable(1, 202701);
+            Assert.Throws<Exception>(() => ecmContext.AddContractAgeTable(1, 202701));
+            ecmContext.PopulateContractAgeTablesList(tables);
+            ListViewItem later = tables.Items[1];
+            Assert.Equal(new object[] { "Service only", 202701, 1 }, new object[] { later.Text, later.SubItems[1].Tag, later.SubItems[2].Tag });
+            Assert.Throws<Exception>(() => ecmContext.UpdateContractAgeTable((int)later.Tag, 1, 202601));
+            ecmContext.UpdateContractAgeTable((int)later.Tag, 1, 202607);
+
+            int table = (int)tables.Items[0].Tag;
+            ecmContext.AddContractAgeRate(table, 0, 0.05);
+            ecmContext.AddContractAgeRate(table, 12, 0.03);
+            Assert.Equal("There is already a rate for an age of 12 months!", Assert.Throws<Exception>(() => ecmContext.AddContractAgeRate(table, 12, 0.02)).Message);
+            ecmContext.PopulateContractAgeRatesList(rates, table);
+            ecmContext.UpdateContractAgeRate((int)rates.Items[1].Tag, table, 24, 0.02);
+            Assert.Throws<Exception>(() => ecmContext.UpdateContractAgeRate((int)rates.Items[1].Tag, table, 0, 0.02));
+            ecmContext.DeleteContractAgeRate((int)rates.Items[0].Tag);
+            ecmContext.PopulateContractAgeRatesList(rates, table);
+            Assert.Equal(new object[] { "24", 0.02 }, new object[] { rates.Items.Cast<ListViewItem>().Single().Text, rates.Items[0].SubItems[1].Tag });
+
+            ecmContext.DeleteContractAgeTable(table);
+            ecmContext.PopulateContractAgeTablesList(tables);
+            Assert.Equal(new object[] { 1, 202607, 0 }, new object[] { tables.Items.Count, tables.Items[0].SubItems[1].Tag, TestDb.Scalar("SELECT COUNT(*) FROM CTContractAgeRates") });
+        }
+
+        [Fact]
+        public void ContractReassignmentsNameARepAndARateAdjustmentFromADate()
+        {
+            TestDb.Reset();
+            ecmContext.CreateContractReassignmentRecord("CT-2002", new DateTime(2026, 7, 1, 9, 0, 0), -0.5, 3);
+            ListView list = new ListView();
+            ecmContext.PopulateContractReassignmentsList(list);
+            ListViewItem item = list.Items[0];
+            Assert.Equal(new object[] { "CT-2002", new DateTime(2026, 7, 1), "Carla Wong", 3, -0.5 },
+                         new object[] { item.Text, item.SubItems[1].Tag, item.SubItems[2].Text, item.SubItems[2].Tag, item.SubItems[3].Tag });
+            ecmContext.UpdateContractReassignment((int)item.Tag, new DateTime(2026, 8, 1), 0.25, 1);
+            ecmContext.PopulateContractReassignmentsList(list);
+            Assert.Equal(new object[] { new DateTime(2026, 8, 1), "Jane Doe", 0.25 }, new object[] { list.Items[0].SubItems[1].Tag, list.Items[0].SubItems[2].Text, list.Items[0].SubItems[3].Tag });
+            ecmContext.DeleteContractReassignment((int)list.Items[0].Tag);
+            ecmContext.PopulateContractReassignmentsList(list);
+            Assert.Empty(list.Items);
+        }
+
         private static void SetWeeklyPeriods()
         {
             TestDb.Exec("UPDATE CTConfig SET FrequencyID = 1");
