@@ -203,6 +203,26 @@ namespace ecmTests
             Assert.Empty(list.Items);
         }
 
+        [Fact]
+        public void RecurringAdHocsKeepARepAmountPeriodsAndAnOptionalInvoice()
+        {
+            TestDb.Reset();
+            ecmContext.CreateRecurringAdHocRecord(2, "Car allowance", (DG.DB.currency)150.0, -1, 202601, 202612);
+            ecmContext.CreateRecurringAdHocRecord(1, "Install bonus", (DG.DB.currency)75.5, 8, 202701, 202703);
+            ListView list = new ListView();
+            ecmContext.PopulateRecurringAdHocsList(list);
+            ListViewItem car = list.Items[0], bonus = list.Items[1];
+            Assert.Equal(new object[] { "Car allowance", "Bob Lee", 2, (DG.DB.currency)150.0, 202601, 202612, -1 },
+                         new object[] { car.SubItems[1].Text, car.SubItems[2].Text, car.SubItems[2].Tag, car.SubItems[3].Tag, car.SubItems[4].Tag, car.SubItems[5].Tag, car.SubItems[6].Tag });
+            Assert.Equal(new object[] { "INV-1008", 8 }, new object[] { bonus.SubItems[6].Text, bonus.SubItems[6].Tag });
+
+            ecmContext.UpdateRecurringAdHocRecord((int)bonus.Tag, 3, "Install bonus", (DG.DB.currency)80.0, -1, 202701, 202706);
+            ecmContext.DeleteRecurringAdHocRecord((int)car.Tag);
+            ecmContext.PopulateRecurringAdHocsList(list);
+            bonus = list.Items.Cast<ListViewItem>().Single();
+            Assert.Equal(new object[] { 3, (DG.DB.currency)80.0, 202706, -1 }, new object[] { bonus.SubItems[2].Tag, bonus.SubItems[3].Tag, bonus.SubItems[5].Tag, bonus.SubItems[6].Tag });
+        }
+
         private static void SetWeeklyPeriods()
         {
             TestDb.Exec("UPDATE CTConfig SET FrequencyID = 1");
