@@ -437,5 +437,36 @@ namespace ecmAPP
         }
 
         #endregion
+
+        #region Invoice commission reps
+
+        /// <summary>
+        /// Fills the list with the invoices of a commission period's base data, one row per
+        /// invoice and sales rep (Text = invoice number, Tag = invoice ID; Date, Customer, Sales rep).
+        /// </summary>
+        public static void PopulateInvoiceCommissionReps(ListView list, int commissionPeriod)
+        {
+            Results rs;
+            SQLString sql = new SQLString();
+            sql.Append("SELECT DISTINCT bd.InvoiceID, ari.InvoiceNumber, ari.Date, c.CustomerName, a.FirstName, a.LastName " +
+                       "FROM CTBaseData bd JOIN ARInvoices ari ON ari.InvoiceID = bd.InvoiceID JOIN ARCustomers c ON c.CustomerID = ari.CustomerID " +
+                       "LEFT OUTER JOIN SHAgents a ON a.AgentID = bd.SalesRepID WHERE bd.ActualPeriod = [@Period] ORDER BY ari.InvoiceNumber, a.LastName, a.FirstName");
+            sql.addInt("@Period", commissionPeriod);
+            list.Items.Clear();
+            if (Connection.ExecuteSQLStringWithRs(sql, out rs))
+            {
+                for (; rs.HasMoreRecords(); rs.MoveNext())
+                {
+                    ListViewItem item = list.Items.Add(rs.FieldValueString("InvoiceNumber").Trim());
+                    item.Tag = rs.FieldValueInt("InvoiceID");
+                    item.SubItems.Add(rs.FieldValueDate("Date").ToShortDateString());
+                    item.SubItems.Add(rs.FieldValueString("CustomerName").Trim());
+                    item.SubItems.Add(rs.IsNull("LastName") ? "(none)" : rs.FieldValueString("FirstName").Trim() + " " + rs.FieldValueString("LastName").Trim());
+                }
+            }
+            Connection.CloseResults(rs);
+        }
+
+        #endregion
     }
 }
