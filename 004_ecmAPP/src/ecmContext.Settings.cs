@@ -11,7 +11,8 @@ namespace ecmAPP
         /// <summary>
         /// The configuration tables that a settings file (*.ecm) holds, in the order an import
         /// writes them: the table, its identity column (null for none), then "column=table" for
-        /// each column that holds an identity of an earlier table.
+        /// each column that holds an identity of an earlier table (other values, as 0 for none,
+        /// are kept).
         /// </summary>
         private static readonly string[][] ConfigurationTables =
         {
@@ -26,7 +27,18 @@ namespace ecmAPP
             new[] { "CTRateTables", null },
             new[] { "CTSalesRepRates", null },
             new[] { "CTSplitMembers", null },
-            new[] { "CTSplitRates", null }
+            new[] { "CTSplitRates", null },
+            new[] { "CTSalesTeams", "TeamID" },
+            new[] { "CTSalesTeamMembers", "MemberID", "TeamID=CTSalesTeams" },
+            new[] { "CTSalesTeamTargets", "TargetID", "MemberID=CTSalesTeamMembers" },
+            new[] { "CTCommissionRules", "RuleID" },
+            new[] { "CTCommissionRuleSalesReps", null, "RuleID=CTCommissionRules" },
+            new[] { "CTCommissionRuleRates", "RuleRateID", "RuleID=CTCommissionRules" },
+            new[] { "CTContractBaseDates", null },
+            new[] { "CTContractAgeTables", "TableID" },
+            new[] { "CTContractAgeRates", "RateID", "TableID=CTContractAgeTables" },
+            new[] { "CTContractReassignments", "ReassignmentID" },
+            new[] { "CTRecurringAdHocs", "RecurringAdHocID" }
         };
 
         /// <summary>Writes the configuration tables to a settings file (XML with its schema).</summary>
@@ -135,7 +147,7 @@ namespace ecmAPP
                         value = DG.Environment.Common.AppUserName;
                     else if (column == "LastUpdate")
                         value = DateTime.Now;
-                    else if (reference != null)
+                    else if (reference != null && identities[reference.Substring(column.Length + 1)].ContainsKey(Convert.ToInt32(value)))
                         value = identities[reference.Substring(column.Length + 1)][Convert.ToInt32(value)];
                     AddParameter(sql, "@" + column, value);
                 }
