@@ -124,10 +124,10 @@ CREATE TABLE CTInvoiceEligibilities (
     LastUpdate           datetime    NOT NULL
 );
 GO
-INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (1, 1, 0, 2, 0, 'admin', CURRENT_TIMESTAMP);
-INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (2, 1, 0, 2, 0, 'admin', CURRENT_TIMESTAMP);
-INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (3, 1, 0, 2, 0, 'admin', CURRENT_TIMESTAMP);
-INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (4, 1, 0, 2, 0, 'admin', CURRENT_TIMESTAMP);
+INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (1, 1, 200501, 2, 0, 'admin', CURRENT_TIMESTAMP);
+INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (2, 1, 200501, 2, 0, 'admin', CURRENT_TIMESTAMP);
+INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (3, 1, 200501, 2, 0, 'admin', CURRENT_TIMESTAMP);
+INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (4, 1, 200501, 2, 0, 'admin', CURRENT_TIMESTAMP);
 GO
 
 -- Commission periods, base data and payables ---------------------------------------------------

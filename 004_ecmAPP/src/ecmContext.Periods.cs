@@ -18,6 +18,17 @@ namespace ecmAPP
         };
 
         /// <summary>
+        /// The configuration tables that keep several entries per key, each effective from its own
+        /// period (table, key columns). A lower frequency could give two entries of one key the
+        /// same period, so such entries block the change (CountMultiplePeriodEntries).
+        /// </summary>
+        private static readonly string[][] MultiplePeriodEntryTables =
+        {
+            new[] { "CTSalesGroupMembers", "SalesRepID" },
+            new[] { "CTInvoiceEligibilities", "InvoiceTypeID, GroupID" }
+        };
+
+        /// <summary>
         /// Places commission periods (year * 100 + n, n from 1) on the calendar. Monthly periods
         /// are the months. Week periods (7 or 14 days) start on the year's first period day set by
         /// the week start mode and the first day of the week; without rolling periods the last
@@ -170,7 +181,9 @@ namespace ecmAPP
 
         /// <summary>
         /// Moves every stored period reference to the period of the new frequency that holds the
-        /// old period's first day. Runs inside the caller's transaction.
+        /// old period's first day, within the same year (period 1 of a year stays period 1 when
+        /// that day falls in the last period of the year before). Runs inside the caller's
+        /// transaction.
         /// </summary>
         public static void AdjustPeriodTypeReferences(PeriodType oldPeriod, PeriodType newPeriod, WeekStartMode oldMode, WeekStartMode newMode, DayOfWeek oldStart, DayOfWeek newStart)
         {
@@ -197,9 +210,10 @@ namespace ecmAPP
                 {
                     DateTime start, end;
                     from.Dates(period, out start, out end);
+                    int moved = Math.Max(to.PeriodFor(start), period / 100 * 100 + 1);
                     sql.Reset();
                     sql.Append("UPDATE " + reference[0] + " SET " + reference[1] + " = [@NewPeriod] WHERE " + reference[1] + " = [@OldPeriod]");
-                    sql.addInt("@NewPeriod", -to.PeriodFor(start));
+                    sql.addInt("@NewPeriod", -moved);
                     sql.addInt("@OldPeriod", period);
                     ExecuteNonQuery("Adjust period references", sql);
                 }
@@ -207,6 +221,93 @@ namespace ecmAPP
                 sql.Append("UPDATE " + reference[0] + " SET " + reference[1] + " = -" + reference[1] + " WHERE " + reference[1] + " < 0");
                 ExecuteNonQuery("Adjust period references", sql);
             }
+        }
+
+        /// <summary>Fills the combo with the period frequencies (ID = PeriodTypeID) and selects one.</summary>
+        public static void PopulateFrequencyDropdown(ComboBox combo, int selectedFrequencyID)
+        {
+            PopulateDropDown(combo, "SELECT PeriodTypeID AS ID, Name FROM CTPeriodTypes ORDER BY PeriodTypeID", selectedFrequencyID);
+        }
+
+        /// <summary>Fills the combo with the week start modes (ID = WeekStartModeID) and selects one.</summary>
+        public static void PopulateWeekStartModeDropDown(ComboBox combo, int selectedWeekStartModeID)
+        {
+            PopulateDropDown(combo, "SELECT WeekStartModeID AS ID, Name FROM CTWeekStartModes ORDER BY WeekStartModeID", selectedWeekStartModeID);
+        }
+
+        /// <summary>
+        /// Fills the combo with the days of the week (ID = DayOfWeek, Sunday 0) and selects the
+        /// stored first day, which counts from 1 (the caller saves ID + 1).
+        /// </summary>
+        public static void PopulateWeekDayDropDown(ComboBox combo, int firstWeekDay)
+        {
+            combo.Items.Clear();
+            for (int day = 0; day < 7; day++)
+                combo.Items.Add(new ecmReference(day, ((DayOfWeek)day).ToString()));
+            Program.SelectDropDownItem(firstWeekDay - 1, combo);
+        }
+
+        /// <summary>Fills the combo with the rows (ID, Name) of the query and selects one by ID.</summary>
+        private static void PopulateDropDown(ComboBox combo, string query, int selectedID)
+        {
+            Results rs;
+            SQLString sql = new SQLString();
+            sql.Append(query);
+            combo.Items.Clear();
+            if (Connection.ExecuteSQLStringWithRs(sql, out rs))
+            {
+                for (; rs.HasMoreRecords(); rs.MoveNext())
+                    combo.Items.Add(new ecmReference(rs.FieldValueInt("ID"), rs.FieldValueString("Name").Trim()));
+            }
+            Connection.CloseResults(rs);
+            Program.SelectDropDownItem(selectedID, combo);
+        }
+
+        /// <summary>
+        /// The number of keys that have more than one entry in the tables of
+        /// MultiplePeriodEntryTables; tablesAffected names the tables that have such keys.
+        /// </summary>
+        public static int CountMultiplePeriodEntries(out string tablesAffected)
+        {
+            int total = 0;
+            tablesAffected = "";
+            foreach (string[] table in MultiplePeriodEntryTables)
+            {
+                Results rs;
+                SQLString sql = new SQLString();
+                sql.Append("SELECT COUNT(*) AS Entries FROM (SELECT " + table[1] + " FROM " + table[0] + " GROUP BY " + table[1] + " HAVING COUNT(*) > 1) m");
+                Connection.ExecuteSQLStringWithRs(sql, out rs);
+                int count = rs.NZFieldValueInt("Entries");
+                Connection.CloseResults(rs);
+                if (count > 0)
+                    tablesAffected += (tablesAffected.Length > 0 ? ", " : "") + table[0];
+                total += count;
+            }
+            return total;
+        }
+
+        /// <summary>The number of commission periods that have been processed, in any state.</summary>
+        public static int NumberOfCommissionPeriodsProcessed()
+        {
+            return CountCommissionPeriods("Periods");
+        }
+
+        /// <summary>The number of processed commission periods that are not back to Open.</summary>
+        public static int NumberOfActiveCommissionPeriodsProcessed()
+        {
+            return CountCommissionPeriods("Active");
+        }
+
+        private static int CountCommissionPeriods(string column)
+        {
+            Results rs;
+            SQLString sql = new SQLString();
+            sql.Append("SELECT COUNT(*) AS Periods, SUM(CASE WHEN StateID <> [@Open] THEN 1 ELSE 0 END) AS Active FROM CTCommissionPeriods");
+            sql.addInt("@Open", (int)CommissionPeriodState.Open);
+            Connection.ExecuteSQLStringWithRs(sql, out rs);
+            int count = rs.NZFieldValueInt(column);
+            Connection.CloseResults(rs);
+            return count;
         }
     }
 }

@@ -1,0 +1,89 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using ecmAPP;
+using Xunit;
+
+namespace ecmTests
+{
+    public class PeriodsTests
+    {
+        /// <summary>Sets the period configuration in CTConfig and reloads it.</summary>
+        private static void Configure(ecmContext.PeriodType type, ecmContext.WeekStartMode mode, DayOfWeek firstDay, int bias = 0)
+        {
+            TestDb.Exec("UPDATE CTConfig SET FrequencyID = " + (int)type + ", WeekStartModeID = " + (int)mode + ", FirstDayOfWeek = " + ((int)firstDay + 1) + ", PayPeriodBias = " + bias);
+            ecmConfiguration.Instance.Refresh();
+        }
+
+        private static string Dates(int period, int bias = 0)
+        {
+            DateTime start, end;
+            ecmContext.DatesForCommissionPeriod(period, bias, out start, out end);
+            return start.ToString("yyyy-MM-dd") + ".." + end.ToString("yyyy-MM-dd");
+        }
+
+        [Fact]
+        public void CalendarPlacesWeeklyTwoWeeklyAndMonthlyPeriodsAndStepsAcrossYearEnds()
+        {
+            TestDb.Reset();
+
+            // Monthly (the installed default): the months; the bias moves both days on.
+            Assert.Equal("2026-02-01..2026-02-28", Dates(202602));
+            Assert.Equal("2026-02-06..2026-03-05", Dates(202602, 5));
+            Assert.Equal(202612, ecmContext.CommissionPeriodForDate(new DateTime(2026, 12, 31)));
+            Assert.Equal(202701, ecmContext.NextCommissionPeriod(202612));
+            Assert.Equal(202612, ecmContext.PreviousCommissionPeriod(202701));
+
+            // Weekly from the first full week starting on Sunday: 2026 starts on Sunday 4 January,
+            // and its 52nd week runs into 2027, whose first Sunday is 3 January.
+            Configure(ecmContext.PeriodType.Weekly, ecmContext.WeekStartMode.FirstFullWeek, DayOfWeek.Sunday);
+            Assert.Equal("2026-01-04..2026-01-10", Dates(202601));
+            Assert.Equal("2026-12-27..2027-01-02", Dates(202652));
+            Assert.Equal(202652, ecmContext.CommissionPeriodForDate(new DateTime(2027, 1, 2)));
+            Assert.Equal(202552, ecmContext.CommissionPeriodForDate(new DateTime(2026, 1, 3)));
+            Assert.Equal(202701, ecmContext.NextCommissionPeriod(202652));
+            Assert.Equal(202652, ecmContext.PreviousCommissionPeriod(202701));
+
+            // Weekly from the week that holds 1 January, starting on Monday.
+            Configure(ecmContext.PeriodType.Weekly, ecmContext.WeekStartMode.FirstPartialWeek, DayOfWeek.Monday);
+            Assert.Equal("2025-12-29..2026-01-04", Dates(202601));
+            Assert.Equal(202601, ecmContext.CommissionPeriodForDate(new DateTime(2025, 12, 30)));
+
+            // Two-weekly from 1 January: 26 periods, the last one runs to the year end.
+            Configure(ecmContext.PeriodType.TwoWeekly, ecmContext.WeekStartMode.FirstDayOfYear, DayOfWeek.Sunday);
+            Assert.Equal("2026-01-15..2026-01-28", Dates(202602));
+            Assert.Equal("2026-12-17..2026-12-31", Dates(202626));
+            Assert.Equal(202701, ecmContext.NextCommissionPeriod(202626));
+            Assert.Equal(202626, ecmContext.PreviousCommissionPeriod(202701));
+            ComboBox combo = new ComboBox();
+            ecmContext.PopulatePeriodDropDown(combo, 2026);
+            Assert.Equal(26, combo.Items.Count);
+            Assert.Equal(2, ((ecmReference)combo.Items[1]).ID);
+        }
+
+        [Fact]
+        public void SelectPeriodGivesYearAndPeriodOfTheChoice()
+        {
+            TestDb.Reset();
+            int period = 0;
+            bool chosen = false;
+            Timer pick = new Timer { Interval = 100 };
+            pick.Tick += (s, e) =>
+            {
+                frmSelectPeriod form = Application.OpenForms.OfType<frmSelectPeriod>().FirstOrDefault();
+                if (form == null)
+                    return;
+                pick.Stop();
+                Ui.Get<NumericUpDown>(form, "nudYear").Value = 2025;
+                Ui.Get<ComboBox>(form, "comboPeriod").SelectedIndex = 2;
+                Ui.Click(form, "btnOK");
+            };
+            pick.Start();
+            chosen = frmSelectPeriod.Init("Effective from...", ref period, null);
+            pick.Dispose();
+
+            Assert.True(chosen);
+            Assert.Equal(202503, period);
+        }
+    }
+}
