@@ -61,6 +61,58 @@ namespace ecmTests
             Assert.Equal(2, ((ecmReference)combo.Items[1]).ID);
         }
 
+        private static int SelectedID(object form, string combo)
+        {
+            return ((ecmReference)Ui.Get<ComboBox>(form, combo).SelectedItem).ID;
+        }
+
+        [Fact]
+        public void ConfigPeriodSavesTheSettingsMovesThePeriodReferencesAndLocksTheFrequencyOnceProcessed()
+        {
+            TestDb.Reset();
+            TestDb.Exec("INSERT INTO CTSalesGroupMembers (GroupID, SalesRepID, EffectiveFrom, UpdaterID, LastUpdate) VALUES (1, 1, 202603, 'ADMIN', CURRENT_TIMESTAMP)");
+            using (frmConfigPeriod form = Ui.New<frmConfigPeriod>((System.Drawing.Icon)null))
+            {
+                form.Show();
+                Assert.Equal((int)ecmContext.PeriodType.Monthly, SelectedID(form, "comboFrequency"));
+                Assert.False(Ui.Get<ComboBox>(form, "comboWeekStartMode").Enabled);
+
+                // Monthly: the bias is kept within 0..15.
+                DG.Controls.DGCalc bias = Ui.Get<DG.Controls.DGCalc>(form, "dgCalcPayPeriodBias");
+                bias.NumericValue = 16;
+                Assert.Equal("Pay period bias cannot be more than 15 days!", Ui.Messages(() => Ui.Click(form, "btnSave")).Single());
+                bias.NumericValue = 3;
+                Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnSave")));
+                Assert.Equal(3, TestDb.Scalar("SELECT PayPeriodBias FROM CTConfig"));
+
+                // Weekly from the first full week, Mondays: March 2026 (from Sunday 1 March) becomes
+                // the week that holds 1 March; period 1 of 2005 stays period 1 of 2005.
+                Program.SelectDropDownItem((int)ecmContext.PeriodType.Weekly, Ui.Get<ComboBox>(form, "comboFrequency"));
+                Program.SelectDropDownItem((int)DayOfWeek.Monday, Ui.Get<ComboBox>(form, "comboFirstWeekDay"));
+                Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnSave")));
+                Assert.True(form.FrequencyChanged);
+                Assert.Equal(2, TestDb.Scalar("SELECT FirstDayOfWeek FROM CTConfig"));
+                Assert.Equal(202608, TestDb.Scalar("SELECT EffectiveFrom FROM CTSalesGroupMembers"));
+                Assert.Equal(4, TestDb.Scalar("SELECT COUNT(*) FROM CTInvoiceEligibilities WHERE EffectiveFrom = 200501"));
+
+                // Back to monthly is refused while a rep has two memberships.
+                TestDb.Exec("INSERT INTO CTSalesGroupMembers (GroupID, SalesRepID, EffectiveFrom, UpdaterID, LastUpdate) VALUES (1, 1, 202610, 'ADMIN', CURRENT_TIMESTAMP)");
+                string shown = Ui.Messages(() => Program.SelectDropDownItem((int)ecmContext.PeriodType.Monthly, Ui.Get<ComboBox>(form, "comboFrequency"))).Single();
+                Assert.Contains("Tables affected: CTSalesGroupMembers.", shown);
+                Assert.Equal((int)ecmContext.PeriodType.Weekly, SelectedID(form, "comboFrequency"));
+            }
+
+            // Once a period is processed, the next open shows the saved settings with the frequency locked.
+            TestDb.Exec("INSERT INTO CTCommissionPeriods (CommissionPeriod, StateID, UpdaterID, LastUpdate) VALUES (202608, 1, 'ADMIN', CURRENT_TIMESTAMP)");
+            using (frmConfigPeriod form = Ui.New<frmConfigPeriod>((System.Drawing.Icon)null))
+            {
+                form.Show();
+                Assert.False(Ui.Get<ComboBox>(form, "comboFrequency").Enabled);
+                Assert.Equal((int)DayOfWeek.Monday, SelectedID(form, "comboFirstWeekDay"));
+                Assert.Equal((int)ecmContext.WeekStartMode.FirstFullWeek, SelectedID(form, "comboWeekStartMode"));
+            }
+        }
+
         [Fact]
         public void SelectPeriodGivesYearAndPeriodOfTheChoice()
         {

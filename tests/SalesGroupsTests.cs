@@ -68,5 +68,55 @@ namespace ecmTests
                 Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTInvoiceEligibilities WHERE GroupID = 2"));
             }
         }
+
+        private static void Payable(int invoiceID, int salesRepID)
+        {
+            TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, Qualifier, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
+                      + "VALUES (202612, " + invoiceID + ", 1, 'INV', 1, " + salesRepID + ", 'HW', 1, 100, 50, 1, 'ADMIN', CURRENT_TIMESTAMP)");
+            TestDb.Exec("INSERT INTO CTCommissionPayables (BaseDataID, ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
+                      + "SELECT MAX(BaseDataID), 202612, " + invoiceID + ", 1, " + salesRepID + ", 1, 20, 1, '', 100, 0.1, 10, 0, 1, 'ADMIN', CURRENT_TIMESTAMP FROM CTBaseData");
+        }
+
+        [Fact]
+        public void InvoiceEligibilityRulesOfAGroupDecideItsRepsPayableStates()
+        {
+            TestDb.Reset();
+            ecmContext.AddSalesGroup("Key");
+            ecmContext.SetSalesGroupMember(2, 2, 202612);     // Bob Lee
+            using (frmInvoiceEligibility form = Ui.New<frmInvoiceEligibility>((Icon)null))
+            {
+                form.Show();
+                ListView rules = Ui.Get<ListView>(form, "listEligibility");
+                DG.Controls.DGCalc days = Ui.Get<DG.Controls.DGCalc>(form, "dgCalcDays");
+                Program.SelectListEntry("Sales", Ui.Get<ListView>(form, "listInvoiceTypes"));
+                Program.SelectListEntry("Key", Ui.Get<ListView>(form, "listInvoiceGroups"));
+                Assert.Equal("200501 Issued ", Rows(rules));
+
+                // Timely from the current period (202612): days outside 1..365 are refused.
+                Program.SelectDropDownItem((int)ecmContext.EligibilityMode.Timely, Ui.Get<ComboBox>(form, "comboEligibility"));
+                days.NumericValue = 400;
+                Assert.Equal("Timely mode number of days cannot exceed 365!", Ui.Messages(() => Ui.Click(form, "btnAddEligibility")).Single());
+                days.NumericValue = 10;
+                Ui.Click(form, "btnAddEligibility");
+                rules.Items[1].Selected = true;
+                days.NumericValue = 12;
+                Ui.Click(form, "btnUpdateEligibility");
+                Assert.Equal("200501 Issued ; 202612 Timely 12", Rows(rules));
+
+                rules.Items[0].Selected = true;
+                Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnDeleteEligibility"));
+                rules.Items[0].Selected = true;
+                Assert.Equal("You cannot remove the last eligibility record!", Ui.Messages(() => Ui.Click(form, "btnDeleteEligibility")).Single());
+                Assert.Equal("202612 Timely 12", Rows(rules));
+            }
+
+            // INV-1005 (Bob Lee, 15 Dec, unpaid) is 17 days old at the cutoff of 1 January: past the
+            // Key group's 12 days it expires. Jane Doe's INV-1004 keeps the default group's Issued rule.
+            Payable(5, 2);
+            Payable(4, 1);
+            Ui.Call(typeof(ecmContext), "TransitionCommissionStatuses", 202612);
+            Assert.Equal((int)ecmContext.CommissionStatus.Expired, TestDb.Scalar("SELECT StateID FROM CTCommissionPayables WHERE InvoiceID = 5"));
+            Assert.Equal((int)ecmContext.CommissionStatus.Eligible, TestDb.Scalar("SELECT StateID FROM CTCommissionPayables WHERE InvoiceID = 4"));
+        }
     }
 }
