@@ -97,7 +97,7 @@ INSERT INTO CTEligibilityModes (EligibilityModeID, Name) VALUES (4, 'Timely');
 GO
 CREATE TABLE CTSalesGroups (
     GroupID         int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    Name            varchar(50)  NOT NULL,
+    Name            varchar(64)  NOT NULL,
     UpdaterID       varchar(20)  NOT NULL,
     LastUpdate      datetime     NOT NULL
 );

@@ -154,7 +154,10 @@ namespace ecmAPP
             return (commissionPeriod % 100 > 1) ? commissionPeriod - 1 : (year - 1) * 100 + PeriodCalendar.Current.Count(year - 1);
         }
 
-        /// <summary>Fills the combo with the periods of the year (ID = n, in order from 1) and their dates.</summary>
+        /// <summary>
+        /// Fills the combo with the periods of the year (ID = n, in order from 1), each named by its
+        /// number and start, short enough for the forms' period boxes ("3: Mar", "12: Mar 15").
+        /// </summary>
         public static void PopulatePeriodDropDown(ComboBox combo, int year)
         {
             PeriodCalendar calendar = PeriodCalendar.Current;
@@ -163,7 +166,7 @@ namespace ecmAPP
             {
                 DateTime start, end;
                 calendar.Dates(year * 100 + n, out start, out end);
-                combo.Items.Add(new ecmReference(n, n.ToString() + ": " + start.ToShortDateString() + " - " + end.ToShortDateString()));
+                combo.Items.Add(new ecmReference(n, n.ToString() + ": " + start.ToString(calendar.Type == PeriodType.Monthly ? "MMM" : "MMM d")));
             }
         }
 

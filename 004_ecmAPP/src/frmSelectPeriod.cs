@@ -83,10 +83,10 @@ namespace ecmAPP
         {
             if (!_inConfigMode)
             {
-                // The same list position is kept when the year changes.
+                // The same list position is kept when the year changes (the last one when the year has fewer periods).
                 int selectedIndex    = comboPeriod.SelectedIndex;
                 ecmContext.PopulatePeriodDropDown(comboPeriod, (int)nudYear.Value);
-                comboPeriod.SelectedIndex = selectedIndex;
+                comboPeriod.SelectedIndex = Math.Min(selectedIndex, comboPeriod.Items.Count - 1);
             }
         }
         private void btnOK_Click(object sender, System.EventArgs e)
