@@ -190,3 +190,55 @@ CREATE TABLE CTCommissionPayables (
     LastUpdate       datetime      NOT NULL
 );
 GO
+
+-- Draws and external activities ----------------------------------------------------------------
+CREATE TABLE CTDrawEntries (
+    DrawEntryID      int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CommissionPeriod int           NOT NULL,
+    EntryTypeID      int           NOT NULL,
+    SalesRepID       int           NOT NULL,
+    Description      varchar(255)  NOT NULL,
+    Amount           decimal(19,4) NOT NULL,
+    CreatedBy        varchar(20)   NOT NULL,
+    Created          datetime      NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+CREATE TABLE CTDrawNotes (
+    SalesRepID       int           NOT NULL PRIMARY KEY,
+    Notes            varchar(4000) NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+CREATE TABLE CTDrawForwards (
+    DrawForwardID    int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CommissionPeriod int           NOT NULL,
+    SalesRepID       int           NOT NULL,
+    Amount           decimal(19,4) NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+CREATE TABLE CTExternalActivities (
+    ExternalActivityID int         IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name             varchar(32)   NOT NULL,
+    Units            varchar(15)   NOT NULL,
+    InceptionPeriod  int           NOT NULL,
+    CutOffPeriod     int           NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+CREATE TABLE CTExternalActivityData (
+    ExternalActivityDataID int     IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ExternalActivityID int         NOT NULL,
+    SalesRepID       int           NOT NULL,
+    EffectiveDate    datetime      NOT NULL,
+    UnitCount        int           NOT NULL,
+    CommissionPeriod int           NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO

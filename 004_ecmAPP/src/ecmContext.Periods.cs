@@ -14,7 +14,12 @@ namespace ecmAPP
         private static readonly string[][] PeriodReferences =
         {
             new[] { "CTSalesGroupMembers", "EffectiveFrom" },
-            new[] { "CTInvoiceEligibilities", "EffectiveFrom" }
+            new[] { "CTInvoiceEligibilities", "EffectiveFrom" },
+            new[] { "CTDrawEntries", "CommissionPeriod" },
+            new[] { "CTDrawForwards", "CommissionPeriod" },
+            new[] { "CTExternalActivities", "InceptionPeriod" },
+            new[] { "CTExternalActivities", "CutOffPeriod" },
+            new[] { "CTExternalActivityData", "CommissionPeriod" }
         };
 
         /// <summary>

@@ -92,5 +92,19 @@ namespace ecmAPP
             Processed = 1,
             Finalized = 2
         }
+
+        /// <summary>
+        /// Rows of a sales rep's draw reconciliation; Draw, Reconciliation and NonRecoverable are
+        /// the entered ones (CTDrawEntries.EntryTypeID).
+        /// </summary>
+        public enum DrawEntryType
+        {
+            Unspecified = 0,
+            BeginningBalance = 1,
+            Draw = 2,
+            Commission = 3,
+            Reconciliation = 4,
+            NonRecoverable = 5
+        }
     }
 }
