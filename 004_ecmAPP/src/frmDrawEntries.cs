@@ -7,11 +7,8 @@ using DG;
 using DG.DB;
 using DG.Environment;
 using DG.Controls;
-using DG.Configuration;
-using DG.DB.Mapping;
 using DG.Utils.UI;
 using DG.Utils;
-using DG.Xml;
 using System.Collections.Generic;
 
 namespace ecmAPP
