@@ -31,7 +31,8 @@ namespace ecmAPP
             new[] { "CTSalesTeams", "TeamID" },
             new[] { "CTSalesTeamMembers", "MemberID", "TeamID=CTSalesTeams" },
             new[] { "CTSalesTeamTargets", "TargetID", "MemberID=CTSalesTeamMembers" },
-            new[] { "CTCommissionRules", "RuleID" },
+            new[] { "CTExternalActivities", "ExternalActivityID" },
+            new[] { "CTCommissionRules", "RuleID", "ExternalActivityID=CTExternalActivities" },
             new[] { "CTCommissionRuleSalesReps", null, "RuleID=CTCommissionRules" },
             new[] { "CTCommissionRuleRates", "RuleRateID", "RuleID=CTCommissionRules" },
             new[] { "CTContractBaseDates", null },
@@ -67,7 +68,7 @@ namespace ecmAPP
         /// </summary>
         public static void ImportConfigurationSettings(string fileName, ref string problem)
         {
-            if (FirstCommissionPeriodProcessed() != 0)
+            if (NumberOfCommissionPeriodsProcessed() != 0)
                 throw new Exception("Configuration settings can only be imported before any commission period is processed!");
 
             DataSet settings = new DataSet();
