@@ -1,0 +1,48 @@
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace DG.Utils
+{
+    /// <summary>
+    /// A pop-up menu on a control that returns the key of the item the user picks: Init names the
+    /// control, AddPopUpItem adds an item (caption and key), ShowPopupMenuAndReturnKey shows it.
+    /// </summary>
+    public class PopupMenu
+    {
+        private readonly ContextMenuStrip _menu = new ContextMenuStrip();
+        private Control _control;
+        private string _key;
+
+        public void Init(Control control)
+        {
+            _control = control;
+        }
+
+        public void AddPopUpItem(string caption, string key)
+        {
+            _menu.Items.Add(caption, null, (s, e) => _key = key);
+        }
+
+        public int Count
+        {
+            get { return _menu.Items.Count; }
+        }
+
+        /// <summary>Shows the menu at x, y of the control until it closes; the key picked, "" when none.</summary>
+        public string ShowPopupMenuAndReturnKey(int x, int y)
+        {
+            bool closed = false;
+            _key = "";
+            _menu.Closed += (s, e) => closed = true;
+            _menu.Show(_control, new Point(x, y));
+            while (!closed)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Application.DoEvents();
+            return _key;
+        }
+    }
+}
