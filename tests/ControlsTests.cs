@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using DG.Controls;
+using DG.Controls.CustomLists;
 using DG.DB;
 using DG.DB.Utils.ControlBL;
 using DG.EA.UI;
@@ -154,6 +155,10 @@ namespace ecmTests
 
                 list.List.SelectedRows.Clear();
                 Assert.Empty(list.List.SelectedRows);
+
+                // Loaded again, the rows keep the sort order.
+                list.Go();
+                Assert.Equal(3, ((ListRow)list.List.Items[0]).ID);
             }
         }
     }
