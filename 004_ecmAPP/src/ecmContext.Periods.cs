@@ -47,7 +47,9 @@ namespace ecmAPP
             new[] { "CTCategoryMappings", "CommissionTypeID, QualifierID" },
             new[] { "CTRateTables", "CommissionTypeID, QualifierID" },
             new[] { "CTSalesRepRates", "SalesRepID, CategoryID, RateTypeID" },
-            new[] { "CTSplitRates", "LeaderID, MemberID, CategoryID" }
+            new[] { "CTSplitRates", "LeaderID, MemberID, CategoryID" },
+            new[] { "CTSalesTeamTargets", "MemberID, CategoryID" },
+            new[] { "CTContractAgeTables", "ContractCodeID" }
         };
 
         /// <summary>
