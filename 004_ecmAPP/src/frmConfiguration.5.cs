@@ -8,10 +8,6 @@
 using System;
 using System.Windows.Forms;
 
-using coshUI.Controls;
-
-using shDBI;
-
 namespace ecmAPP
 {
     /// <summary>

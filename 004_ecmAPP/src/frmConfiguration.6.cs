@@ -2,17 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using shCommonErrorLogProc;
-using shCommonSCRCFG;
-using shCommonEventExecutive;
-using ecmCommon;
-using WUTL = coshWUTL.WUTL;
-using FUIL = coshUI.FUIL;
-using DGU = coshUI.UserInterfaceObjects.DataGridUtilities;
-using DL = coshDBUTL.DataLookup;
-using UPI = shDBI.UserProfileInformation;
-using UI = coshUI.UserInterface;
-using CTL = coshCTL.Utilities;
 
 namespace ecmAPP
 {
@@ -85,7 +74,7 @@ namespace ecmAPP
                 }
                 // if given the green light, see if there is any data changed, and update
                 if (goodToGo && ruleName == r.Name && sqlID == r.SQLID && periodType == r.PeriodTypeID && category == r.CategoryID &&
-                    effectiveFrom == r.EffectiveFromPeriod && neverExpires == r.NeverExpires && effectiveTo == r.EffectiveTo &&
+                    effectiveFrom == r.EffectiveFrom && neverExpires == r.NeverExpires && effectiveTo == r.EffectiveTo &&
                         hurdle == r.Hurdle && useExternalActivity == r.UseExernalActivity && externalActivity == r.ExternalActivityID &&
                             useSumOfRevenue == r.UseSumOfRevenue && useSumOfGP == r.UseSumOfGP && useSumOfGPO == r.UseSumOfGPO)
                 {
@@ -827,8 +816,7 @@ namespace ecmAPP
                 {
                     ListViewItem lvi = this.listCORContractReassignments.SelectedItems[0];
                     _inSetupMode = true;
-                    // The selected major is appended to the label text. The delete prompt below
-                    // shows this whole label.
+                    // The selected major is appended to the label text.
                     this.labelCORMajor.Text = "Edit reassignment details for selected contract number (major)." +  lvi.Text;
                     this.textCORMajor.Text = lvi.Text;
                     this.dtpCOREffective.Value = (DateTime)lvi.SubItems[1].Tag;
@@ -874,7 +862,7 @@ namespace ecmAPP
         {
             ListViewItem lvi = this.listCORContractReassignments.SelectedItems[0];
             if (MessageBox.Show("Are you certain you wish to delete the sales person reassignment for Contract Major [" +
-                this.labelCORMajor.Text + "]?", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                lvi.Text + "]?", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 try
                 {

@@ -84,7 +84,7 @@ namespace ecmAPP
 				// Update is enabled when a row is selected or all create inputs are filled. This
 				// handler only ever enables the button.
 				if (listCORContractReassignments.SelectedItems.Count > 0 || 
-					(textCORMajor.Text.Length > 0 && dgCalcCORRate.NumericValue >= 0 && listCORSalesReps.SelectedItems.Count > 0) )
+					(textCORMajor.Text.Length > 0 && dgCalcCORRate.NumericValue >= -1 && listCORSalesReps.SelectedItems.Count > 0) )
 				{
 					btnCORUpdate.Enabled = true;
 				}
