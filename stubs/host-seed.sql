@@ -121,21 +121,23 @@ INSERT INTO ICCategories (CategoryID, Category, Description) VALUES
     (2, 'SUP', 'Supplies'),
     (3, 'SVC', 'Service');
 
--- ItemTypeID: 1 stock item, 2 service/labour (sample values).
+-- ItemTypeID: 1 stock item, 2 service/labour (sample values). OutCost: the cost that gross
+-- profit on out cost (GPO) counts, where the dealer sets one.
 CREATE TABLE ICItems (
     ItemID      int NOT NULL PRIMARY KEY,
     Item        varchar(30) NOT NULL,
     Description varchar(100) NOT NULL,
     CategoryID  int NOT NULL,
-    ItemTypeID  int NOT NULL
+    ItemTypeID  int NOT NULL,
+    OutCost     decimal(19,4) NULL
 );
-INSERT INTO ICItems (ItemID, Item, Description, CategoryID, ItemTypeID) VALUES
-    (1, 'MFP-C300',    'Colour MFP, 30 ppm',         1, 1),
-    (2, 'PRN-M40',     'Mono laser printer, 40 ppm', 1, 1),
-    (3, 'TNR-C300-K',  'Black toner for MFP-C300',   2, 1),
-    (4, 'PAPER-A4',    'Copy paper A4, box',         2, 1),
-    (5, 'SVC-INSTALL', 'Installation and set-up',    3, 2),
-    (6, 'SVC-LABOUR',  'Service labour, per hour',   3, 2);
+INSERT INTO ICItems (ItemID, Item, Description, CategoryID, ItemTypeID, OutCost) VALUES
+    (1, 'MFP-C300',    'Colour MFP, 30 ppm',         1, 1, 4000.00),
+    (2, 'PRN-M40',     'Mono laser printer, 40 ppm', 1, 1, 1000.00),
+    (3, 'TNR-C300-K',  'Black toner for MFP-C300',   2, 1, NULL),
+    (4, 'PAPER-A4',    'Copy paper A4, box',         2, 1, NULL),
+    (5, 'SVC-INSTALL', 'Installation and set-up',    3, 2, NULL),
+    (6, 'SVC-LABOUR',  'Service labour, per hour',   3, 2, NULL);
 
 -- ---- Customers -------------------------------------------------------------------------------
 CREATE TABLE ARCustomers (

@@ -71,8 +71,8 @@ namespace ecmTests
 
         private static void Payable(int invoiceID, int salesRepID)
         {
-            TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, Qualifier, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
-                      + "VALUES (202612, " + invoiceID + ", 1, 'INV', 1, " + salesRepID + ", 'HW', 1, 100, 50, 1, 'ADMIN', CURRENT_TIMESTAMP)");
+            TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, QualifierID, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
+                      + "VALUES (202612, " + invoiceID + ", 1, 'INV', 1, " + salesRepID + ", 1, 1, 100, 50, 1, 'ADMIN', CURRENT_TIMESTAMP)");
             TestDb.Exec("INSERT INTO CTCommissionPayables (BaseDataID, ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
                       + "SELECT MAX(BaseDataID), 202612, " + invoiceID + ", 1, " + salesRepID + ", 1, 20, 1, '', 100, 0.1, 10, 0, 1, 'ADMIN', CURRENT_TIMESTAMP FROM CTBaseData");
         }

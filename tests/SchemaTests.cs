@@ -34,8 +34,8 @@ namespace ecmTests
 
         private static void Payable(int id, int invoiceID, ecmContext.CommissionStatus state)
         {
-            TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, Qualifier, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
-                      + "VALUES (202612, " + invoiceID + ", 1, 'INV', 1, 1, 'HW', 1, 100, 50, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP)");
+            TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, QualifierID, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
+                      + "VALUES (202612, " + invoiceID + ", 1, 'INV', 1, 1, 1, 1, 100, 50, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP)");
             TestDb.Exec("INSERT INTO CTCommissionPayables (BaseDataID, ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
                       + "VALUES (" + id + ", 202612, " + invoiceID + ", 1, 1, 1, 20, 1, '', 100, 0.1, 10, 0, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP)");
         }

@@ -161,10 +161,11 @@ CREATE TABLE CTBaseData (
     CommissionTypeID int           NOT NULL,
     SalesRepID       int           NOT NULL,
     ItemID           int           NULL,
-    Qualifier        varchar(30)   NOT NULL,
+    QualifierID      int           NOT NULL,
     Quantity         decimal(19,4) NOT NULL,
     Revenue          decimal(19,4) NOT NULL,
     Cost             decimal(19,4) NOT NULL,
+    OutCost          decimal(19,4) NOT NULL DEFAULT 0,
     StateID          int           NOT NULL,
     UpdaterID        varchar(20)   NOT NULL,
     LastUpdate       datetime      NOT NULL

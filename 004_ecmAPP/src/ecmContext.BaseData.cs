@@ -9,8 +9,9 @@ namespace ecmAPP
         /// credit memos dated in the period and, with SO shipments, the lines of the shipments
         /// dated in it (the invoices that bill a shipment then left out). Columns: InvoiceID,
         /// DetailOrdinal, ApplyToID, TransactionType, CommissionTypeID, SalesRepID, ItemID,
-        /// Qualifier (the item's category), Quantity, Revenue, Cost, Date. A summary level (a list
-        /// of those columns) sums Quantity, Revenue and Cost by it; "" gives the lines. The text
+        /// QualifierID (the item's category), Quantity, Revenue, Cost, OutCost (the item's out cost,
+        /// else its cost), Date. A summary level (a list of those columns) sums Quantity, Revenue,
+        /// Cost and OutCost by it; "" gives the lines. The text
         /// holds the tokens [@PeriodStart] and [@PeriodEnd] (the day after the period), which the
         /// caller binds.
         /// </summary>
@@ -24,12 +25,11 @@ namespace ecmAPP
                           " WHEN ari.TypeID = 3 THEN " + CommissionType.ServiceInvoice.ToString("D") +
                           " WHEN ari.TypeID = 4 THEN " + CommissionType.ContractInvoice.ToString("D") +
                           " ELSE " + CommissionType.SalesInvoice.ToString("D") + " END AS CommissionTypeID," + Environment.NewLine +
-                "       ari.AgentID AS SalesRepID, ard.ItemID, ISNULL(icc.Category, '') AS Qualifier," + Environment.NewLine +
-                "       ard.Quantity, ard.Amount AS Revenue, ard.Cost * ard.Quantity AS Cost, ari.Date" + Environment.NewLine +
+                "       ari.AgentID AS SalesRepID, ard.ItemID, ISNULL(ici.CategoryID, 0) AS QualifierID," + Environment.NewLine +
+                "       ard.Quantity, ard.Amount AS Revenue, ard.Cost * ard.Quantity AS Cost, ISNULL(ici.OutCost, ard.Cost) * ard.Quantity AS OutCost, ari.Date" + Environment.NewLine +
                 "FROM ARInvoices ari" + Environment.NewLine +
                 "JOIN ARInvoiceDetails ard ON ard.InvoiceID = ari.InvoiceID" + Environment.NewLine +
                 "LEFT OUTER JOIN ICItems ici ON ici.ItemID = ard.ItemID" + Environment.NewLine +
-                "LEFT OUTER JOIN ICCategories icc ON icc.CategoryID = ici.CategoryID" + Environment.NewLine +
                 "WHERE ari.Date >= [@PeriodStart] AND ari.Date < [@PeriodEnd]";
 
             if (usesSoShipments)
@@ -38,11 +38,10 @@ namespace ecmAPP
                     " AND ari.InvoiceID NOT IN (SELECT InvoiceID FROM SOShipments WHERE InvoiceID IS NOT NULL)" + Environment.NewLine +
                     "UNION ALL" + Environment.NewLine +
                     "SELECT ISNULL(sos.InvoiceID, 0), sod.DetailOrdinal, NULL, 'SO', " + CommissionType.SOShipment.ToString("D") + "," + Environment.NewLine +
-                    "       sos.AgentID, sod.ItemID, ISNULL(icc.Category, ''), sod.Quantity, sod.Amount, sod.Cost * sod.Quantity, sos.Date" + Environment.NewLine +
+                    "       sos.AgentID, sod.ItemID, ISNULL(ici.CategoryID, 0), sod.Quantity, sod.Amount, sod.Cost * sod.Quantity, ISNULL(ici.OutCost, sod.Cost) * sod.Quantity, sos.Date" + Environment.NewLine +
                     "FROM SOShipments sos" + Environment.NewLine +
                     "JOIN SOShipmentDetails sod ON sod.ShipmentID = sos.ShipmentID" + Environment.NewLine +
                     "LEFT OUTER JOIN ICItems ici ON ici.ItemID = sod.ItemID" + Environment.NewLine +
-                    "LEFT OUTER JOIN ICCategories icc ON icc.CategoryID = ici.CategoryID" + Environment.NewLine +
                     "WHERE sos.Date >= [@PeriodStart] AND sos.Date < [@PeriodEnd]";
             }
 
@@ -50,7 +49,7 @@ namespace ecmAPP
             {
                 return "SELECT * FROM (" + Environment.NewLine + query + Environment.NewLine + ") src";
             }
-            return "SELECT " + summaryLevel + ", SUM(Quantity) AS Quantity, SUM(Revenue) AS Revenue, SUM(Cost) AS Cost FROM (" + Environment.NewLine +
+            return "SELECT " + summaryLevel + ", SUM(Quantity) AS Quantity, SUM(Revenue) AS Revenue, SUM(Cost) AS Cost, SUM(OutCost) AS OutCost FROM (" + Environment.NewLine +
                    query + Environment.NewLine + ") src GROUP BY " + summaryLevel;
         }
     }

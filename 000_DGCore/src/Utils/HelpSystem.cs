@@ -16,6 +16,7 @@ namespace DG.Utils.UI
             ECM_CONFIG_COMM_PERIOD,
             edit_ecm_config,
             frmCommRateGRP,
+            frmECM,
             frmSchemaLoad,
             iSalesRepPayables,
             MissingMappings,
