@@ -121,21 +121,23 @@ INSERT INTO ICCategories (CategoryID, Category, Description) VALUES
     (2, 'SUP', 'Supplies'),
     (3, 'SVC', 'Service');
 
--- ItemTypeID: 1 stock item, 2 service/labour (sample values).
+-- ItemTypeID: 1 stock item, 2 service/labour (sample values). OutCost: the cost that gross
+-- profit on out cost (GPO) counts, where the dealer sets one.
 CREATE TABLE ICItems (
     ItemID      int NOT NULL PRIMARY KEY,
     Item        varchar(30) NOT NULL,
     Description varchar(100) NOT NULL,
     CategoryID  int NOT NULL,
-    ItemTypeID  int NOT NULL
+    ItemTypeID  int NOT NULL,
+    OutCost     decimal(19,4) NULL
 );
-INSERT INTO ICItems (ItemID, Item, Description, CategoryID, ItemTypeID) VALUES
-    (1, 'MFP-C300',    'Colour MFP, 30 ppm',         1, 1),
-    (2, 'PRN-M40',     'Mono laser printer, 40 ppm', 1, 1),
-    (3, 'TNR-C300-K',  'Black toner for MFP-C300',   2, 1),
-    (4, 'PAPER-A4',    'Copy paper A4, box',         2, 1),
-    (5, 'SVC-INSTALL', 'Installation and set-up',    3, 2),
-    (6, 'SVC-LABOUR',  'Service labour, per hour',   3, 2);
+INSERT INTO ICItems (ItemID, Item, Description, CategoryID, ItemTypeID, OutCost) VALUES
+    (1, 'MFP-C300',    'Colour MFP, 30 ppm',         1, 1, 4000.00),
+    (2, 'PRN-M40',     'Mono laser printer, 40 ppm', 1, 1, 1000.00),
+    (3, 'TNR-C300-K',  'Black toner for MFP-C300',   2, 1, NULL),
+    (4, 'PAPER-A4',    'Copy paper A4, box',         2, 1, NULL),
+    (5, 'SVC-INSTALL', 'Installation and set-up',    3, 2, NULL),
+    (6, 'SVC-LABOUR',  'Service labour, per hour',   3, 2, NULL);
 
 -- ---- Customers -------------------------------------------------------------------------------
 CREATE TABLE ARCustomers (
@@ -267,6 +269,37 @@ INSERT INTO SOShipmentDetails (ShipmentDetailID, ShipmentID, DetailOrdinal, Item
     (1, 1, 1, 2, 2, 1250.00, 900.00, 2500.00),
     (2, 1, 2, 5, 1,  600.00, 250.00,  600.00),
     (3, 2, 1, 1, 1, 4800.00, 3600.00, 4800.00);
+
+-- ---- Contract codes (the qualifiers of contract invoices) ------------------------------------
+-- IncludesSupplies: the contract covers supplies, so its invoices also carry a supply commission.
+CREATE TABLE SCContractCodes (
+    ContractCodeID   int NOT NULL PRIMARY KEY,
+    ContractCode     varchar(20) NOT NULL,
+    Description      varchar(100) NOT NULL,
+    IncludesSupplies bit NOT NULL
+);
+INSERT INTO SCContractCodes (ContractCodeID, ContractCode, Description, IncludesSupplies) VALUES
+    (1, 'SVC',   'Service only',                   0),
+    (2, 'ALLIN', 'All-inclusive, supplies included', 1);
+
+-- ---- Service contracts (contract dates, ages and reassignments) ------------------------------
+-- A contract number (major) is kept through renewals; each renewal is a new minor. The contract
+-- code (SCContractCodes) is the contract's type.
+CREATE TABLE SCContracts (
+    ContractID     int NOT NULL PRIMARY KEY,
+    ContractMajor  varchar(20) NOT NULL,
+    ContractMinor  int NOT NULL,
+    CustomerID     int NOT NULL,
+    ContractCodeID int NOT NULL,
+    AgentID        int NOT NULL,
+    StartDate      datetime NOT NULL,
+    ExpirationDate datetime NOT NULL
+);
+INSERT INTO SCContracts (ContractID, ContractMajor, ContractMinor, CustomerID, ContractCodeID, AgentID, StartDate, ExpirationDate) VALUES
+    (1, 'CT-2001', 1, 1, 1, 1, '2024-03-01', '2025-02-28'),
+    (2, 'CT-2001', 2, 1, 1, 1, '2025-03-01', '2027-02-28'), -- renewal
+    (3, 'CT-2002', 1, 2, 2, 2, '2026-06-01', '2027-05-31'),
+    (4, 'CT-2003', 1, 3, 1, 3, '2026-11-01', '2029-10-31');
 
 -- ---- List dialogs ----------------------------------------------------------------------------
 -- A list dialog type (ListDialogTypes) lists the rows of SelectSQL: the ID column (IDColumn)

@@ -97,7 +97,7 @@ INSERT INTO CTEligibilityModes (EligibilityModeID, Name) VALUES (4, 'Timely');
 GO
 CREATE TABLE CTSalesGroups (
     GroupID         int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    Name            varchar(50)  NOT NULL,
+    Name            varchar(64)  NOT NULL,
     UpdaterID       varchar(20)  NOT NULL,
     LastUpdate      datetime     NOT NULL
 );
@@ -124,10 +124,10 @@ CREATE TABLE CTInvoiceEligibilities (
     LastUpdate           datetime    NOT NULL
 );
 GO
-INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (1, 1, 0, 2, 0, 'admin', CURRENT_TIMESTAMP);
-INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (2, 1, 0, 2, 0, 'admin', CURRENT_TIMESTAMP);
-INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (3, 1, 0, 2, 0, 'admin', CURRENT_TIMESTAMP);
-INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (4, 1, 0, 2, 0, 'admin', CURRENT_TIMESTAMP);
+INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (1, 1, 200501, 2, 0, 'admin', CURRENT_TIMESTAMP);
+INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (2, 1, 200501, 2, 0, 'admin', CURRENT_TIMESTAMP);
+INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (3, 1, 200501, 2, 0, 'admin', CURRENT_TIMESTAMP);
+INSERT INTO CTInvoiceEligibilities (InvoiceTypeID, GroupID, EffectiveFrom, EligibilityModeID, TimelyDays, UpdaterID, LastUpdate) VALUES (4, 1, 200501, 2, 0, 'admin', CURRENT_TIMESTAMP);
 GO
 
 -- Commission periods, base data and payables ---------------------------------------------------
@@ -161,10 +161,11 @@ CREATE TABLE CTBaseData (
     CommissionTypeID int           NOT NULL,
     SalesRepID       int           NOT NULL,
     ItemID           int           NULL,
-    Qualifier        varchar(30)   NOT NULL,
+    QualifierID      int           NOT NULL,
     Quantity         decimal(19,4) NOT NULL,
     Revenue          decimal(19,4) NOT NULL,
     Cost             decimal(19,4) NOT NULL,
+    OutCost          decimal(19,4) NOT NULL DEFAULT 0,
     StateID          int           NOT NULL,
     UpdaterID        varchar(20)   NOT NULL,
     LastUpdate       datetime      NOT NULL
@@ -186,6 +187,270 @@ CREATE TABLE CTCommissionPayables (
     Amount           decimal(19,4) NOT NULL,
     UserEntered      bit           NOT NULL,
     StateID          int           NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+
+-- Draws and external activities ----------------------------------------------------------------
+CREATE TABLE CTDrawEntries (
+    DrawEntryID      int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CommissionPeriod int           NOT NULL,
+    EntryTypeID      int           NOT NULL,
+    SalesRepID       int           NOT NULL,
+    Description      varchar(255)  NOT NULL,
+    Amount           decimal(19,4) NOT NULL,
+    CreatedBy        varchar(20)   NOT NULL,
+    Created          datetime      NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+CREATE TABLE CTDrawNotes (
+    SalesRepID       int           NOT NULL PRIMARY KEY,
+    Notes            varchar(4000) NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+CREATE TABLE CTDrawForwards (
+    DrawForwardID    int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CommissionPeriod int           NOT NULL,
+    SalesRepID       int           NOT NULL,
+    Amount           decimal(19,4) NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+CREATE TABLE CTExternalActivities (
+    ExternalActivityID int         IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name             varchar(32)   NOT NULL,
+    Units            varchar(15)   NOT NULL,
+    InceptionPeriod  int           NOT NULL,
+    CutOffPeriod     int           NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+CREATE TABLE CTExternalActivityData (
+    ExternalActivityDataID int     IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ExternalActivityID int         NOT NULL,
+    SalesRepID       int           NOT NULL,
+    EffectiveDate    datetime      NOT NULL,
+    UnitCount        int           NOT NULL,
+    CommissionPeriod int           NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+
+-- Configuration (frmConfiguration part A): invoice modes, category mappings, rate tables, sales
+-- rep rates and sales splits. A row applies from its EffectiveFrom period (year * 100 + n) on;
+-- for a period the row in force is the latest of its key with EffectiveFrom <= the period.
+CREATE TABLE CTInvoiceModes (
+    InvoiceModeID    int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CommissionTypeID int          NOT NULL,
+    GroupID          int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    CommissionModeID int          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTCategoryMappings (
+    CommissionTypeID int          NOT NULL,
+    QualifierID      int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    CategoryID       int          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTRateTables (
+    CommissionTypeID int          NOT NULL,
+    QualifierID      int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    Rate             decimal(9,6) NOT NULL,
+    SupplyRate       decimal(9,6) NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSalesRepRates (
+    SalesRepID       int          NOT NULL,
+    CategoryID       int          NOT NULL,
+    RateTypeID       int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    Rate             decimal(9,6) NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSplitMembers (
+    LeaderID         int          NOT NULL,
+    MemberID         int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSplitRates (
+    LeaderID         int           NOT NULL,
+    MemberID         int           NOT NULL,
+    CategoryID       int           NOT NULL,
+    EffectiveFrom    int           NOT NULL,
+    Rate             decimal(19,6) NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+
+-- Sales teams, commission rules, contracts and recurring ad hocs (configuration part B) ---------
+-- Every period column holds year * 100 + n. A row applies from its EffectiveFrom period until a
+-- later row with the same key takes over (latest EffectiveFrom <= period); From..To columns hold
+-- the first and last period of a range.
+
+-- A sales team: its manager is rewarded, in dollars or as a percentage, when members reach their
+-- thresholds of revenue, GP or GPO (CommissionModeID) in a category.
+CREATE TABLE CTSalesTeams (
+    TeamID           int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name             varchar(50)  NOT NULL,
+    ManagerID        int          NOT NULL,
+    CommissionModeID int          NOT NULL,
+    DollarReward     bit          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSalesTeamMembers (
+    MemberID        int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TeamID          int          NOT NULL,
+    SalesRepID      int          NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSalesTeamTargets (
+    TargetID        int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MemberID        int           NOT NULL,
+    CategoryID      int           NOT NULL,
+    EffectiveFrom   int           NOT NULL,
+    Threshold       decimal(19,4) NOT NULL,
+    Reward          decimal(19,4) NOT NULL,
+    UpdaterID       varchar(20)   NOT NULL,
+    LastUpdate      datetime      NOT NULL
+);
+GO
+CREATE TABLE CTCommissionRuleTypes (
+    RuleTypeID      int          NOT NULL PRIMARY KEY,
+    Name            varchar(30)  NOT NULL
+);
+GO
+INSERT INTO CTCommissionRuleTypes (RuleTypeID, Name) VALUES (1, 'Context eligibility');
+INSERT INTO CTCommissionRuleTypes (RuleTypeID, Name) VALUES (2, 'Hurdle');
+INSERT INTO CTCommissionRuleTypes (RuleTypeID, Name) VALUES (3, 'Quota');
+GO
+-- The measure of a context eligibility rule: a query returning SalesRepID and Measure for the
+-- commission period @Period.
+CREATE TABLE CTCommissionRuleQueries (
+    QueryID         int           NOT NULL PRIMARY KEY,
+    Name            varchar(50)   NOT NULL,
+    QueryText       varchar(1000) NOT NULL
+);
+GO
+INSERT INTO CTCommissionRuleQueries (QueryID, Name, QueryText) VALUES (1, 'Invoices issued', 'SELECT bd.SalesRepID, COUNT(DISTINCT bd.InvoiceID) AS Measure FROM CTBaseData bd WHERE bd.ActualPeriod = @Period AND bd.CommissionTypeID IN (1, 3, 4) GROUP BY bd.SalesRepID');
+INSERT INTO CTCommissionRuleQueries (QueryID, Name, QueryText) VALUES (2, 'Customers invoiced', 'SELECT bd.SalesRepID, COUNT(DISTINCT ari.CustomerID) AS Measure FROM CTBaseData bd JOIN ARInvoices ari ON ari.InvoiceID = bd.InvoiceID WHERE bd.ActualPeriod = @Period GROUP BY bd.SalesRepID');
+GO
+-- A rule measures, per rule period of PeriodTypeID, the sum of revenue, GP or GPO in CategoryID
+-- (0: all), an external activity (ExternalActivityID > 0) or its query (QueryID > 0), from
+-- EffectiveFrom to EffectiveTo (0: never expires). Hurdle is -1 unless a Hurdle rule.
+CREATE TABLE CTCommissionRules (
+    RuleID             int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name               varchar(50)   NOT NULL,
+    RuleTypeID         int           NOT NULL,
+    QueryID            int           NOT NULL,
+    ExternalActivityID int           NOT NULL,
+    UseSumOfRevenue    bit           NOT NULL,
+    UseSumOfGP         bit           NOT NULL,
+    UseSumOfGPO        bit           NOT NULL,
+    PeriodTypeID       int           NOT NULL,
+    CategoryID         int           NOT NULL,
+    EffectiveFrom      int           NOT NULL,
+    EffectiveTo        int           NOT NULL,
+    Hurdle             decimal(19,4) NOT NULL,
+    UpdaterID          varchar(20)   NOT NULL,
+    LastUpdate         datetime      NOT NULL
+);
+GO
+-- The reps a rule is restricted to; none: every rep.
+CREATE TABLE CTCommissionRuleSalesReps (
+    RuleID          int          NOT NULL,
+    SalesRepID      int          NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+-- A rule's tiers: reaching Threshold earns Reward of RewardTypeID 1 rate boost (added to the
+-- category rate for PeriodCount commission periods), 2 dollars, 3 percentage.
+CREATE TABLE CTCommissionRuleRates (
+    RuleRateID      int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    RuleID          int           NOT NULL,
+    Threshold       decimal(19,4) NOT NULL,
+    RewardTypeID    int           NOT NULL,
+    Reward          decimal(19,4) NOT NULL,
+    PeriodCount     int           NOT NULL,
+    UpdaterID       varchar(20)   NOT NULL,
+    LastUpdate      datetime      NOT NULL
+);
+GO
+-- The date a host contract's age counts from, by contract number (major).
+CREATE TABLE CTContractBaseDates (
+    ContractMajor   varchar(20)  NOT NULL PRIMARY KEY,
+    BaseDate        datetime     NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+-- Contract age rates per host contract code (SCContractCodes): a contract AgeMonths or more months old earns Rate
+-- (the row with the largest AgeMonths reached).
+CREATE TABLE CTContractAgeTables (
+    TableID         int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ContractCodeID  int          NOT NULL,
+    EffectiveFrom   int          NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+CREATE TABLE CTContractAgeRates (
+    RateID          int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TableID         int          NOT NULL,
+    AgeMonths       int          NOT NULL,
+    Rate            decimal(9,6) NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+-- From EffectiveDate, a host contract's commission goes to SalesRepID with its rate adjusted by
+-- RateAdjustment (-1..1).
+CREATE TABLE CTContractReassignments (
+    ReassignmentID  int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ContractMajor   varchar(20)  NOT NULL,
+    EffectiveDate   datetime     NOT NULL,
+    SalesRepID      int          NOT NULL,
+    RateAdjustment  decimal(9,6) NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+-- An ad hoc commission paid to a rep in every period from FirstPeriod to LastPeriod.
+CREATE TABLE CTRecurringAdHocs (
+    RecurringAdHocID int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SalesRepID       int           NOT NULL,
+    Description      varchar(100)  NOT NULL,
+    Commission       decimal(19,4) NOT NULL,
+    InvoiceID        int           NULL,
+    FirstPeriod      int           NOT NULL,
+    LastPeriod       int           NOT NULL,
     UpdaterID        varchar(20)   NOT NULL,
     LastUpdate       datetime      NOT NULL
 );
