@@ -268,6 +268,37 @@ INSERT INTO SOShipmentDetails (ShipmentDetailID, ShipmentID, DetailOrdinal, Item
     (2, 1, 2, 5, 1,  600.00, 250.00,  600.00),
     (3, 2, 1, 1, 1, 4800.00, 3600.00, 4800.00);
 
+-- ---- Contract codes (the qualifiers of contract invoices) ------------------------------------
+-- IncludesSupplies: the contract covers supplies, so its invoices also carry a supply commission.
+CREATE TABLE SCContractCodes (
+    ContractCodeID   int NOT NULL PRIMARY KEY,
+    ContractCode     varchar(20) NOT NULL,
+    Description      varchar(100) NOT NULL,
+    IncludesSupplies bit NOT NULL
+);
+INSERT INTO SCContractCodes (ContractCodeID, ContractCode, Description, IncludesSupplies) VALUES
+    (1, 'SVC',   'Service only',                   0),
+    (2, 'ALLIN', 'All-inclusive, supplies included', 1);
+
+-- ---- Service contracts (contract dates, ages and reassignments) ------------------------------
+-- A contract number (major) is kept through renewals; each renewal is a new minor. The contract
+-- code (SCContractCodes) is the contract's type.
+CREATE TABLE SCContracts (
+    ContractID     int NOT NULL PRIMARY KEY,
+    ContractMajor  varchar(20) NOT NULL,
+    ContractMinor  int NOT NULL,
+    CustomerID     int NOT NULL,
+    ContractCodeID int NOT NULL,
+    AgentID        int NOT NULL,
+    StartDate      datetime NOT NULL,
+    ExpirationDate datetime NOT NULL
+);
+INSERT INTO SCContracts (ContractID, ContractMajor, ContractMinor, CustomerID, ContractCodeID, AgentID, StartDate, ExpirationDate) VALUES
+    (1, 'CT-2001', 1, 1, 1, 1, '2024-03-01', '2025-02-28'),
+    (2, 'CT-2001', 2, 1, 1, 1, '2025-03-01', '2027-02-28'), -- renewal
+    (3, 'CT-2002', 1, 2, 2, 2, '2026-06-01', '2027-05-31'),
+    (4, 'CT-2003', 1, 3, 1, 3, '2026-11-01', '2029-10-31');
+
 -- ---- List dialogs ----------------------------------------------------------------------------
 -- A list dialog type (ListDialogTypes) lists the rows of SelectSQL: the ID column (IDColumn)
 -- first, then the display columns in the order of ListDialogColumns (FieldName = the select's

@@ -243,6 +243,218 @@ CREATE TABLE CTExternalActivityData (
 );
 GO
 
+-- Configuration (frmConfiguration part A): invoice modes, category mappings, rate tables, sales
+-- rep rates and sales splits. A row applies from its EffectiveFrom period (year * 100 + n) on;
+-- for a period the row in force is the latest of its key with EffectiveFrom <= the period.
+CREATE TABLE CTInvoiceModes (
+    InvoiceModeID    int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CommissionTypeID int          NOT NULL,
+    GroupID          int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    CommissionModeID int          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTCategoryMappings (
+    CommissionTypeID int          NOT NULL,
+    QualifierID      int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    CategoryID       int          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTRateTables (
+    CommissionTypeID int          NOT NULL,
+    QualifierID      int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    Rate             decimal(9,6) NOT NULL,
+    SupplyRate       decimal(9,6) NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSalesRepRates (
+    SalesRepID       int          NOT NULL,
+    CategoryID       int          NOT NULL,
+    RateTypeID       int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    Rate             decimal(9,6) NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSplitMembers (
+    LeaderID         int          NOT NULL,
+    MemberID         int          NOT NULL,
+    EffectiveFrom    int          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSplitRates (
+    LeaderID         int           NOT NULL,
+    MemberID         int           NOT NULL,
+    CategoryID       int           NOT NULL,
+    EffectiveFrom    int           NOT NULL,
+    Rate             decimal(19,6) NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+
+-- Sales teams, commission rules, contracts and recurring ad hocs (configuration part B) ---------
+-- Every period column holds year * 100 + n. A row applies from its EffectiveFrom period until a
+-- later row with the same key takes over (latest EffectiveFrom <= period); From..To columns hold
+-- the first and last period of a range.
+
+-- A sales team: its manager is rewarded, in dollars or as a percentage, when members reach their
+-- thresholds of revenue, GP or GPO (CommissionModeID) in a category.
+CREATE TABLE CTSalesTeams (
+    TeamID           int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name             varchar(50)  NOT NULL,
+    ManagerID        int          NOT NULL,
+    CommissionModeID int          NOT NULL,
+    DollarReward     bit          NOT NULL,
+    UpdaterID        varchar(20)  NOT NULL,
+    LastUpdate       datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSalesTeamMembers (
+    MemberID        int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TeamID          int          NOT NULL,
+    SalesRepID      int          NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+CREATE TABLE CTSalesTeamTargets (
+    TargetID        int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MemberID        int           NOT NULL,
+    CategoryID      int           NOT NULL,
+    EffectiveFrom   int           NOT NULL,
+    Threshold       decimal(19,4) NOT NULL,
+    Reward          decimal(19,4) NOT NULL,
+    UpdaterID       varchar(20)   NOT NULL,
+    LastUpdate      datetime      NOT NULL
+);
+GO
+CREATE TABLE CTCommissionRuleTypes (
+    RuleTypeID      int          NOT NULL PRIMARY KEY,
+    Name            varchar(30)  NOT NULL
+);
+GO
+INSERT INTO CTCommissionRuleTypes (RuleTypeID, Name) VALUES (1, 'Context eligibility');
+INSERT INTO CTCommissionRuleTypes (RuleTypeID, Name) VALUES (2, 'Hurdle');
+INSERT INTO CTCommissionRuleTypes (RuleTypeID, Name) VALUES (3, 'Quota');
+GO
+-- The measure of a context eligibility rule: a query returning SalesRepID and Measure for the
+-- commission period @Period.
+CREATE TABLE CTCommissionRuleQueries (
+    QueryID         int           NOT NULL PRIMARY KEY,
+    Name            varchar(50)   NOT NULL,
+    QueryText       varchar(1000) NOT NULL
+);
+GO
+INSERT INTO CTCommissionRuleQueries (QueryID, Name, QueryText) VALUES (1, 'Invoices issued', 'SELECT bd.SalesRepID, COUNT(DISTINCT bd.InvoiceID) AS Measure FROM CTBaseData bd WHERE bd.ActualPeriod = @Period AND bd.CommissionTypeID IN (1, 3, 4) GROUP BY bd.SalesRepID');
+INSERT INTO CTCommissionRuleQueries (QueryID, Name, QueryText) VALUES (2, 'Customers invoiced', 'SELECT bd.SalesRepID, COUNT(DISTINCT ari.CustomerID) AS Measure FROM CTBaseData bd JOIN ARInvoices ari ON ari.InvoiceID = bd.InvoiceID WHERE bd.ActualPeriod = @Period GROUP BY bd.SalesRepID');
+GO
+-- A rule measures, per rule period of PeriodTypeID, the sum of revenue, GP or GPO in CategoryID
+-- (0: all), an external activity (ExternalActivityID > 0) or its query (QueryID > 0), from
+-- EffectiveFrom to EffectiveTo (0: never expires). Hurdle is -1 unless a Hurdle rule.
+CREATE TABLE CTCommissionRules (
+    RuleID             int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Name               varchar(50)   NOT NULL,
+    RuleTypeID         int           NOT NULL,
+    QueryID            int           NOT NULL,
+    ExternalActivityID int           NOT NULL,
+    UseSumOfRevenue    bit           NOT NULL,
+    UseSumOfGP         bit           NOT NULL,
+    UseSumOfGPO        bit           NOT NULL,
+    PeriodTypeID       int           NOT NULL,
+    CategoryID         int           NOT NULL,
+    EffectiveFrom      int           NOT NULL,
+    EffectiveTo        int           NOT NULL,
+    Hurdle             decimal(19,4) NOT NULL,
+    UpdaterID          varchar(20)   NOT NULL,
+    LastUpdate         datetime      NOT NULL
+);
+GO
+-- The reps a rule is restricted to; none: every rep.
+CREATE TABLE CTCommissionRuleSalesReps (
+    RuleID          int          NOT NULL,
+    SalesRepID      int          NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+-- A rule's tiers: reaching Threshold earns Reward of RewardTypeID 1 rate boost (added to the
+-- category rate for PeriodCount commission periods), 2 dollars, 3 percentage.
+CREATE TABLE CTCommissionRuleRates (
+    RuleRateID      int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    RuleID          int           NOT NULL,
+    Threshold       decimal(19,4) NOT NULL,
+    RewardTypeID    int           NOT NULL,
+    Reward          decimal(19,4) NOT NULL,
+    PeriodCount     int           NOT NULL,
+    UpdaterID       varchar(20)   NOT NULL,
+    LastUpdate      datetime      NOT NULL
+);
+GO
+-- The date a host contract's age counts from, by contract number (major).
+CREATE TABLE CTContractBaseDates (
+    ContractMajor   varchar(20)  NOT NULL PRIMARY KEY,
+    BaseDate        datetime     NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+-- Contract age rates per host contract code (SCContractCodes): a contract AgeMonths or more months old earns Rate
+-- (the row with the largest AgeMonths reached).
+CREATE TABLE CTContractAgeTables (
+    TableID         int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ContractCodeID  int          NOT NULL,
+    EffectiveFrom   int          NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+CREATE TABLE CTContractAgeRates (
+    RateID          int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TableID         int          NOT NULL,
+    AgeMonths       int          NOT NULL,
+    Rate            decimal(9,6) NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+-- From EffectiveDate, a host contract's commission goes to SalesRepID with its rate adjusted by
+-- RateAdjustment (-1..1).
+CREATE TABLE CTContractReassignments (
+    ReassignmentID  int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ContractMajor   varchar(20)  NOT NULL,
+    EffectiveDate   datetime     NOT NULL,
+    SalesRepID      int          NOT NULL,
+    RateAdjustment  decimal(9,6) NOT NULL,
+    UpdaterID       varchar(20)  NOT NULL,
+    LastUpdate      datetime     NOT NULL
+);
+GO
+-- An ad hoc commission paid to a rep in every period from FirstPeriod to LastPeriod.
+CREATE TABLE CTRecurringAdHocs (
+    RecurringAdHocID int           IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SalesRepID       int           NOT NULL,
+    Description      varchar(100)  NOT NULL,
+    Commission       decimal(19,4) NOT NULL,
+    InvoiceID        int           NULL,
+    FirstPeriod      int           NOT NULL,
+    LastPeriod       int           NOT NULL,
+    UpdaterID        varchar(20)   NOT NULL,
+    LastUpdate       datetime      NOT NULL
+);
+GO
+
 -- List of a sales rep's payables (host list dialog CT_PAYABLES; the list adds "WHERE cp.SalesRepID=n") --
 INSERT INTO ListDialogTypes (DialogType, DialogTitle, SelectSQL, IDColumn) VALUES ('CT_PAYABLES', 'Commission payables', 'SELECT cp.PayableID, cp.ActualPeriod, i.InvoiceNumber, ct.Name AS CommissionType, cc.ShortName AS Category, cp.Description, cp.Commissionable, cp.Rate, cp.Amount, s.Name AS Status FROM CTCommissionPayables cp INNER JOIN CTCommissionStates s ON s.StateID = cp.StateID LEFT OUTER JOIN CTCommissionTypes ct ON ct.CommissionTypeID = cp.CommissionTypeID LEFT OUTER JOIN CTCommissionCategories cc ON cc.CategoryID = cp.CategoryID LEFT OUTER JOIN ARInvoices i ON i.InvoiceID = cp.InvoiceID', 'PayableID');
 INSERT INTO ListDialogColumns (DialogType, ColumnOrder, FieldName, Title, Width, Format) VALUES ('CT_PAYABLES', 1, 'ActualPeriod', 'Period', 60, NULL);

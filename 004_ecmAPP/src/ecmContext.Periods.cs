@@ -19,7 +19,19 @@ namespace ecmAPP
             new[] { "CTDrawForwards", "CommissionPeriod" },
             new[] { "CTExternalActivities", "InceptionPeriod" },
             new[] { "CTExternalActivities", "CutOffPeriod" },
-            new[] { "CTExternalActivityData", "CommissionPeriod" }
+            new[] { "CTExternalActivityData", "CommissionPeriod" },
+            new[] { "CTInvoiceModes", "EffectiveFrom" },
+            new[] { "CTCategoryMappings", "EffectiveFrom" },
+            new[] { "CTRateTables", "EffectiveFrom" },
+            new[] { "CTSalesRepRates", "EffectiveFrom" },
+            new[] { "CTSplitMembers", "EffectiveFrom" },
+            new[] { "CTSplitRates", "EffectiveFrom" },
+            new[] { "CTSalesTeamTargets", "EffectiveFrom" },
+            new[] { "CTCommissionRules", "EffectiveFrom" },
+            new[] { "CTCommissionRules", "EffectiveTo" },
+            new[] { "CTContractAgeTables", "EffectiveFrom" },
+            new[] { "CTRecurringAdHocs", "FirstPeriod" },
+            new[] { "CTRecurringAdHocs", "LastPeriod" }
         };
 
         /// <summary>

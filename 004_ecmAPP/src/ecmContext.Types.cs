@@ -106,5 +106,35 @@ namespace ecmAPP
             Reconciliation = 4,
             NonRecoverable = 5
         }
+
+        /// <summary>Which commission types a list shows: all of them, or the source types less voids.</summary>
+        public enum CommissionTypeSelection
+        {
+            SourceAndAwards,
+            SourceLessVoids
+        }
+
+        /// <summary>What an invoice mode takes as the commissionable amount (CTInvoiceModes.CommissionModeID).</summary>
+        public enum CommissionMode
+        {
+            Revenue = 1,
+            GP = 2,
+            GPO = 3
+        }
+
+        /// <summary>Kinds of sales rep rates (CTSalesRepRates.RateTypeID); Boost rates come from the rules.</summary>
+        public enum SalesRateTypes
+        {
+            Base = 1,
+            Boost = 2
+        }
+
+        /// <summary>Commission rule types (CTCommissionRuleTypes).</summary>
+        public enum RuleType
+        {
+            ContextEligibility = 1,
+            Hurdle = 2,
+            Quota = 3
+        }
     }
 }

@@ -81,7 +81,7 @@ namespace ecmAPP
                 this.Cursor = Cursors.WaitCursor;
                 try
                 {
-                    int savedPeriodType = ecmConfiguration.Instance.CommissionPeriodType;
+                    int savedPeriodType = (int)ecmConfiguration.Instance.CommissionPeriodType;
                     int savedCurrentPeriod = 0;
                     string strProblem = null;
                     ecmContext.ImportConfigurationSettings(ofDialog.FileName, ref strProblem);

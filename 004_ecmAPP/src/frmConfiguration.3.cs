@@ -2,12 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using coshCTL;
-using coshDBUTL;
-using shCOMM;
-using shDBI;
-using coshUI;
-using coshWUTL;
 using System.Data.SqlClient;
 
 namespace ecmAPP {

@@ -2,20 +2,12 @@
 
 using System.Windows.Forms;
 
-using DG.Controls.Grids;
 using DG.Utils.UI;
-using DG.Xml.XPath;
 
-using DG.Configuration;
 using DG.DB;
 using DG.Environment;
 using DG.Utils;
-using DG.DB.Mapping;
 using DG.Controls;
-using DG.Controls.Grids.AdvGrid;
-using DG.Utils.DataExchange;
-using DG.Common.Reports;
-using DG.Xml;
 using System.Drawing.Printing;
 
 #endregion

@@ -3,9 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using ApplicationCompliance;
 using Microsoft.Win32;
-using coshCTL;
-using shCOMM;
-using shDBI;
 using DG.Controls;
 
 namespace ecmAPP
@@ -19,15 +16,6 @@ namespace ecmAPP
 		private bool _inSetupMode = false;
 		private int _currentPeriodIndex;
 		private int _currentYear;
-		
-		enum TeamEditMode
-		{
-			Normal,
-			Adding,
-			Editing,
-			Deleting,
-			SelectMember
-		}
 		
 		private TeamEditMode _teamEditMode = TeamEditMode.Normal;
 		private int _newMemberPeriod = 0;
