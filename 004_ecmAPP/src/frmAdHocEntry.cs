@@ -331,7 +331,7 @@ namespace ecmAPP
 			btnUpdate.Visible = false;
 			textDescription.Text = "";
 			listSalesReps.SelectedItems.Clear();
-			dgCalcCommission.Text = "";
+			dgCalcCommission.NumericValue = 0;
 			if(!_restrictedMode)
 			{
 				lkupInvoice.SetIDFireLookupID(0);

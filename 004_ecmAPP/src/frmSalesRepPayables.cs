@@ -7,7 +7,6 @@ using DG.Utils.UI;
 using DG.DB.Utils.ControlBL;
 using DG.Utils;
 using DG.EA.UI;
-using DG.Site;
 using DG.Controls;
 using DG.Controls.CustomLists;
 using DG.Controls.Filter;
@@ -246,7 +245,7 @@ namespace ecmAPP
 					break;
 
 				case "eligible" :
-					SetPayableStatus( iPayableID, DG.Site.ecmContext.CommissionStatus.Eligible );
+					SetPayableStatus( iPayableID, ecmContext.CommissionStatus.Eligible );
 					break;
 
 				// An empty or null key means the menu was dismissed or never shown.
@@ -287,7 +286,7 @@ namespace ecmAPP
 
 			// Description is read-only if it's not entered by us OR the commission has already been paid
 			bEditableDescription = ( ( (bool) payableDetails["UserEntered"] )
-									&& ( payableStatus != DG.Site.ecmContext.CommissionStatus.Paid ) );
+									&& ( payableStatus != ecmContext.CommissionStatus.Paid ) );
 
 			// Grab payable detail
 			_payablesBeingUpdated = true;
