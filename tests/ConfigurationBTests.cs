@@ -41,6 +41,59 @@ namespace ecmTests
         }
 
         [Fact]
+        public void SalesTeamsAreDefinedWithTheirMembersAndThresholds()
+        {
+            TestDb.Reset();
+            using (frmTeamDefinition form = Ui.New<frmTeamDefinition>(new object[] { null }))
+            {
+                form.Show();
+                Assert.Equal("You must enter a team name!", Ui.Messages(() => Ui.Click(form, "btnOK")).Single());
+                Ui.Get<TextBox>(form, "textTeamName").Text = "North";
+                Ui.Get<ListView>(form, "listManager").Items[0].Selected = true;      // Jane Doe
+                Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnOK")));
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            using (frmTeamDefinition form = Ui.New<frmTeamDefinition>(new object[] { null }))
+            {
+                form.Show();
+                Ui.Get<TextBox>(form, "textTeamName").Text = "North";
+                Assert.Equal("Team not added: There already is a sales team named North!", Ui.Messages(() => Ui.Click(form, "btnOK")).Single());
+            }
+            ListView teams = new ListView(), members = new ListView(), details = new ListView();
+            ecmContext.PopulateSalesTeamList(teams);
+            int team = (int)teams.Items[0].Tag;
+            ecmContext.UpdateSalesTeamDetails(team, 2, (int)ecmContext.CommissionMode.GP, false);
+            ecmContext.PopulateSalesTeamList(teams);
+            ListViewItem.ListViewSubItemCollection row = teams.Items[0].SubItems;
+            Assert.Equal(new object[] { "Bob Lee", 2, ecmContext.CommissionMode.GP, false }, new object[] { row[1].Text, row[1].Tag, (ecmContext.CommissionMode)(int)row[3].Tag, row[4].Tag });
+
+            ecmContext.PopulateSalesTeamMembersList(members, team, true);
+            Assert.Equal(new[] { 1, 3 }, Tags(members));      // not the manager
+            ecmContext.AddSalesTeamMember(team, 1);
+            ecmContext.AddSalesTeamMember(team, 3);
+            Assert.Throws<Exception>(() => ecmContext.AddSalesTeamMember(team, 3));
+            ecmContext.PopulateSalesTeamMembersList(members, team);
+            int doe = (int)members.Items[0].Tag, wong = (int)members.Items[1].Tag;
+
+            ecmContext.AddSalesTeamMemberDetails(doe, 202601, 1, 1000, 50);
+            Assert.Equal("There is already a threshold for this category effective from that period!",
+                         Assert.Throws<Exception>(() => ecmContext.AddSalesTeamMemberDetails(doe, 202601, 1, 2000, 60)).Message);
+            ecmContext.AddSalesTeamMemberDetails(doe, 202601, 2, 500, 20);
+            ecmContext.UpdateSalesTeamMemberDetails(doe, 202601, 1, 1500, 55);
+            ecmContext.DeleteSalesTeamMemberDetails(doe, 202601, 2);
+            ecmContext.PopulateSalesTeamMemberDetailsList(details, doe);
+            Assert.Equal(new object[] { 202601, 1, 1500.0, 55.0 }, new object[] { details.Items[0].Tag, details.Items[0].SubItems[1].Tag, details.Items[0].SubItems[2].Tag, details.Items[0].SubItems[3].Tag });
+            Assert.Single(details.Items);
+
+            ecmContext.AddSalesTeamMemberDetails(wong, 202601, 1, 1000, 50);
+            ecmContext.DeleteSalesTeamMember(team, wong);
+            ecmContext.PopulateSalesTeamMembersList(members, team);
+            Assert.Equal(new[] { doe }, Tags(members));
+            ecmContext.DeleteSalesTeam(team);
+            Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesTeams") + TestDb.Scalar("SELECT COUNT(*) FROM CTSalesTeamMembers") + TestDb.Scalar("SELECT COUNT(*) FROM CTSalesTeamTargets"));
+        }
+
+        [Fact]
         public void CommissionRulesKeepTheirSettingsSalesRepsAndRates()
         {
             TestDb.Reset();
@@ -80,6 +133,94 @@ namespace ecmTests
             Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionRuleRates") + TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionRuleSalesReps"));
             ecmContext.PopulateCommissionRuleList(rules);
             Assert.Single(rules.Items);
+        }
+
+        [Fact]
+        public void ContractualDatesAreKeptOncePerContractOfTheHost()
+        {
+            TestDb.Reset();
+            Assert.Equal("There is no contract number (major) [CT-9999]!", Assert.Throws<Exception>(() => ecmContext.ValidateContractMajor("CT-9999", true)).Message);
+            ecmContext.ValidateContractMajor("CT-2001", true);
+            ecmContext.CreateContractBaseDateRecord("CT-2001", new DateTime(2024, 3, 1, 10, 30, 0));
+            Assert.Throws<Exception>(() => ecmContext.ValidateContractMajor("CT-2001", true));
+            ecmContext.ValidateContractMajor("CT-2001", false);       // a reassignment may name it
+            ecmContext.UpdateContractBaseDateRecord("CT-2001", new DateTime(2024, 2, 1));
+            ListView list = new ListView();
+            ecmContext.PopulateContractBaseDateList(list);
+            Assert.Equal(new object[] { "CT-2001", new DateTime(2024, 2, 1) }, new object[] { list.Items[0].Text, list.Items[0].SubItems[1].Tag });
+            ecmContext.DeleteContractBaseDateRecord("CT-2001");
+            ecmContext.PopulateContractBaseDateList(list);
+            Assert.Empty(list.Items);
+        }
+
+        [Fact]
+        public void ContractAgeTablesHoldOneTablePerTypeAndPeriodAndOneRatePerAge()
+        {
+            TestDb.Reset();
+            ListView codes = new ListView(), tables = new ListView(), rates = new ListView();
+            ecmContext.PopulateContractCodesList(codes);
+            Assert.Equal(new[] { 2, 1 }, Tags(codes));      // by description
+            ecmContext.AddContractAgeTable(1, 202601);
+            ecmContext.AddContractAgeTable(1, 202701);
+            Assert.Throws<Exception>(() => ecmContext.AddContractAgeTable(1, 202701));
+            ecmContext.PopulateContractAgeTablesList(tables);
+            ListViewItem later = tables.Items[1];
+            Assert.Equal(new object[] { "Service only", 202701, 1 }, new object[] { later.Text, later.SubItems[1].Tag, later.SubItems[2].Tag });
+            Assert.Throws<Exception>(() => ecmContext.UpdateContractAgeTable((int)later.Tag, 1, 202601));
+            ecmContext.UpdateContractAgeTable((int)later.Tag, 1, 202607);
+
+            int table = (int)tables.Items[0].Tag;
+            ecmContext.AddContractAgeRate(table, 0, 0.05);
+            ecmContext.AddContractAgeRate(table, 12, 0.03);
+            Assert.Equal("There is already a rate for an age of 12 months!", Assert.Throws<Exception>(() => ecmContext.AddContractAgeRate(table, 12, 0.02)).Message);
+            ecmContext.PopulateContractAgeRatesList(rates, table);
+            ecmContext.UpdateContractAgeRate((int)rates.Items[1].Tag, table, 24, 0.02);
+            Assert.Throws<Exception>(() => ecmContext.UpdateContractAgeRate((int)rates.Items[1].Tag, table, 0, 0.02));
+            ecmContext.DeleteContractAgeRate((int)rates.Items[0].Tag);
+            ecmContext.PopulateContractAgeRatesList(rates, table);
+            Assert.Equal(new object[] { "24", 0.02 }, new object[] { rates.Items.Cast<ListViewItem>().Single().Text, rates.Items[0].SubItems[1].Tag });
+
+            ecmContext.DeleteContractAgeTable(table);
+            ecmContext.PopulateContractAgeTablesList(tables);
+            Assert.Equal(new object[] { 1, 202607, 0 }, new object[] { tables.Items.Count, tables.Items[0].SubItems[1].Tag, TestDb.Scalar("SELECT COUNT(*) FROM CTContractAgeRates") });
+        }
+
+        [Fact]
+        public void ContractReassignmentsNameARepAndARateAdjustmentFromADate()
+        {
+            TestDb.Reset();
+            ecmContext.CreateContractReassignmentRecord("CT-2002", new DateTime(2026, 7, 1, 9, 0, 0), -0.5, 3);
+            ListView list = new ListView();
+            ecmContext.PopulateContractReassignmentsList(list);
+            ListViewItem item = list.Items[0];
+            Assert.Equal(new object[] { "CT-2002", new DateTime(2026, 7, 1), "Carla Wong", 3, -0.5 },
+                         new object[] { item.Text, item.SubItems[1].Tag, item.SubItems[2].Text, item.SubItems[2].Tag, item.SubItems[3].Tag });
+            ecmContext.UpdateContractReassignment((int)item.Tag, new DateTime(2026, 8, 1), 0.25, 1);
+            ecmContext.PopulateContractReassignmentsList(list);
+            Assert.Equal(new object[] { new DateTime(2026, 8, 1), "Jane Doe", 0.25 }, new object[] { list.Items[0].SubItems[1].Tag, list.Items[0].SubItems[2].Text, list.Items[0].SubItems[3].Tag });
+            ecmContext.DeleteContractReassignment((int)list.Items[0].Tag);
+            ecmContext.PopulateContractReassignmentsList(list);
+            Assert.Empty(list.Items);
+        }
+
+        [Fact]
+        public void RecurringAdHocsKeepARepAmountPeriodsAndAnOptionalInvoice()
+        {
+            TestDb.Reset();
+            ecmContext.CreateRecurringAdHocRecord(2, "Car allowance", (DG.DB.currency)150.0, -1, 202601, 202612);
+            ecmContext.CreateRecurringAdHocRecord(1, "Install bonus", (DG.DB.currency)75.5, 8, 202701, 202703);
+            ListView list = new ListView();
+            ecmContext.PopulateRecurringAdHocsList(list);
+            ListViewItem car = list.Items[0], bonus = list.Items[1];
+            Assert.Equal(new object[] { "Car allowance", "Bob Lee", 2, (DG.DB.currency)150.0, 202601, 202612, -1 },
+                         new object[] { car.SubItems[1].Text, car.SubItems[2].Text, car.SubItems[2].Tag, car.SubItems[3].Tag, car.SubItems[4].Tag, car.SubItems[5].Tag, car.SubItems[6].Tag });
+            Assert.Equal(new object[] { "INV-1008", 8 }, new object[] { bonus.SubItems[6].Text, bonus.SubItems[6].Tag });
+
+            ecmContext.UpdateRecurringAdHocRecord((int)bonus.Tag, 3, "Install bonus", (DG.DB.currency)80.0, -1, 202701, 202706);
+            ecmContext.DeleteRecurringAdHocRecord((int)car.Tag);
+            ecmContext.PopulateRecurringAdHocsList(list);
+            bonus = list.Items.Cast<ListViewItem>().Single();
+            Assert.Equal(new object[] { 3, (DG.DB.currency)80.0, 202706, -1 }, new object[] { bonus.SubItems[2].Tag, bonus.SubItems[3].Tag, bonus.SubItems[5].Tag, bonus.SubItems[6].Tag });
         }
 
         private static void SetWeeklyPeriods()

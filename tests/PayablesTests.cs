@@ -17,8 +17,8 @@ namespace ecmTests
         /// <summary>A processed payable of a source line (with its base data line) in 202612.</summary>
         private static void Payable(int invoiceID, int salesRepID, decimal amount, ecmContext.CommissionStatus state)
         {
-            TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, Qualifier, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
-                      + "VALUES (202612, " + invoiceID + ", 1, 'INV', 1, " + salesRepID + ", 'HW', 1, 1000, 500, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP)");
+            TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, QualifierID, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
+                      + "VALUES (202612, " + invoiceID + ", 1, 'INV', 1, " + salesRepID + ", 1, 1, 1000, 500, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP)");
             TestDb.Exec("INSERT INTO CTCommissionPayables (BaseDataID, ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
                       + "SELECT MAX(BaseDataID), 202612, " + invoiceID + ", 1, " + salesRepID + ", 1, 20, 1, 'Line', 1000, 0.05, " + amount + ", 0, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP FROM CTBaseData");
         }
@@ -282,7 +282,7 @@ namespace ecmTests
             TestDb.Reset();
             Assert.Empty(WhileShown<frmMissingMappings>(() => frmMissingMappings.Init(202612, null), form =>
             {
-                Assert.Equal(new[] { "Sales invoice: Service", "Sales invoice: Supplies", "SO shipment: Hardware", "SO shipment: Service", "Standard credit memo: Supplies" },
+                Assert.Equal(new[] { "Sales invoice: Hardware", "Sales invoice: Service", "Sales invoice: Supplies", "Standard credit memo: Supplies" },
                              Ui.Get<ListView>(form, "listMissingCategories").Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal(new[] { "Jane Doe", "Bob Lee", "Carla Wong" },
                              Ui.Get<ListView>(form, "listMissingSalesReps").Items.Cast<ListViewItem>().Select(i => i.Text));
@@ -294,11 +294,13 @@ namespace ecmTests
                 Assert.Empty(Boxes(DialogResult.OK, () => Ui.Click(form, "btnOK")));
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }));
-            Assert.Equal(5, TestDb.Scalar("SELECT COUNT(*) FROM CTCategoryMappings WHERE CategoryID = 10 AND EffectiveFrom = 202612"));
-            Assert.Equal(5, TestDb.Scalar("SELECT COUNT(*) FROM CTRateTables WHERE Rate = 0.5"));
+            Assert.Equal(4, TestDb.Scalar("SELECT COUNT(*) FROM CTCategoryMappings WHERE CategoryID = 10 AND EffectiveFrom = 202612"));
+            Assert.Equal(4, TestDb.Scalar("SELECT COUNT(*) FROM CTRateTables WHERE Rate = 0.5"));
             Assert.Equal(30, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesRepRates WHERE Rate = 0.05 AND RateTypeID = 1"));
-            // Nothing is missing now: no dialog.
+            // Nothing is missing now: no dialog, and processing gives every line of the period a payable.
             frmMissingMappings.Init(202612, null);
+            ecmContext.ProcessCommissionPeriod(202612, text => { });
+            Assert.Equal(new[] { 7, 7 }, new[] { TestDb.Scalar("SELECT COUNT(*) FROM CTBaseData"), TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionPayables WHERE BaseDataID IS NOT NULL") });
         }
     }
 }

@@ -84,7 +84,8 @@ namespace ecmAPP
 
         /// <summary>
         /// Adds an ad hoc payment: a user-entered payable of the first non-source type with no base
-        /// data, Eligible, in the category given. invoiceID -1 (or 0) means no invoice.
+        /// data (no commissionable amount or rate, as a recurring ad hoc's), Eligible, in the
+        /// category given. invoiceID -1 (or 0) means no invoice.
         /// </summary>
         public static void CreateAdHocCommissionPayment(int commissionPeriod, int salesRepID, string description, currency amount, CommissionCategory category, int invoiceID)
         {
@@ -93,7 +94,7 @@ namespace ecmAPP
             sql.Append("INSERT INTO CTCommissionPayables (BaseDataID, ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID," +
                        " PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate)" +
                        " VALUES (NULL, [@Period], " + (invoiceID > 0 ? "[@InvoiceID]" : "NULL") + ", 0, [@SalesRepID], [@Type], [@Type], [@CategoryID]," +
-                       " [@Description], [@Amount], 1, [@Amount], 1, [@StateID], [@UpdaterID], CURRENT_TIMESTAMP)");
+                       " [@Description], 0, 0, [@Amount], 1, [@StateID], [@UpdaterID], CURRENT_TIMESTAMP)");
             sql.addInt("@Period", commissionPeriod);
             sql.addInt("@InvoiceID", invoiceID);
             sql.addInt("@SalesRepID", salesRepID);
@@ -112,7 +113,7 @@ namespace ecmAPP
             CheckAdHocPeriodOpen(commissionPeriod);
             SQLString sql = new SQLString();
             sql.Append("UPDATE CTCommissionPayables SET SalesRepID = [@SalesRepID], Description = [@Description]," +
-                       " Commissionable = [@Amount], Amount = [@Amount], InvoiceID = " + (invoiceID > 0 ? "[@InvoiceID]" : "NULL") + "," +
+                       " Amount = [@Amount], InvoiceID = " + (invoiceID > 0 ? "[@InvoiceID]" : "NULL") + "," +
                        " UpdaterID = [@UpdaterID], LastUpdate = CURRENT_TIMESTAMP" +
                        " WHERE PayableID = [@PayableID] AND UserEntered = 1");
             sql.addInt("@SalesRepID", salesRepID);
@@ -398,22 +399,20 @@ namespace ecmAPP
         #region Missing mappings
 
         /// <summary>
-        /// The query of the (commission type, item category) pairs of a period's source lines that
-        /// no category mapping covers by the period. Contract invoices are left out: their
-        /// qualifier is the contract code, which the source lines do not carry.
+        /// The query of the (commission type, qualifier) pairs of a period's source lines, as
+        /// processing reads them, that no category mapping covers by the period; the qualifier
+        /// named as the item category.
         /// </summary>
         private static SQLString MissingCategoryMappingsQuery(int commissionPeriod)
         {
             SQLString sql = new SQLString();
-            sql.Append("SELECT q.CommissionTypeID, icc.CategoryID AS QualifierID, ct.Name AS TypeName, icc.Description AS QualifierName" + Environment.NewLine +
-                       "FROM (" + UnifiedQueryString(commissionPeriod, true, "CommissionTypeID, Qualifier") + ") q" + Environment.NewLine +
-                       "JOIN ICCategories icc ON icc.Category = q.Qualifier" + Environment.NewLine +
+            sql.Append("SELECT q.CommissionTypeID, q.QualifierID, ct.Name AS TypeName, ISNULL(icc.Description, '') AS QualifierName" + Environment.NewLine +
+                       "FROM (" + UnifiedQueryString(commissionPeriod, UsesSOShipments(commissionPeriod), "CommissionTypeID, QualifierID") + ") q" + Environment.NewLine +
+                       "LEFT OUTER JOIN ICCategories icc ON icc.CategoryID = q.QualifierID" + Environment.NewLine +
                        "LEFT OUTER JOIN CTCommissionTypes ct ON ct.CommissionTypeID = q.CommissionTypeID" + Environment.NewLine +
-                       "WHERE q.CommissionTypeID <> [@ContractInvoice]" + Environment.NewLine +
-                       "AND NOT EXISTS (SELECT * FROM CTCategoryMappings m WHERE m.CommissionTypeID = q.CommissionTypeID" +
-                       " AND m.QualifierID = icc.CategoryID AND m.EffectiveFrom <= [@Period])" + Environment.NewLine +
+                       "WHERE NOT EXISTS (SELECT * FROM CTCategoryMappings m WHERE m.CommissionTypeID = q.CommissionTypeID" +
+                       " AND m.QualifierID = q.QualifierID AND m.EffectiveFrom <= [@Period])" + Environment.NewLine +
                        "ORDER BY ct.Name, icc.Description");
-            sql.addInt("@ContractInvoice", (int)CommissionType.ContractInvoice);
             AddSourcePeriodParameters(sql, commissionPeriod);
             return sql;
         }
@@ -423,7 +422,7 @@ namespace ecmAPP
         {
             SQLString sql = new SQLString();
             sql.Append("SELECT q.SalesRepID, ag.FirstName, ag.LastName" + Environment.NewLine +
-                       "FROM (" + UnifiedQueryString(commissionPeriod, true, "SalesRepID") + ") q" + Environment.NewLine +
+                       "FROM (" + UnifiedQueryString(commissionPeriod, UsesSOShipments(commissionPeriod), "SalesRepID") + ") q" + Environment.NewLine +
                        "LEFT OUTER JOIN SHAgents ag ON ag.AgentID = q.SalesRepID" + Environment.NewLine +
                        "WHERE NOT EXISTS (SELECT * FROM CTSalesRepRates r WHERE r.SalesRepID = q.SalesRepID" +
                        " AND r.RateTypeID = [@Base] AND r.EffectiveFrom <= [@Period])" + Environment.NewLine +
@@ -433,14 +432,14 @@ namespace ecmAPP
             return sql;
         }
 
-        /// <summary>The period and its dates for UnifiedQueryString (the end token is the day after the period).</summary>
+        /// <summary>The period and its dates for UnifiedQueryString, as processing binds them.</summary>
         private static void AddSourcePeriodParameters(SQLString sql, int commissionPeriod)
         {
             DateTime start, end;
-            DatesForCommissionPeriod(commissionPeriod, out start, out end);
+            DatesForCommissionPeriod(commissionPeriod, ecmConfiguration.Instance.PayPeriodBias, out start, out end);
             sql.addInt("@Period", commissionPeriod);
-            sql.addDate("@PeriodStart", start.Date);
-            sql.addDate("@PeriodEnd", end.Date.AddDays(1));
+            sql.addDate("@PeriodStart", start);
+            sql.addDate("@PeriodEnd", end.AddDays(1.0));
         }
 
         private static int RowCount(SQLString sql)

@@ -15,11 +15,6 @@ namespace ecmAPP
         {
             new[] { "CTSalesGroupMembers", "EffectiveFrom" },
             new[] { "CTInvoiceEligibilities", "EffectiveFrom" },
-            new[] { "CTDrawEntries", "CommissionPeriod" },
-            new[] { "CTDrawForwards", "CommissionPeriod" },
-            new[] { "CTExternalActivities", "InceptionPeriod" },
-            new[] { "CTExternalActivities", "CutOffPeriod" },
-            new[] { "CTExternalActivityData", "CommissionPeriod" },
             new[] { "CTInvoiceModes", "EffectiveFrom" },
             new[] { "CTCategoryMappings", "EffectiveFrom" },
             new[] { "CTRateTables", "EffectiveFrom" },
@@ -31,7 +26,12 @@ namespace ecmAPP
             new[] { "CTCommissionRules", "EffectiveTo" },
             new[] { "CTContractAgeTables", "EffectiveFrom" },
             new[] { "CTRecurringAdHocs", "FirstPeriod" },
-            new[] { "CTRecurringAdHocs", "LastPeriod" }
+            new[] { "CTRecurringAdHocs", "LastPeriod" },
+            new[] { "CTDrawEntries", "CommissionPeriod" },
+            new[] { "CTDrawForwards", "CommissionPeriod" },
+            new[] { "CTExternalActivities", "InceptionPeriod" },
+            new[] { "CTExternalActivities", "CutOffPeriod" },
+            new[] { "CTExternalActivityData", "CommissionPeriod" }
         };
 
         /// <summary>
@@ -42,7 +42,14 @@ namespace ecmAPP
         private static readonly string[][] MultiplePeriodEntryTables =
         {
             new[] { "CTSalesGroupMembers", "SalesRepID" },
-            new[] { "CTInvoiceEligibilities", "InvoiceTypeID, GroupID" }
+            new[] { "CTInvoiceEligibilities", "InvoiceTypeID, GroupID" },
+            new[] { "CTInvoiceModes", "CommissionTypeID, GroupID" },
+            new[] { "CTCategoryMappings", "CommissionTypeID, QualifierID" },
+            new[] { "CTRateTables", "CommissionTypeID, QualifierID" },
+            new[] { "CTSalesRepRates", "SalesRepID, CategoryID, RateTypeID" },
+            new[] { "CTSplitRates", "LeaderID, MemberID, CategoryID" },
+            new[] { "CTSalesTeamTargets", "MemberID, CategoryID" },
+            new[] { "CTContractAgeTables", "ContractCodeID" }
         };
 
         /// <summary>

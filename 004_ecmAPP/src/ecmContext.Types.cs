@@ -93,20 +93,6 @@ namespace ecmAPP
             Finalized = 2
         }
 
-        /// <summary>
-        /// Rows of a sales rep's draw reconciliation; Draw, Reconciliation and NonRecoverable are
-        /// the entered ones (CTDrawEntries.EntryTypeID).
-        /// </summary>
-        public enum DrawEntryType
-        {
-            Unspecified = 0,
-            BeginningBalance = 1,
-            Draw = 2,
-            Commission = 3,
-            Reconciliation = 4,
-            NonRecoverable = 5
-        }
-
         /// <summary>Which commission types a list shows: all of them, or the source types less voids.</summary>
         public enum CommissionTypeSelection
         {
@@ -135,6 +121,20 @@ namespace ecmAPP
             ContextEligibility = 1,
             Hurdle = 2,
             Quota = 3
+        }
+
+        /// <summary>
+        /// Rows of a sales rep's draw reconciliation; Draw, Reconciliation and NonRecoverable are
+        /// the entered ones (CTDrawEntries.EntryTypeID).
+        /// </summary>
+        public enum DrawEntryType
+        {
+            Unspecified = 0,
+            BeginningBalance = 1,
+            Draw = 2,
+            Commission = 3,
+            Reconciliation = 4,
+            NonRecoverable = 5
         }
     }
 }
