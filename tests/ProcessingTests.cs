@@ -50,12 +50,16 @@ namespace ecmTests
             Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionPayables WHERE InvoiceID = 6 AND StateID <> " + (int)ecmContext.CommissionStatus.Eligible));
             Assert.Equal(ecmContext.CommissionPeriodState.Processed, ecmContext.CommissionPeriodStatus(202612));
 
-            // Processing again rebuilds the period and keeps ad hoc payments entered by users.
+            // Processing again rebuilds the period and keeps ad hoc payments entered by users and
+            // the reassignment of INV-1005 to Carla Wong (3).
+            ecmContext.ReassignInvoice(5, 2, 3, 202612);
             TestDb.Exec("INSERT INTO CTCommissionPayables (ActualPeriod, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
                       + "VALUES (202612, 0, 3, 20, 20, 7, 'Bonus', 0, 0, 50, 1, 3, 'ADMIN', CURRENT_TIMESTAMP)");
             Process(202612);
             Assert.Equal(7, TestDb.Scalar("SELECT COUNT(*) FROM CTBaseData WHERE ActualPeriod = 202612"));
             Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionPayables WHERE Description = 'Bonus'"));
+            Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTBaseData WHERE InvoiceID = 5 AND SalesRepID <> 3"));
+            Assert.Equal(2, TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionPayables WHERE InvoiceID = 5 AND SalesRepID = 3"));
         }
 
         [Fact]

@@ -88,7 +88,7 @@ namespace ecmAPP
         /// host's invoices (and SO shipments where category mappings use them), makes a payable for
         /// each base data line with a category mapping and for each recurring ad hoc covering the
         /// period, moves the statuses on and records the period as processed. Ad hoc payments
-        /// entered by users are kept.
+        /// entered by users and lines reassigned to another sales rep are kept.
         /// </summary>
         public static void ProcessCommissionPeriod(int commissionPeriod, UpdateProgressText progress)
         {
@@ -104,14 +104,17 @@ namespace ecmAPP
             Connection.BeginTrans("ProcessPeriod");
             try
             {
-                progress("Removing the period's earlier base data...");
+                progress("Removing the period's earlier payables...");
                 sql.Append("DELETE FROM CTCommissionPayables WHERE ActualPeriod = [@Period] AND UserEntered = 0");
                 sql.addInt("@Period", commissionPeriod);
                 ExecuteNonQuery("Remove payables", sql);
+
+                Results rs;
                 sql.Reset();
-                sql.Append("DELETE FROM CTBaseData WHERE ActualPeriod = [@Period]");
-                sql.addInt("@Period", commissionPeriod);
-                ExecuteNonQuery("Remove base data", sql);
+                sql.Append("SELECT MAX(BaseDataID) AS LastID FROM CTBaseData");
+                Connection.ExecuteSQLStringWithRs(sql, out rs);
+                int lastEarlierID = rs.NZFieldValueInt("LastID");
+                Connection.CloseResults(rs);
 
                 // A credit memo on an invoice whose commission is already paid gets the special
                 // transaction type that the status transitions look for.
@@ -130,6 +133,21 @@ namespace ecmAPP
                 sql.addInt("@Unknown", (int)CommissionStatus.Unknown);
                 sql.addString("@UpdaterID", Common.AppUserName);
                 ExecuteNonQuery("Base data", sql);
+
+                // A line reassigned to another sales rep (ReassignInvoice) keeps that rep; then the
+                // earlier lines go.
+                sql.Reset();
+                sql.Append("UPDATE nb SET nb.SalesRepID = ob.SalesRepID FROM CTBaseData nb" +
+                           " JOIN CTBaseData ob ON ob.ActualPeriod = nb.ActualPeriod AND ob.InvoiceID = nb.InvoiceID AND ob.DetailOrdinal = nb.DetailOrdinal AND ob.CommissionTypeID = nb.CommissionTypeID" +
+                           " WHERE nb.ActualPeriod = [@Period] AND nb.BaseDataID > [@LastID] AND ob.BaseDataID <= [@LastID] AND nb.SalesRepID <> ob.SalesRepID");
+                sql.addInt("@Period", commissionPeriod);
+                sql.addInt("@LastID", lastEarlierID);
+                ExecuteNonQuery("Keep reassignments", sql);
+                sql.Reset();
+                sql.Append("DELETE FROM CTBaseData WHERE ActualPeriod = [@Period] AND BaseDataID <= [@LastID]");
+                sql.addInt("@Period", commissionPeriod);
+                sql.addInt("@LastID", lastEarlierID);
+                ExecuteNonQuery("Remove earlier base data", sql);
 
                 progress("Computing the payables...");
                 CreateBaseDataPayables(commissionPeriod);
