@@ -51,7 +51,7 @@ namespace ecmTests
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
                     FieldInfo text = f.GetType().GetField("msgbox_text", Any);
-                    texts.Add(text != null ? (string)text.GetValue(f) : string.Join(" ", f.Controls.OfType<Label>().Select(l => l.Text)));
+                    texts.Add(text != null ? (string)text.GetValue(f) : f.Text + ": " + string.Join(" ", f.Controls.OfType<Label>().Select(l => l.Text)));
                     f.DialogResult = answer;
                     f.Close();
                 }
