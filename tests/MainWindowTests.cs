@@ -51,6 +51,7 @@ namespace ecmTests
                 }));
                 string[] expected = { "Configure", "Draws", "External Activity Data Entry", "[For period 202612]", "[For Invoice INV-1005 only]", "Commission payables for Bob Lee", "Reassign Invoice", "About" };
                 Assert.All(expected, title => Assert.Contains(shown, s => s.Contains(title)));
+                Assert.Equal(new[] { "Help topic: frmECM" }, Ui.Messages(() => Ui.Call(form, "frmECM_KeyUp", form, new KeyEventArgs(Keys.F1))));
 
                 // Finalizing locks the period.
                 Ui.Answering(DialogResult.Yes, () => Menu(form, "menuFinalize").PerformClick());
