@@ -7,8 +7,8 @@ using Xunit;
 namespace ecmTests
 {
     /// <summary>
-    /// The configuration window's members of part A, called as its handlers call them
-    /// (frmConfiguration enters the build when all its parts exist).
+    /// The configuration window's members of part A, called as its handlers call them, and the
+    /// window's refusals on its part A tabs.
     /// </summary>
     public class ConfigurationATests
     {
@@ -209,6 +209,80 @@ namespace ecmTests
 
             TestDb.Exec("INSERT INTO CTCommissionPeriods (CommissionPeriod, StateID, UpdaterID, LastUpdate) VALUES (202701, 1, 'ADMIN', CURRENT_TIMESTAMP)");
             Assert.Contains("before any commission period is processed", Assert.ThrowsAny<Exception>(() => ecmContext.ImportConfigurationSettings(file, ref problem)).Message);
+        }
+
+        [Fact]
+        public void CommissionRepsListThePeriodsInvoicesAndReassignOne()
+        {
+            TestDb.Reset();
+            foreach (int[] line in new[] { new[] { 4, 1 }, new[] { 5, 2 } })
+            {
+                TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, QualifierID, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
+                          + "VALUES (202612, " + line[0] + ", 1, 'INV', 1, " + line[1] + ", 1, 1, 100, 50, 3, 'ADMIN', CURRENT_TIMESTAMP)");
+                TestDb.Exec("INSERT INTO CTCommissionPayables (BaseDataID, ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
+                          + "SELECT BaseDataID, 202612, InvoiceID, 1, SalesRepID, 1, 1, 1, '', 100, 0.1, 10, 0, 3, 'ADMIN', CURRENT_TIMESTAMP FROM CTBaseData WHERE InvoiceID = " + line[0]);
+            }
+            using (Form form = Ui.New<frmCommissionReps>(202612, (System.Drawing.Icon)null))
+            {
+                form.Show();
+                ListView invoices = Ui.Get<ListView>(form, "listInvoices");
+                Func<string[]> rows = () => invoices.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[2].Text + "|" + i.SubItems[3].Text).ToArray();
+                Assert.Equal(new[] { "INV-1004|Acme Dental|Jane Doe", "INV-1005|Birch and Co Accountants|Bob Lee" }, rows());
+                Assert.False(Ui.Get<Button>(form, "btnReassign").Enabled);
+
+                // The reassignment dialog: Carla Wong as the new rep, confirmed.
+                Timer timer = new Timer { Interval = 50 };
+                timer.Tick += (sender, e) =>
+                {
+                    frmReassignInvoice dialog = Application.OpenForms.OfType<frmReassignInvoice>().FirstOrDefault();
+                    if (dialog != null)
+                    {
+                        timer.Stop();
+                        Program.SelectDropDownItem("Carla Wong", Ui.Get<ComboBox>(dialog, "comboNewSalesPerson"));
+                        Ui.Answering(DialogResult.Yes, () => Ui.Click(dialog, "btnReassignInvoice"));
+                    }
+                };
+                invoices.Items[0].Selected = true;
+                timer.Start();
+                Ui.Click(form, "btnReassign");
+                timer.Dispose();
+                Assert.Equal("INV-1004|Acme Dental|Carla Wong", rows()[0]);
+            }
+        }
+
+        [Fact]
+        public void ConfigurationWindowRefusesARateOutsideZeroToOneAndDeletingTheLastEntry()
+        {
+            TestDb.Reset();
+            using (frmConfiguration form = new frmConfiguration(null))
+            {
+                form.Show();
+                TabControl tabs = Ui.Get<TabControl>(form, "tabConfigurationBasic");
+                Action<string> enter = page =>
+                {
+                    tabs.SelectedTab = Ui.Get<TabPage>(form, page);
+                    Ui.Call(form, page + "_Enter", form, EventArgs.Empty);
+                };
+
+                enter("RateTables");
+                Ui.Get<ListView>(form, "listRTCommissionType").Items[0].Selected = true;
+                Ui.Get<ListView>(form, "listRTQualifier").Items[0].Selected = true;
+                Ui.Get<DG.Controls.DGCalc>(form, "dgCalcRTRate").NumericValue = 1.5;
+                Assert.Equal("Commission rate must be between 0.0 and 1.0!", Ui.Messages(() => Ui.Click(form, "btnRTAdd")).Single());
+                Ui.Get<DG.Controls.DGCalc>(form, "dgCalcRTRate").NumericValue = 0.15;
+                Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnRTAdd")));
+                Ui.Get<ListView>(form, "listRTRates").Items[0].Selected = true;
+                Assert.Equal("Cannot delete the last rate record!", Ui.Messages(() => Ui.Click(form, "btnRTDelete")).Single());
+
+                enter("SalesPeople");
+                Ui.Get<ListView>(form, "listSRReps").Items[0].Selected = true;
+                Ui.Get<ListView>(form, "listSRCategory").Items[0].Selected = true;
+                Ui.Get<DG.Controls.DGCalc>(form, "dgCalcSRRate").NumericValue = 0.3;
+                Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnSRAdd")));
+                Ui.Get<ListView>(form, "listSRRates").Items[0].Selected = true;
+                Assert.Equal("Cannot remove the last entry in the list!", Ui.Messages(() => Ui.Click(form, "btnSRDelete")).Single());
+                Assert.Equal(new[] { 1, 1 }, new[] { TestDb.Scalar("SELECT COUNT(*) FROM CTRateTables WHERE Rate = 0.15"), TestDb.Scalar("SELECT COUNT(*) FROM CTSalesRepRates WHERE Rate = 0.3") });
+            }
         }
     }
 }
