@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using DG.Controls;
 using ecmAPP;
 using Xunit;
 
@@ -15,6 +16,26 @@ namespace ecmTests
         private static string[] Rows(ListView list)
         {
             return list.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
+        }
+
+        private static string[] Texts(ListView list)
+        {
+            return list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+        }
+
+        /// <summary>Opens the window (as the main window does, shown) on the given page.</summary>
+        private static frmConfiguration Open(string page = "General")
+        {
+            frmConfiguration form = new frmConfiguration(null);
+            form.Show();
+            TabControl tabs = Ui.Get<TabControl>(form, "tabConfigurationBasic");
+            tabs.SelectedTab = tabs.TabPages[page];
+            return form;
+        }
+
+        private static T Get<T>(frmConfiguration form, string name)
+        {
+            return Ui.Get<T>(form, name);
         }
 
         [Fact]
@@ -118,28 +139,59 @@ namespace ecmTests
         }
 
         [Fact]
-        public void SalesPeopleHaveBaseRatesAddedAndBoostRatesOnlyUpdated()
+        public void SalesPeopleAddBaseRatesInZeroToOneAndOnlyUpdateBoostRates()
         {
             TestDb.Reset();
-            ListView categories = new ListView(), rates = new ListView();
-            ecmContext.PopulateSalesRepCategoryList(categories, 1);
-            Assert.Equal(10, categories.Items.Count);
+            using (frmConfiguration form = Open("SalesPeople"))
+            {
+                ListView reps = Get<ListView>(form, "listSRReps"), categories = Get<ListView>(form, "listSRCategory"), rates = Get<ListView>(form, "listSRRates");
+                NumericUpDown year = Get<NumericUpDown>(form, "nudSRYear");
+                ComboBox period = Get<ComboBox>(form, "comboSRPeriod");
+                DGCalc rate = Get<DGCalc>(form, "dgCalcSRRate");
+                Assert.Equal(new[] { "Jane Doe", "Bob Lee", "Carla Wong" }, Texts(reps));
+                Program.SelectListEntry("Jane Doe", reps);
+                Assert.Equal(10, categories.Items.Count);
+                Program.SelectListEntry("Hardware", categories);
 
-            ecmContext.AddSalesRepRateRecord(1, 1, 202701, 0.5);
-            ecmContext.AddSalesRepRateRecord(1, 1, 202612, 0.4);
-            Assert.ThrowsAny<Exception>(() => ecmContext.AddSalesRepRateRecord(1, 1, 202612, 0.3));
-            // A boost, as a rule would give it.
-            TestDb.Exec("INSERT INTO CTSalesRepRates (SalesRepID, CategoryID, RateTypeID, EffectiveFrom, Rate, UpdaterID, LastUpdate) VALUES (1, 1, 2, 202701, 0.05, 'ADMIN', CURRENT_TIMESTAMP)");
-            ecmContext.PopulateSalesRepRates(rates, 1, 1);
-            Assert.Equal(new[] { "202612|Base|0.4", "202701|Base|0.5", "202701|Boost|0.05" }, Rows(rates));
-            ListViewItem boost = rates.Items[2];
-            Assert.Equal(ecmContext.SalesRateTypes.Boost, (ecmContext.SalesRateTypes)(int)boost.SubItems[1].Tag);
-            Assert.Equal(0.05, double.Parse(boost.SubItems[2].Text));
+                year.Value = 2026;
+                period.SelectedIndex = 11;
+                rate.NumericValue = 2;
+                Assert.Equal("Commission rate must be between 0.0 and 1.0!", Ui.Messages(() => Ui.Click(form, "btnSRAdd")).Single());
+                rate.NumericValue = 0.4;
+                Ui.Click(form, "btnSRAdd");
+                Program.SelectListEntry("202612", rates);
+                Assert.Equal("Cannot remove the last entry in the list!", Ui.Messages(() => Ui.Click(form, "btnSRDelete")).Single());
+                year.Value = 2027;
+                period.SelectedIndex = 0;
+                rate.NumericValue = 0.5;
+                Ui.Click(form, "btnSRAdd");
 
-            ecmContext.UpdateSalesRepRateRecord(1, 1, (int)boost.SubItems[1].Tag, (int)boost.Tag, 0.1);
-            ecmContext.DeleteSalesRepRateRecord(1, 1, (int)ecmContext.SalesRateTypes.Base, 202612);
-            ecmContext.PopulateSalesRepRates(rates, 1, 1);
-            Assert.Equal(new[] { "202701|Base|0.5", "202701|Boost|0.1" }, Rows(rates));
+                // A boost, as a rule gives it: updated only, and a new period makes a new base rate.
+                TestDb.Exec("INSERT INTO CTSalesRepRates (SalesRepID, CategoryID, RateTypeID, EffectiveFrom, Rate, UpdaterID, LastUpdate) VALUES (1, 1, 2, 202701, 0.05, 'ADMIN', CURRENT_TIMESTAMP)");
+                Program.SelectListEntry("Hardware", categories);
+                Assert.Equal(new[] { "202612|Base|0.4", "202701|Base|0.5", "202701|Boost|0.05" }, Rows(rates));
+                rates.Items[2].Selected = true;
+                Assert.False(Get<Button>(form, "btnSRDelete").Enabled);
+                rate.NumericValue = 0.07;
+                Assert.False(Get<Button>(form, "btnSRAdd").Enabled);
+                Ui.Click(form, "btnSRUpdate");
+                period.SelectedIndex = 3;
+                Assert.False(Get<Button>(form, "btnSRUpdate").Enabled);
+                Ui.Click(form, "btnSRAdd");
+                Assert.Equal(new[] { "202612|Base|0.4", "202701|Base|0.5", "202701|Boost|0.07", "202704|Base|0.07" }, Rows(rates));
+
+                Program.SelectListEntry("202612", rates);
+                rate.NumericValue = 0.45;
+                Ui.Click(form, "btnSRUpdate");
+                Program.SelectListEntry("202701", rates);
+                Assert.Equal("Are you certain you wish to delete the selected rate entry?", Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnSRDelete")).Single());
+            }
+            using (frmConfiguration form = Open("SalesPeople"))
+            {
+                Program.SelectListEntry("Jane Doe", Get<ListView>(form, "listSRReps"));
+                Program.SelectListEntry("Hardware", Get<ListView>(form, "listSRCategory"));
+                Assert.Equal(new[] { "202612|Base|0.45", "202701|Boost|0.07", "202704|Base|0.07" }, Rows(Get<ListView>(form, "listSRRates")));
+            }
         }
 
         [Fact]

@@ -419,6 +419,7 @@ namespace ecmAPP {
 						// which would reset the year and period the user has just chosen.
 						listSRRates.SelectedItems.Clear();
 						_inSetupMode = false;
+						rateType = ecmContext.SalesRateTypes.Base;
 					}
 				}
 
