@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DG.Controls;
 using ecmAPP;
@@ -8,8 +11,8 @@ using Xunit;
 namespace ecmTests
 {
     /// <summary>
-    /// The configuration window's members of part A, called as its handlers call them, and the
-    /// window's refusals on its part A tabs.
+    /// The configuration window's part A tabs (General to Sales Splits), driven through its
+    /// controls and buttons as a user would.
     /// </summary>
     public class ConfigurationATests
     {
@@ -38,104 +41,360 @@ namespace ecmTests
             return Ui.Get<T>(form, name);
         }
 
-        [Fact]
-        public void GeneralCategoriesAreListedAndRenamed()
+        /// <summary>
+        /// Runs the action; act is run in each dialog that it shows (in the dialog's own loop; the
+        /// dialog is closed after it) and each message box is answered. Returns the messages.
+        /// </summary>
+        private static List<string> Driving(Action action, Action<Form> act, DialogResult answer = DialogResult.OK)
         {
-            TestDb.Reset();
-            ListView list = new ListView();
-            ecmContext.PopulateComissionCategoriesList(list);
-            Assert.Equal(10, list.Items.Count);
-            Assert.Equal("Hardware|HW", Rows(list)[0]);
-
-            ecmContext.UpdateCommissionCategory((int)list.Items[0].Tag, "Hardware and MFP", "HWM");
-            ecmContext.PopulateComissionCategoriesList(list);
-            Assert.Equal("Hardware and MFP|HWM", Rows(list)[0]);
+            List<string> texts = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>();
+            Exception failure = null;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && seen.Add(f)).ToList())
+                {
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null)
+                    {
+                        texts.Add((string)text.GetValue(f));
+                        f.DialogResult = answer;
+                        f.Close();
+                    }
+                    else
+                    {
+                        f.BeginInvoke((Action)(() =>
+                        {
+                            try { act(f); }
+                            catch (Exception ex) { failure = failure ?? ex; }
+                            if (f.Visible) f.Close();
+                        }));
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            if (failure != null)
+                throw failure;
+            return texts;
         }
 
         [Fact]
-        public void InvoiceModesAreAddedUpdatedAndDeletedPerTypeAndGroup()
+        public void GeneralSavesTheContractModeAndDiscountsAndRenamesACategory()
         {
             TestDb.Reset();
-            ListView types = new ListView(), details = new ListView();
-            ecmContext.PopulateCommissionTypeList(types, ecmContext.CommissionTypeSelection.SourceAndAwards);
-            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 20 }, types.Items.Cast<ListViewItem>().Select(i => (int)i.Tag));
-            ecmContext.PopulateCommissionTypeList(types, ecmContext.CommissionTypeSelection.SourceLessVoids);
-            Assert.Equal(new[] { 1, 2, 3, 4, 6 }, types.Items.Cast<ListViewItem>().Select(i => (int)i.Tag));
-            ComboBox modes = new ComboBox();
-            ecmContext.PopulateCommissionModeDropDown(modes, 0);
-            Assert.Equal(new[] { "Revenue", "GP", "GPO" }, modes.Items.Cast<ecmReference>().Select(r => r.Name));
-            Assert.Equal(-1, modes.SelectedIndex);
+            using (frmConfiguration form = Open())
+            {
+                Assert.StartsWith("Frequency: Monthly", Get<Label>(form, "lblPeriodFrequency").Text);
+                Get<RadioButton>(form, "radioACV").PerformClick();
+                Get<CheckBox>(form, "cbApplyInvoiceLevelDiscounts").Checked = true;
+                Assert.False(Get<Button>(form, "btnCancel").Enabled);
+                Ui.Click(form, "btnSave");
+                Assert.True(Get<Button>(form, "btnCancel").Enabled);
 
-            ecmContext.AddInvoiceMode(1, 1, 202701, (int)ecmContext.CommissionMode.Revenue);
-            ecmContext.AddInvoiceMode(1, 1, 202604, (int)ecmContext.CommissionMode.GP);
-            Assert.Contains("already an invoice mode", Assert.ThrowsAny<Exception>(() => ecmContext.AddInvoiceMode(1, 1, 202604, 3)).Message);
-            ecmContext.PopulateInvoiceModes(details, 1, 1);
-            Assert.Equal(new[] { "202604|GP", "202701|Revenue" }, Rows(details));
-            Assert.Equal(ecmContext.CommissionMode.GP, (ecmContext.CommissionMode)(int)details.Items[0].SubItems[1].Tag);
+                ListView categories = Get<ListView>(form, "listCategories");
+                TextBox longName = Get<TextBox>(form, "textLongName"), shortName = Get<TextBox>(form, "textShortName");
+                Program.SelectListEntry("Hardware", categories);
+                longName.Text = " ";
+                Assert.Equal("You must specify a long name (1-32 characters); cannot be only spaces!", Ui.Messages(() => Ui.Click(form, "btnUpdateCategory")).Single());
+                longName.Text = "Hardware and MFP";
+                shortName.Text = "";
+                Assert.Equal("You must specify a short name (1-4 characters); cannot be only spaces!", Ui.Messages(() => Ui.Click(form, "btnUpdateCategory")).Single());
+                shortName.Text = "HWM";
+                Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnUpdateCategory")));
+                Assert.Equal("Hardware and MFP|HWM", Rows(categories)[0]);
 
-            ecmContext.UpdateInvoiceMode((int)details.Items[0].Tag, 202604, (int)ecmContext.CommissionMode.GPO);
-            ecmContext.DeleteInvoiceMode((int)details.Items[1].Tag);
-            ecmContext.PopulateInvoiceModes(details, 1, 1);
-            Assert.Equal(new[] { "202604|GPO" }, Rows(details));
-            ecmContext.PopulateInvoiceModes(details, 1, 2);
-            Assert.Empty(details.Items);
+                // Closing with an unsaved change asks; 'No' saves it.
+                Get<RadioButton>(form, "radioContactInvoices").PerformClick();
+                Assert.Contains("do you wish to discard those changes?", Ui.Answering(DialogResult.No, () => form.Close()).Single());
+            }
+            using (frmConfiguration form = Open())
+            {
+                Assert.True(Get<RadioButton>(form, "radioContactInvoices").Checked);
+                Assert.True(Get<CheckBox>(form, "cbApplyInvoiceLevelDiscounts").Checked);
+                Assert.Equal("Hardware and MFP|HWM", Rows(Get<ListView>(form, "listCategories"))[0]);
+            }
         }
 
         [Fact]
-        public void CategoryMappingsKeepACategoryPerTypeQualifierAndPeriod()
+        public void GeneralEditsTheFrequencyAndTheSalesGroupsThatInvoiceModesList()
         {
             TestDb.Reset();
-            string name;
-            bool hasDictionary;
-            ListView qualifiers = new ListView(), mappings = new ListView();
-            ecmContext.CommissionTypeQualifier(20, out name, out hasDictionary);
-            Assert.Equal("Ad hoc", name);
-            Assert.False(hasDictionary);
-            ecmContext.CommissionTypeQualifier(1, out name, out hasDictionary);
-            Assert.Equal("Item category", name);
-            Assert.True(hasDictionary);
-            ecmContext.PopulateCommissionTypeQualifierList(qualifiers, 1);
-            Assert.Equal(new[] { "Hardware|0", "Service|0", "Supplies|0" }, Rows(qualifiers));
-            int supplies = (int)qualifiers.Items[2].Tag;
+            using (frmConfiguration form = Open("InvoiceModes"))
+            {
+                Get<TabControl>(form, "tabConfigurationBasic").SelectedIndex = 0;
+                Driving(() => Ui.Click(form, "btnSalesGroups"), f =>
+                {
+                    Ui.Get<TextBox>(f, "textGroupName").Text = "North";
+                    Ui.Click(f, "btnAddSalesGroup");
+                });
+                Assert.Equal(new[] { "Default", "North" }, Texts(Get<ListView>(form, "listIMGroups")));
 
-            ecmContext.AddCommissionTypeMappingRecord(1, supplies, 202611, (int)ecmContext.CommissionCategory.HW);
-            ecmContext.AddCommissionTypeMappingRecord(1, supplies, 202701, (int)ecmContext.CommissionCategory.SUP);
-            Assert.ThrowsAny<Exception>(() => ecmContext.AddCommissionTypeMappingRecord(1, supplies, 202701, 7));
-            ecmContext.UpdateCommissionTypeMappingRecord(1, supplies, 202611, (int)ecmContext.CommissionCategory.OTH);
-            ecmContext.PopulateCommissionMappings(1, supplies, mappings);
-            Assert.Equal(new[] { "202611|Other", "202701|Supplies" }, Rows(mappings));
-            Assert.Equal(202611, (int)mappings.Items[0].Tag);
-            Assert.Equal(7, (int)mappings.Items[0].SubItems[1].Tag);
-
-            ecmContext.DeleteCommissionTypeMappingRecord(1, supplies, 202611);
-            ecmContext.PopulateCommissionMappings(1, supplies, mappings);
-            Assert.Equal(new[] { "202701|Supplies" }, Rows(mappings));
+                Driving(() => Ui.Click(form, "btnEditPeriodFrequency"), f =>
+                {
+                    Program.SelectDropDownItem((int)ecmContext.PeriodType.Weekly, Ui.Get<ComboBox>(f, "comboFrequency"));
+                    Program.SelectDropDownItem((int)DayOfWeek.Monday, Ui.Get<ComboBox>(f, "comboFirstWeekDay"));
+                    Ui.Click(f, "btnSave");
+                });
+                Assert.StartsWith("Frequency: Weekly", Get<Label>(form, "lblPeriodFrequency").Text);
+                Assert.InRange(Get<ComboBox>(form, "comboIMPeriod").Items.Count, 52, 53);
+                Type shown = null;
+                Driving(() => Ui.Click(form, "btnEditEligibilities"), f => shown = f.GetType());
+                Assert.Equal(typeof(frmInvoiceEligibility), shown);
+            }
         }
 
         [Fact]
-        public void RateTablesKeepARateAndASupplyRateWhereTheQualifierHasOne()
+        public void ExportedSettingsImportBackThroughTheFileDialogs()
         {
             TestDb.Reset();
-            string name;
-            bool hasDictionary;
-            ListView qualifiers = new ListView(), rates = new ListView();
-            ecmContext.CommissionTypeQualifier(4, out name, out hasDictionary);
-            Assert.Equal("Contract code", name);
-            ecmContext.PopulateCommissionTypeQualifierList(qualifiers, 4);
-            Assert.Equal(new[] { "All-inclusive, supplies included|1", "Service only|0" }, Rows(qualifiers));
-
+            string file = Path.Combine(Path.GetTempPath(), "configa-test.ecm");
+            File.Delete(file);
+            ecmConfiguration.Instance.SaveACVMode(true, true);
+            TestDb.Exec("INSERT INTO CTSalesGroups (Name, UpdaterID, LastUpdate) VALUES ('North', 'ADMIN', CURRENT_TIMESTAMP)");
+            ecmContext.AddInvoiceMode(1, 2, 202701, (int)ecmContext.CommissionMode.GP);
             ecmContext.AddRateTableRecord(4, 2, 202701, 0.1, 0.05.ToString());
-            ecmContext.AddRateTableRecord(4, 2, 202612, 0.2, null);
-            ecmContext.UpdateRateTableRecord(4, 2, 202612, 0.25, 0.02.ToString());
-            ecmContext.PopulateRateTables(4, 2, rates);
-            Assert.Equal(new[] { "202612|0.25|0.02", "202701|0.1|0.05" }, Rows(rates));
-            Assert.Equal(0.02, (double)rates.Items[0].SubItems[2].Tag);
+            using (frmConfiguration form = Open())
+            {
+                List<string> shown = Driving(() => Ui.Click(form, "btnExportConfiguration"), f =>
+                {
+                    Ui.Click(f, "btnExport");
+                    Ui.Get<TextBox>(f, "textFileName").Text = file;
+                    Ui.Click(f, "btnExport");
+                });
+                Assert.Equal(new[] { "You must specify a settings file!", "Configuration settings exported to [" + file + "]." }, shown);
 
-            ecmContext.UpdateRateTableRecord(4, 2, 202612, 0.3, null);
-            ecmContext.DeleteRateTableRecord(4, 2, 202701);
-            ecmContext.PopulateRateTables(4, 2, rates);
-            Assert.Equal(new[] { "202612|0.3|" }, Rows(rates));
-            Assert.Equal(0.0, (double)rates.Items[0].SubItems[2].Tag);
+                // Changed after the export: the North group is gone, another takes a new identity.
+                TestDb.Exec("DELETE FROM CTSalesGroups WHERE GroupID = 2");
+                TestDb.Exec("DELETE FROM CTInvoiceModes");
+                TestDb.Exec("INSERT INTO CTSalesGroups (Name, UpdaterID, LastUpdate) VALUES ('South', 'ADMIN', CURRENT_TIMESTAMP)");
+                ecmConfiguration.Instance.SaveACVMode(false, false);
+                ecmContext.DeleteRateTableRecord(4, 2, 202701);
+
+                shown = Driving(() => Ui.Click(form, "btnImportConfiguration"), f =>
+                {
+                    List<Control> controls = new List<Control> { f };
+                    for (int i = 0; i < controls.Count; i++)
+                        controls.AddRange(controls[i].Controls.Cast<Control>());
+                    controls.First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = file;
+                    ((Button)controls.First(c => c is Button && c.Text == "Open")).PerformClick();
+                });
+                Assert.Equal("Configuration settings imported from [" + file + "].", shown.Single());
+                Assert.True(Get<RadioButton>(form, "radioACV").Checked);
+                Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesGroups WHERE Name = 'South'"));
+                Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesGroups WHERE GroupID = 1 AND Name = 'Default'"));
+                Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTRateTables WHERE SupplyRate = 0.05"));
+
+                Get<TabControl>(form, "tabConfigurationBasic").SelectedTab = Get<TabPage>(form, "InvoiceModes");
+                Program.SelectListEntry("Sales invoice", Get<ListView>(form, "listIMCommissionType"));
+                Program.SelectListEntry("North", Get<ListView>(form, "listIMGroups"));
+                Assert.Equal(new[] { "202701|GP" }, Rows(Get<ListView>(form, "listIMDetails")));
+            }
+        }
+
+        [Fact]
+        public void OnceAPeriodIsProcessedItsInvoicesAreReassignedAndImportAndFrequencyAreLocked()
+        {
+            TestDb.Reset();
+            // Bob Lee's INV-1005: printers (hardware) and installation (service).
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, 1);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 3, 200501, 3);
+            ecmContext.AddSalesRepRateRecord(2, 1, 200501, 0.05);
+            ecmContext.AddSalesRepRateRecord(2, 3, 200501, 0.05);
+            ecmContext.ProcessCommissionPeriod(202612, text => { });
+            using (frmConfiguration form = Open())
+            {
+                Assert.False(Get<Button>(form, "btnImportConfiguration").Enabled);
+                Assert.False(Get<Button>(form, "btnEditPeriodFrequency").Enabled);
+                string problem = null;
+                Assert.Contains("before any commission period is processed", Assert.ThrowsAny<Exception>(() => ecmContext.ImportConfigurationSettings("none.ecm", ref problem)).Message);
+
+                string[] before = null, after = null;
+                List<string> shown = Driving(() => Ui.Click(form, "btnCommissionReps"), f =>
+                {
+                    if (f is frmCommissionReps)
+                    {
+                        ListView invoices = Ui.Get<ListView>(f, "listInvoices");
+                        before = Rows(invoices);
+                        Program.SelectListEntry("INV-1005", invoices);
+                        Ui.Click(f, "btnReassign");
+                        after = Rows(invoices);
+                    }
+                    else
+                    {
+                        Program.SelectDropDownItem("Carla Wong", Ui.Get<ComboBox>(f, "comboNewSalesPerson"));
+                        Ui.Click(f, "btnReassignInvoice");
+                    }
+                }, DialogResult.Yes);
+                Assert.Contains("from Bob Lee to Carla Wong?", shown.Single());
+                Assert.Equal(new[] { "CM-1007", "INV-1004", "INV-1005", "INV-1006" }, before.Select(r => r.Split('|')[0]));
+                Assert.EndsWith("|Birch and Co Accountants|Bob Lee", before[2]);
+                Assert.EndsWith("|Birch and Co Accountants|Carla Wong", after[2]);
+            }
+        }
+
+        [Fact]
+        public void InvoiceModesAreAddedUpdatedAndDeletedButNotTheLast()
+        {
+            TestDb.Reset();
+            using (frmConfiguration form = Open("InvoiceModes"))
+            {
+                ListView types = Get<ListView>(form, "listIMCommissionType"), details = Get<ListView>(form, "listIMDetails");
+                NumericUpDown year = Get<NumericUpDown>(form, "nudIMYear");
+                ComboBox period = Get<ComboBox>(form, "comboIMPeriod"), mode = Get<ComboBox>(form, "comboIMMode");
+                Assert.Equal(new[] { "Sales invoice", "Standard credit memo", "Service invoice", "Contract invoice", "Voided invoice", "SO shipment", "Ad hoc" }, Texts(types));
+                Assert.Equal(new[] { "Revenue", "GP", "GPO" }, mode.Items.Cast<ecmReference>().Select(r => r.Name));
+                Program.SelectListEntry("Sales invoice", types);
+                Program.SelectListEntry("Default", Get<ListView>(form, "listIMGroups"));
+                Assert.Empty(details.Items);
+
+                year.Value = 2026;
+                period.SelectedIndex = 0;
+                Program.SelectDropDownItem((int)ecmContext.CommissionMode.GP, mode);
+                Ui.Click(form, "btnIMAdd");
+                year.Value = 2027;
+                period.SelectedIndex = 2;
+                Program.SelectDropDownItem((int)ecmContext.CommissionMode.Revenue, mode);
+                Ui.Click(form, "btnIMAdd");
+                Assert.Equal(new[] { "202601|GP", "202703|Revenue" }, Rows(details));
+                Program.SelectDropDownItem((int)ecmContext.CommissionMode.GP, mode);
+                Assert.Equal("Failed to add new entry: There is already an invoice mode effective from that period!", Ui.Messages(() => Ui.Click(form, "btnIMAdd")).Single());
+
+                Program.SelectListEntry("202601", details);
+                Program.SelectDropDownItem((int)ecmContext.CommissionMode.GPO, mode);
+                Ui.Click(form, "btnIMUpdate");
+                Assert.Equal(new[] { "202601|GPO", "202703|Revenue" }, Rows(details));
+                Program.SelectListEntry("202601", details);
+                Program.SelectDropDownItem((int)ecmContext.CommissionMode.GP, mode);
+                Program.SelectDropDownItem((int)ecmContext.CommissionMode.GPO, mode);
+                Assert.Equal("Not updated: no changes entered!", Ui.Messages(() => Ui.Click(form, "btnIMUpdate")).Single());
+
+                Program.SelectListEntry("202601", details);
+                Ui.Click(form, "btnIMDelete");
+                Program.SelectListEntry("202703", details);
+                Assert.Equal("Cannot delete the last record for this commission type and sales rep group!", Ui.Messages(() => Ui.Click(form, "btnIMDelete")).Single());
+            }
+            using (frmConfiguration form = Open("InvoiceModes"))
+            {
+                Program.SelectListEntry("Sales invoice", Get<ListView>(form, "listIMCommissionType"));
+                Program.SelectListEntry("Default", Get<ListView>(form, "listIMGroups"));
+                Assert.Equal(new[] { "202703|Revenue" }, Rows(Get<ListView>(form, "listIMDetails")));
+            }
+        }
+
+        [Fact]
+        public void CategoryMappingsAreKeptPerTypeQualifierAndPeriodButNotTheLastRemoved()
+        {
+            TestDb.Reset();
+            using (frmConfiguration form = Open("CategoryMappings"))
+            {
+                ListView types = Get<ListView>(form, "listCMCommissionType"), qualifiers = Get<ListView>(form, "listCMQualifier"), mappings = Get<ListView>(form, "listCMMappings");
+                NumericUpDown year = Get<NumericUpDown>(form, "nudCMYear");
+                ComboBox period = Get<ComboBox>(form, "comboCMPeriod"), category = Get<ComboBox>(form, "comboCMCategory");
+                // A type without values of its own has the one qualifier, chosen for the user.
+                Program.SelectListEntry("Ad hoc", types);
+                Assert.Equal(new[] { "Ad hoc" }, Texts(qualifiers));
+                Assert.True(mappings.Visible);
+                Program.SelectListEntry("Sales invoice", types);
+                Assert.Equal("Item category", qualifiers.Columns[0].Text);
+                Assert.Equal(new[] { "Hardware", "Service", "Supplies" }, Texts(qualifiers));
+                Program.SelectListEntry("Supplies", qualifiers);
+
+                year.Value = 2026;
+                period.SelectedIndex = 10;
+                Program.SelectDropDownItem((int)ecmContext.CommissionCategory.HW, category);
+                Ui.Click(form, "btnCMAdd");
+                year.Value = 2027;
+                period.SelectedIndex = 0;
+                Program.SelectDropDownItem((int)ecmContext.CommissionCategory.SUP, category);
+                Ui.Click(form, "btnCMAdd");
+                Assert.Equal(new[] { "202611|Hardware", "202701|Supplies" }, Rows(mappings));
+                year.Value = 2027;
+                period.SelectedIndex = 0;
+                Program.SelectDropDownItem((int)ecmContext.CommissionCategory.OTH, category);
+                Assert.Equal("Not added: There is already a category mapping effective from that period!", Ui.Messages(() => Ui.Click(form, "btnCMAdd")).Single());
+
+                Program.SelectListEntry("202611", mappings);
+                Assert.Equal("Hardware", category.Text);
+                Program.SelectDropDownItem((int)ecmContext.CommissionCategory.OTH, category);
+                Ui.Click(form, "btnCMUpdate");
+                Assert.Equal(new[] { "202611|Other", "202701|Supplies" }, Rows(mappings));
+                Program.SelectDropDownItem((int)ecmContext.CommissionCategory.HW, category);
+                Program.SelectDropDownItem((int)ecmContext.CommissionCategory.OTH, category);
+                Assert.Equal("Not updated: no change in commission category!", Ui.Messages(() => Ui.Click(form, "btnCMUpdate")).Single());
+
+                Program.SelectListEntry("202611", mappings);
+                Assert.Equal("Are you certain you wish to delete the Sales invoice/Supplies/202611 mapping entry?", Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnCMDelete")).Single());
+                Program.SelectListEntry("202701", mappings);
+                Assert.Equal("Cannot remove the last mapping record for a Commission Type and qualifier!", Ui.Messages(() => Ui.Click(form, "btnCMDelete")).Single());
+            }
+            using (frmConfiguration form = Open("CategoryMappings"))
+            {
+                Program.SelectListEntry("Sales invoice", Get<ListView>(form, "listCMCommissionType"));
+                Program.SelectListEntry("Supplies", Get<ListView>(form, "listCMQualifier"));
+                Assert.Equal(new[] { "202701|Supplies" }, Rows(Get<ListView>(form, "listCMMappings")));
+            }
+        }
+
+        [Fact]
+        public void RateTablesTakeRatesAndSupplyRatesInZeroToOneButKeepTheLast()
+        {
+            TestDb.Reset();
+            using (frmConfiguration form = Open("RateTables"))
+            {
+                ListView types = Get<ListView>(form, "listRTCommissionType"), qualifiers = Get<ListView>(form, "listRTQualifier"), rates = Get<ListView>(form, "listRTRates");
+                NumericUpDown year = Get<NumericUpDown>(form, "nudRTYear");
+                ComboBox period = Get<ComboBox>(form, "comboRTPeriod");
+                DGCalc rate = Get<DGCalc>(form, "dgCalcRTRate"), supply = Get<DGCalc>(form, "dgCalcRTSupplyRate");
+                Assert.Equal(new[] { "Sales invoice", "Standard credit memo", "Service invoice", "Contract invoice", "SO shipment" }, Texts(types));
+                Program.SelectListEntry("Contract invoice", types);
+                Assert.Equal("Contract code", qualifiers.Columns[0].Text);
+                Assert.Equal(new[] { "All-inclusive, supplies included", "Service only" }, Texts(qualifiers));
+                Program.SelectListEntry("All-inclusive, supplies included", qualifiers);
+                Assert.True(supply.Visible);
+
+                year.Value = 2027;
+                period.SelectedIndex = 0;
+                rate.NumericValue = 1.5;
+                Assert.Equal("Commission rate must be between 0.0 and 1.0!", Ui.Messages(() => Ui.Click(form, "btnRTAdd")).Single());
+                rate.NumericValue = 0.1;
+                supply.NumericValue = -0.2;
+                Assert.Equal("Supply commission rate must be between 0.0 and 1.0!", Ui.Messages(() => Ui.Click(form, "btnRTAdd")).Single());
+                supply.NumericValue = 0.05;
+                Ui.Click(form, "btnRTAdd");
+                year.Value = 2026;
+                period.SelectedIndex = 11;
+                rate.NumericValue = 0.2;
+                Ui.Click(form, "btnRTAdd");
+                Assert.Equal(new[] { "202612|0.2|0", "202701|0.1|0.05" }, Rows(rates));
+
+                Program.SelectListEntry("202612", rates);
+                rate.NumericValue = 0.25;
+                Ui.Click(form, "btnRTUpdate");
+                Assert.Equal(new[] { "202612|0.25|0", "202701|0.1|0.05" }, Rows(rates));
+                rate.NumericValue = 0.3;
+                rate.NumericValue = 0.25;
+                Assert.Equal("Not updated: nochange in rate(s).", Ui.Messages(() => Ui.Click(form, "btnRTUpdate")).Single());
+
+                Program.SelectListEntry("202612", rates);
+                Assert.Contains("remove the Contract invoice/All-inclusive, supplies included/202612 rate entry?", Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnRTDelete")).Single());
+                Program.SelectListEntry("202701", rates);
+                Assert.Equal("Cannot delete the last rate record!", Ui.Messages(() => Ui.Click(form, "btnRTDelete")).Single());
+            }
+            using (frmConfiguration form = Open("RateTables"))
+            {
+                Program.SelectListEntry("Contract invoice", Get<ListView>(form, "listRTCommissionType"));
+                Program.SelectListEntry("All-inclusive, supplies included", Get<ListView>(form, "listRTQualifier"));
+                Assert.Equal(new[] { "202701|0.1|0.05" }, Rows(Get<ListView>(form, "listRTRates")));
+            }
         }
 
         [Fact]
@@ -195,145 +454,54 @@ namespace ecmTests
         }
 
         [Fact]
-        public void SalesSplitsListLeadersMembersAndRatesAndAreRemovedWithTheirRates()
+        public void SalesSplitsAreCreatedWithALeaderAndMembersAndRemovedWithTheirRates()
         {
             TestDb.Reset();
-            ListView teams = new ListView(), members = new ListView(), rates = new ListView();
-            // Jane Doe leads a split with Bob Lee and Carla Wong; Bob has a hardware rate.
-            TestDb.Exec("INSERT INTO CTSplitMembers (LeaderID, MemberID, EffectiveFrom, UpdaterID, LastUpdate) VALUES (1, 2, 202701, 'ADMIN', CURRENT_TIMESTAMP), (1, 3, 202701, 'ADMIN', CURRENT_TIMESTAMP)");
-            TestDb.Exec("INSERT INTO CTSplitRates (LeaderID, MemberID, CategoryID, EffectiveFrom, Rate, UpdaterID, LastUpdate) VALUES (1, 2, 1, 202701, 0.3, 'ADMIN', CURRENT_TIMESTAMP)");
-            ecmContext.PopulateSplitTeamList(teams);
-            Assert.Equal(new[] { "Jane Doe" }, Rows(teams));
-            ecmContext.PopulateSplitLeadersList(members);
-            Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Rows(members));
-            ecmContext.PopulateSplitMembersList(members, (int)teams.Items[0].Tag);
-            Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Rows(members));
-            ecmContext.PopulateSplitMemberRates(rates, 1, (int)members.Items[0].Tag);
-            Assert.Equal(new[] { "202701|Hardware|0.3" }, Rows(rates));
-            Assert.Equal(0.3, (double)rates.Items[0].SubItems[2].Tag);
-
-            ecmContext.DeleteSplitMember(1, 2);
-            Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSplitRates"));
-            ecmContext.PopulateSplitTeamList(teams);
-            Assert.Single(teams.Items);
-            ecmContext.DeleteSplitTeam(1);
-            Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSplitMembers"));
-            ecmContext.PopulateSplitTeamList(teams);
-            Assert.Empty(teams.Items);
-        }
-
-        [Fact]
-        public void ExportedSettingsImportBackOnlyBeforeAnyPeriodIsProcessed()
-        {
-            TestDb.Reset();
-            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "configa-test.ecm");
-            ListView details = new ListView();
-            ecmConfiguration.Instance.SaveACVMode(true, true);
-            TestDb.Exec("INSERT INTO CTSalesGroups (Name, UpdaterID, LastUpdate) VALUES ('North', 'ADMIN', CURRENT_TIMESTAMP)");
-            ecmContext.AddInvoiceMode(1, 2, 202701, (int)ecmContext.CommissionMode.GP);
-            ecmContext.AddRateTableRecord(4, 2, 202701, 0.1, 0.05.ToString());
-            using (Form form = Ui.New<frmExportSettings>((System.Drawing.Icon)null))
+            using (frmConfiguration form = Open("SalesTeams"))
             {
-                form.Show();
-                Ui.Get<TextBox>(form, "textFileName").Text = file;
-                Assert.Contains("exported to [" + file + "]", Ui.Messages(() => Ui.Click(form, "btnExport")).Single());
-            }
-
-            // Changed after the export: the North group is gone, another takes a new identity.
-            TestDb.Exec("DELETE FROM CTSalesGroups WHERE GroupID = 2");
-            TestDb.Exec("DELETE FROM CTInvoiceModes");
-            TestDb.Exec("INSERT INTO CTSalesGroups (Name, UpdaterID, LastUpdate) VALUES ('South', 'ADMIN', CURRENT_TIMESTAMP)");
-            ecmConfiguration.Instance.SaveACVMode(false, false);
-            ecmContext.DeleteRateTableRecord(4, 2, 202701);
-
-            string problem = null;
-            ecmContext.ImportConfigurationSettings(file, ref problem);
-            Assert.Equal("", problem);
-            ecmConfiguration.Instance.Refresh();
-            Assert.True(ecmConfiguration.Instance.UseACV);
-            Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesGroups WHERE GroupID = 1 AND Name = 'Default'"));
-            int north = TestDb.Scalar("SELECT GroupID FROM CTSalesGroups WHERE Name = 'North'");
-            Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesGroups WHERE Name = 'South'"));
-            ecmContext.PopulateInvoiceModes(details, 1, north);
-            Assert.Equal(new[] { "202701|GP" }, Rows(details));
-            ecmContext.PopulateRateTables(4, 2, details);
-            Assert.Equal(new[] { "202701|0.1|0.05" }, Rows(details));
-
-            TestDb.Exec("INSERT INTO CTCommissionPeriods (CommissionPeriod, StateID, UpdaterID, LastUpdate) VALUES (202701, 1, 'ADMIN', CURRENT_TIMESTAMP)");
-            Assert.Contains("before any commission period is processed", Assert.ThrowsAny<Exception>(() => ecmContext.ImportConfigurationSettings(file, ref problem)).Message);
-        }
-
-        [Fact]
-        public void CommissionRepsListThePeriodsInvoicesAndReassignOne()
-        {
-            TestDb.Reset();
-            foreach (int[] line in new[] { new[] { 4, 1 }, new[] { 5, 2 } })
-            {
-                TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, QualifierID, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
-                          + "VALUES (202612, " + line[0] + ", 1, 'INV', 1, " + line[1] + ", 1, 1, 100, 50, 3, 'ADMIN', CURRENT_TIMESTAMP)");
-                TestDb.Exec("INSERT INTO CTCommissionPayables (BaseDataID, ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
-                          + "SELECT BaseDataID, 202612, InvoiceID, 1, SalesRepID, 1, 1, 1, '', 100, 0.1, 10, 0, 3, 'ADMIN', CURRENT_TIMESTAMP FROM CTBaseData WHERE InvoiceID = " + line[0]);
-            }
-            using (Form form = Ui.New<frmCommissionReps>(202612, (System.Drawing.Icon)null))
-            {
-                form.Show();
-                ListView invoices = Ui.Get<ListView>(form, "listInvoices");
-                Func<string[]> rows = () => invoices.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[2].Text + "|" + i.SubItems[3].Text).ToArray();
-                Assert.Equal(new[] { "INV-1004|Acme Dental|Jane Doe", "INV-1005|Birch and Co Accountants|Bob Lee" }, rows());
-                Assert.False(Ui.Get<Button>(form, "btnReassign").Enabled);
-
-                // The reassignment dialog: Carla Wong as the new rep, confirmed.
-                Timer timer = new Timer { Interval = 50 };
-                timer.Tick += (sender, e) =>
+                ListView teams = Get<ListView>(form, "listSTTeams"), members = Get<ListView>(form, "listSTMembers");
+                Assert.Empty(teams.Items);
+                Driving(() => Ui.Click(form, "btnSTAddTeam"), f =>
                 {
-                    frmReassignInvoice dialog = Application.OpenForms.OfType<frmReassignInvoice>().FirstOrDefault();
-                    if (dialog != null)
-                    {
-                        timer.Stop();
-                        Program.SelectDropDownItem("Carla Wong", Ui.Get<ComboBox>(dialog, "comboNewSalesPerson"));
-                        Ui.Answering(DialogResult.Yes, () => Ui.Click(dialog, "btnReassignInvoice"));
-                    }
-                };
-                invoices.Items[0].Selected = true;
-                timer.Start();
-                Ui.Click(form, "btnReassign");
-                timer.Dispose();
-                Assert.Equal("INV-1004|Acme Dental|Carla Wong", rows()[0]);
+                    Ui.Get<NumericUpDown>(f, "nudYear").Value = 2026;
+                    Ui.Get<ComboBox>(f, "comboPeriod").SelectedIndex = 2;
+                    Ui.Click(f, "btnOK");
+                });
+                Assert.Equal(new[] { "Jane Doe", "Bob Lee", "Carla Wong" }, Texts(members));
+                Program.SelectListEntry("Jane Doe", members);
+                Ui.Click(form, "btnSTAddMember");
+                Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Texts(members));
+                members.Items[0].Selected = true;
+                members.Items[1].Selected = true;
+                Assert.Equal("New split and members added; edit to define actual splits.", Ui.Messages(() => Ui.Click(form, "btnSTAddMember")).Single());
+                Assert.Equal(new[] { "Jane Doe" }, Texts(teams));
+                Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Texts(members));
+                Assert.Equal(2, TestDb.Scalar("SELECT COUNT(*) FROM CTSplitMembers WHERE LeaderID = 1 AND EffectiveFrom = 202603"));
+
+                // Bob Lee's hardware split goes with him; removing the last member is warned of.
+                TestDb.Exec("INSERT INTO CTSplitRates (LeaderID, MemberID, CategoryID, EffectiveFrom, Rate, UpdaterID, LastUpdate) VALUES (1, 2, 1, 202603, 0.3, 'ADMIN', CURRENT_TIMESTAMP)");
+                Program.SelectListEntry("Bob Lee", members);
+                Assert.Equal(new[] { "202603|Hardware|0.3" }, Rows(Get<ListView>(form, "listSTDetails")));
+                Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnSTDeleteMember"));
+                Assert.Equal(new[] { "Carla Wong" }, Texts(members));
+                Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSplitRates"));
+                Program.SelectListEntry("Carla Wong", members);
+                Assert.StartsWith("Warning: removing the last team member will also remove the team!", Ui.Answering(DialogResult.No, () => Ui.Click(form, "btnSTDeleteMember")).Single());
+
+                // A new split is cancelled at its leader; a leader leads one split.
+                Driving(() => Ui.Click(form, "btnSTAddTeam"), f => Ui.Click(f, "btnOK"));
+                Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Texts(members));
+                Ui.Click(form, "btnSTDeleteMember");
+                Assert.False(members.Visible);
             }
-        }
-
-        [Fact]
-        public void ConfigurationWindowRefusesARateOutsideZeroToOneAndDeletingTheLastEntry()
-        {
-            TestDb.Reset();
-            using (frmConfiguration form = new frmConfiguration(null))
+            using (frmConfiguration form = Open("SalesTeams"))
             {
-                form.Show();
-                TabControl tabs = Ui.Get<TabControl>(form, "tabConfigurationBasic");
-                Action<string> enter = page =>
-                {
-                    tabs.SelectedTab = Ui.Get<TabPage>(form, page);
-                    Ui.Call(form, page + "_Enter", form, EventArgs.Empty);
-                };
-
-                enter("RateTables");
-                Ui.Get<ListView>(form, "listRTCommissionType").Items[0].Selected = true;
-                Ui.Get<ListView>(form, "listRTQualifier").Items[0].Selected = true;
-                Ui.Get<DG.Controls.DGCalc>(form, "dgCalcRTRate").NumericValue = 1.5;
-                Assert.Equal("Commission rate must be between 0.0 and 1.0!", Ui.Messages(() => Ui.Click(form, "btnRTAdd")).Single());
-                Ui.Get<DG.Controls.DGCalc>(form, "dgCalcRTRate").NumericValue = 0.15;
-                Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnRTAdd")));
-                Ui.Get<ListView>(form, "listRTRates").Items[0].Selected = true;
-                Assert.Equal("Cannot delete the last rate record!", Ui.Messages(() => Ui.Click(form, "btnRTDelete")).Single());
-
-                enter("SalesPeople");
-                Ui.Get<ListView>(form, "listSRReps").Items[0].Selected = true;
-                Ui.Get<ListView>(form, "listSRCategory").Items[0].Selected = true;
-                Ui.Get<DG.Controls.DGCalc>(form, "dgCalcSRRate").NumericValue = 0.3;
-                Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnSRAdd")));
-                Ui.Get<ListView>(form, "listSRRates").Items[0].Selected = true;
-                Assert.Equal("Cannot remove the last entry in the list!", Ui.Messages(() => Ui.Click(form, "btnSRDelete")).Single());
-                Assert.Equal(new[] { 1, 1 }, new[] { TestDb.Scalar("SELECT COUNT(*) FROM CTRateTables WHERE Rate = 0.15"), TestDb.Scalar("SELECT COUNT(*) FROM CTSalesRepRates WHERE Rate = 0.3") });
+                ListView teams = Get<ListView>(form, "listSTTeams");
+                Program.SelectListEntry("Jane Doe", teams);
+                Assert.Equal(new[] { "Carla Wong" }, Texts(Get<ListView>(form, "listSTMembers")));
+                Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnSTDeleteTeam"));
+                Assert.Empty(teams.Items);
+                Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSplitMembers"));
             }
         }
     }
