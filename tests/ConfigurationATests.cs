@@ -394,6 +394,17 @@ namespace ecmTests
                 Program.SelectListEntry("Contract invoice", Get<ListView>(form, "listRTCommissionType"));
                 Program.SelectListEntry("All-inclusive, supplies included", Get<ListView>(form, "listRTQualifier"));
                 Assert.Equal(new[] { "202701|0.1|0.05" }, Rows(Get<ListView>(form, "listRTRates")));
+
+                // A qualifier without supplies takes no supply rate.
+                Program.SelectListEntry("Service only", Get<ListView>(form, "listRTQualifier"));
+                Assert.False(Get<DGCalc>(form, "dgCalcRTSupplyRate").Visible);
+                DGCalc rate = Get<DGCalc>(form, "dgCalcRTRate");
+                rate.NumericValue = 0.15;
+                Ui.Click(form, "btnRTAdd");
+                string current = ecmContext.CommissionPeriodForDate(DateTime.Now).ToString();
+                Assert.Equal(new[] { current + "|0.15|" }, Rows(Get<ListView>(form, "listRTRates")));
+                Program.SelectListEntry(current, Get<ListView>(form, "listRTRates"));
+                Assert.Equal(0.15, rate.NumericValue);
             }
         }
 
