@@ -1,47 +1,238 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using DG.Controls;
 using ecmAPP;
 using Xunit;
 
 namespace ecmTests
 {
-    /// <summary>frmConfiguration's tabs Sales Splits to Recurring Ad Hocs, through the calls their handlers make.</summary>
+    /// <summary>
+    /// frmConfiguration's tabs Sales Splits (its member handling) to Contract Reassigns, driven as a
+    /// user drives them: the window opened on the tab, controls set, buttons pressed.
+    /// </summary>
     public class ConfigurationBTests
     {
-        private static List<int> Tags(ListView list)
+        /// <summary>Opens the configuration window on a tab; the advanced tabs behind the Advanced button.</summary>
+        private static frmConfiguration Open(string tab)
         {
-            return list.Items.Cast<ListViewItem>().Select(i => (int)i.Tag).ToList();
+            frmConfiguration form = new frmConfiguration(null);
+            form.Show();
+            TabControl tabs = Ui.Get<TabControl>(form, "tabConfigurationBasic");
+            if (!tabs.TabPages.ContainsKey(tab))
+            {
+                Ui.Click(form, "btnConfigMode");
+                tabs = Ui.Get<TabControl>(form, "tabConfigurationAdvanced");
+            }
+            tabs.SelectedTab = tabs.TabPages[tab];
+            return form;
+        }
+
+        private static frmConfiguration Reopen(frmConfiguration form, string tab)
+        {
+            form.Close();
+            return Open(tab);
+        }
+
+        private static T C<T>(Form form, string name)
+        {
+            return Ui.Get<T>(form, name);
+        }
+
+        /// <summary>Selects the rows with these texts, and only those.</summary>
+        private static void Select(ListView list, params string[] texts)
+        {
+            foreach (ListViewItem item in list.Items)
+                item.Selected = texts.Contains(item.Text);
+        }
+
+        private static string[] Rows(ListView list)
+        {
+            return list.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
+        }
+
+        /// <summary>Sets a year box and its period drop-down to a period (year * 100 + n).</summary>
+        private static void SetPeriod(Form form, string year, string combo, int period)
+        {
+            C<NumericUpDown>(form, year).Value = period / 100;
+            C<ComboBox>(form, combo).SelectedIndex = period % 100 - 1;
+        }
+
+        /// <summary>Runs the action and drives the first modal dialog T it shows (drive closes it).</summary>
+        private static void Driving<T>(Action<T> drive, Action action) where T : Form
+        {
+            Exception failed = null;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal);
+                if (dialog == null)
+                    return;
+                timer.Stop();
+                try
+                {
+                    drive(dialog);
+                }
+                catch (Exception ex)
+                {
+                    failed = ex;
+                    dialog.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            if (failed != null)
+                throw failed;
+        }
+
+        private static void SetWeeklyPeriods()
+        {
+            TestDb.Exec("UPDATE CTConfig SET FrequencyID = 1");
+            typeof(ecmConfiguration).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+
+        private static int Count(string table)
+        {
+            return TestDb.Scalar("SELECT COUNT(*) FROM " + table);
         }
 
         [Fact]
-        public void SalesSplitsTakeNewMembersAndOneRatePerCategoryAndPeriod()
+        public void SalesSplitsTabAddsASplitItsMembersAndTheirRates()
         {
             TestDb.Reset();
-            ListView members = new ListView(), rates = new ListView();
-            ecmContext.PopulateNewSplitMembersList(members, 1);
-            Assert.Equal(new[] { 2, 3 }, Tags(members));     // Lee, Wong; not the leader
-            ecmContext.AddSplitForMember(1, 2, 202601);
-            Assert.Throws<Exception>(() => ecmContext.AddSplitForMember(1, 2, 202602));
-            ecmContext.PopulateNewSplitMembersList(members, 1);
-            Assert.Equal(new[] { 3 }, Tags(members));
-            ecmContext.PopulateSplitMembersList(members, 1);
-            Assert.Equal(new[] { 2 }, Tags(members));
+            frmConfiguration form = Open("SalesTeams");
+            ListView members = C<ListView>(form, "listSTMembers"), rates = C<ListView>(form, "listSTDetails");
+            Ui.Answering(DialogResult.OK, () => Ui.Click(form, "btnSTAddTeam"));      // from the current period
+            Select(members, "Jane Doe");
+            Ui.Click(form, "btnSTAddMember");
+            Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Rows(members));          // not the leader
+            Select(members, "Bob Lee");
+            Assert.Equal("New split and members added; edit to define actual splits.", Ui.Messages(() => Ui.Click(form, "btnSTAddMember")).Single());
+            Ui.Answering(DialogResult.OK, () => Ui.Click(form, "btnSTAddMember"));
+            Assert.Equal(new[] { "Carla Wong" }, Rows(members));
+            Select(members, "Carla Wong");
+            Ui.Messages(() => Ui.Click(form, "btnSTAddMember"));
 
-            ecmContext.AddTeamSplitRecord(1, 2, 1, 202601, 0.25);
-            ecmContext.AddTeamSplitRecord(1, 2, 1, 202607, 0.5);
-            Assert.Equal("There is already a split rate for this category effective from that period!",
-                         Assert.Throws<Exception>(() => ecmContext.AddTeamSplitRecord(1, 2, 1, 202607, 0.4)).Message);
-            ecmContext.UpdateSplitRecord(1, 2, 1, 202607, 0.3);
-            ecmContext.DeleteSplitRecord(1, 2, 1, 202601);
-            ecmContext.PopulateSplitMemberRates(rates, 1, 2);
-            Assert.Equal(new object[] { "202607", 1, 0.3 }, new object[] { rates.Items[0].Text, rates.Items[0].SubItems[1].Tag, rates.Items[0].SubItems[2].Tag });
-            Assert.Single(rates.Items);
+            Select(members, "Bob Lee");
+            C<ComboBox>(form, "comboSTCategory").SelectedIndex = 0;                    // Hardware
+            SetPeriod(form, "nudSTYear", "comboSTPeriod", 202701);
+            C<DGCalc>(form, "dgCalcSTSplitRate").NumericValue = 0.25;
+            Ui.Click(form, "btnSTAddDetails");
+            C<ComboBox>(form, "comboSTCategory").SelectedIndex = 0;
+            SetPeriod(form, "nudSTYear", "comboSTPeriod", 202707);
+            C<DGCalc>(form, "dgCalcSTSplitRate").NumericValue = 0.4;
+            Ui.Click(form, "btnSTAddDetails");
+            Select(rates, "202707");
+            C<DGCalc>(form, "dgCalcSTSplitRate").NumericValue = 0.35;
+            Ui.Click(form, "btnSTUpdateDetails");
+            Select(rates, "202701");
+            Ui.Click(form, "btnSTDeleteDetails");
+
+            form = Reopen(form, "SalesTeams");
+            ListView teams = C<ListView>(form, "listSTTeams");
+            members = C<ListView>(form, "listSTMembers");
+            Assert.Equal(new[] { "Jane Doe" }, Rows(teams));
+            Select(teams, "Jane Doe");
+            Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Rows(members));
+            Select(members, "Bob Lee");
+            Assert.Equal(new[] { "202707|Hardware|0.35" }, Rows(C<ListView>(form, "listSTDetails")));
+            Assert.Equal(ecmContext.CommissionPeriodForDate(DateTime.Now), TestDb.Scalar("SELECT MIN(EffectiveFrom) FROM CTSplitMembers WHERE LeaderID = 1"));
+            form.Close();
         }
 
         [Fact]
-        public void SalesTeamsAreDefinedWithTheirMembersAndThresholds()
+        public void SalesSplitRatesKeepTheLastRowAndOneRatePerCategoryAndPeriod()
+        {
+            TestDb.Reset();
+            ecmContext.AddSplitForMember(1, 2, 202601);
+            ecmContext.AddTeamSplitRecord(1, 2, 1, 202601, 0.25);
+            frmConfiguration form = Open("SalesTeams");
+            Select(C<ListView>(form, "listSTTeams"), "Jane Doe");
+            Select(C<ListView>(form, "listSTMembers"), "Bob Lee");
+            ListView rates = C<ListView>(form, "listSTDetails");
+            DGCalc rate = C<DGCalc>(form, "dgCalcSTSplitRate");
+            Select(rates, "202601");
+            Assert.Equal("Cannot delete the last entry!", Ui.Messages(() => Ui.Click(form, "btnSTDeleteDetails")).Single());
+            rate.NumericValue = 0.3;
+            rate.NumericValue = 0.25;
+            Assert.Equal("Cannot update: no changes in split rates!", Ui.Messages(() => Ui.Click(form, "btnSTUpdateDetails")).Single());
+
+            rates.SelectedItems.Clear();                                             // a new entry for the same key
+            C<ComboBox>(form, "comboSTCategory").SelectedIndex = 0;
+            SetPeriod(form, "nudSTYear", "comboSTPeriod", 202601);
+            rate.NumericValue = 0.3;
+            Assert.Equal("There is already a split rate for this category effective from that period!", Ui.Messages(() => Ui.Click(form, "btnSTAddDetails")).Single());
+            C<ComboBox>(form, "comboSTCategory").SelectedIndex = 1;
+            rate.NumericValue = 1000000;
+            Assert.StartsWith("Split Rate value is too large!", Ui.Messages(() => Ui.Click(form, "btnSTAddDetails")).Single());
+            Assert.Equal(new[] { "202601|Hardware|0.25" }, Rows(rates));
+            form.Close();
+        }
+
+        [Fact]
+        public void SalesTeamsTabDefinesATeamItsMembersAndTheirThresholds()
+        {
+            TestDb.Reset();
+            frmConfiguration form = Open("ManagementTeams");
+            ListView teams = C<ListView>(form, "listMTTeams"), members = C<ListView>(form, "listMTMembers"), manager = C<ListView>(form, "listMTManager");
+            Driving<frmTeamDefinition>(d =>
+            {
+                C<TextBox>(d, "textTeamName").Text = "North";
+                Select(C<ListView>(d, "listManager"), "Jane Doe");
+                Program.SelectDropDownItem((int)ecmContext.CommissionMode.GP, C<ComboBox>(d, "comboReference"));
+                C<RadioButton>(d, "radioDollars").Checked = true;
+                Ui.Click(d, "btnOK");
+            }, () => Ui.Click(form, "btnMTAddTeam"));
+            Assert.Equal(new[] { "North|Jane Doe|GP|Gross profit|Dollars" }, Rows(teams));
+
+            Select(teams, "North");
+            Ui.Click(form, "btnMTEditDetails");
+            Assert.Equal(new[] { true, true }, new[] { manager.Items[0].Selected, C<RadioButton>(form, "radioMTRefGP").Checked });
+            Select(manager, "Bob Lee");
+            C<RadioButton>(form, "radioMTRefGPO").PerformClick();
+            C<RadioButton>(form, "radioMTRewPercentage").PerformClick();
+            Ui.Click(form, "btnMTUpdateTeamDetails");
+            Assert.Equal(new[] { "North|Bob Lee|GPO|Gross Profit outcost|Percentage" }, Rows(teams));
+
+            Select(teams, "North");
+            Ui.Click(form, "btnMTAddMember");
+            Assert.Equal(new[] { "Jane Doe", "Carla Wong" }, Rows(members));        // not the manager
+            Select(members, "Jane Doe", "Carla Wong");
+            Assert.Equal("New Sales Team member(s) added; edit to define details.", Ui.Messages(() => Ui.Click(form, "btnMTAddMember")).Single());
+            Select(members, "Jane Doe");
+            C<ComboBox>(form, "comboMTDetailCategory").SelectedIndex = 0;
+            SetPeriod(form, "nudMTDetailYear", "comboMTDetailPeriod", 202701);
+            C<DGCalc>(form, "dgCalcMTDetailThreshold").NumericValue = 1000;
+            C<DGCalc>(form, "dgCalcMTDetailReward").NumericValue = 50;
+            Ui.Click(form, "btnMTAddDetails");
+            Select(C<ListView>(form, "listMTMemberDetails"), "202701");
+            C<DGCalc>(form, "dgCalcMTDetailThreshold").NumericValue = 1500;
+            Ui.Click(form, "btnMTUpdateDetails");
+
+            form = Reopen(form, "ManagementTeams");
+            teams = C<ListView>(form, "listMTTeams");
+            members = C<ListView>(form, "listMTMembers");
+            Select(teams, "North");
+            Select(members, "Jane Doe");
+            Assert.Equal(new[] { "202701|Hardware|1,500.00|50.00" }, Rows(C<ListView>(form, "listMTMemberDetails")));
+            Select(members, "Carla Wong");
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnMTDeleteMember"));
+            Assert.Equal(new[] { "Jane Doe" }, Rows(members));
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnMTDeleteTeam"));
+            Assert.Empty(teams.Items);
+            Assert.Equal(0, Count("CTSalesTeamMembers") + Count("CTSalesTeamTargets"));
+            form.Close();
+        }
+
+        [Fact]
+        public void SalesTeamsNeedAUniqueNameAndOneThresholdPerCategoryAndPeriod()
         {
             TestDb.Reset();
             using (frmTeamDefinition form = Ui.New<frmTeamDefinition>(new object[] { null }))
@@ -49,9 +240,7 @@ namespace ecmTests
                 form.Show();
                 Assert.Equal("You must enter a team name!", Ui.Messages(() => Ui.Click(form, "btnOK")).Single());
                 Ui.Get<TextBox>(form, "textTeamName").Text = "North";
-                Ui.Get<ListView>(form, "listManager").Items[0].Selected = true;      // Jane Doe
                 Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnOK")));
-                Assert.Equal(DialogResult.OK, form.DialogResult);
             }
             using (frmTeamDefinition form = Ui.New<frmTeamDefinition>(new object[] { null }))
             {
@@ -59,174 +248,186 @@ namespace ecmTests
                 Ui.Get<TextBox>(form, "textTeamName").Text = "North";
                 Assert.Equal("Team not added: There already is a sales team named North!", Ui.Messages(() => Ui.Click(form, "btnOK")).Single());
             }
-            ListView teams = new ListView(), members = new ListView(), details = new ListView();
-            ecmContext.PopulateSalesTeamList(teams);
-            int team = (int)teams.Items[0].Tag;
-            ecmContext.UpdateSalesTeamDetails(team, 2, (int)ecmContext.CommissionMode.GP, false);
-            ecmContext.PopulateSalesTeamList(teams);
-            ListViewItem.ListViewSubItemCollection row = teams.Items[0].SubItems;
-            Assert.Equal(new object[] { "Bob Lee", 2, ecmContext.CommissionMode.GP, false }, new object[] { row[1].Text, row[1].Tag, (ecmContext.CommissionMode)(int)row[3].Tag, row[4].Tag });
+            ecmContext.UpdateSalesTeamDetails(1, 2, (int)ecmContext.CommissionMode.Revenue, true);
+            ecmContext.AddSalesTeamMember(1, 1);
+            ecmContext.AddSalesTeamMemberDetails(1, 202601, 1, 1000, 50);
 
-            ecmContext.PopulateSalesTeamMembersList(members, team, true);
-            Assert.Equal(new[] { 1, 3 }, Tags(members));      // not the manager
-            ecmContext.AddSalesTeamMember(team, 1);
-            ecmContext.AddSalesTeamMember(team, 3);
-            Assert.Throws<Exception>(() => ecmContext.AddSalesTeamMember(team, 3));
-            ecmContext.PopulateSalesTeamMembersList(members, team);
-            int doe = (int)members.Items[0].Tag, wong = (int)members.Items[1].Tag;
-
-            ecmContext.AddSalesTeamMemberDetails(doe, 202601, 1, 1000, 50);
-            Assert.Equal("There is already a threshold for this category effective from that period!",
-                         Assert.Throws<Exception>(() => ecmContext.AddSalesTeamMemberDetails(doe, 202601, 1, 2000, 60)).Message);
-            ecmContext.AddSalesTeamMemberDetails(doe, 202601, 2, 500, 20);
-            ecmContext.UpdateSalesTeamMemberDetails(doe, 202601, 1, 1500, 55);
-            ecmContext.DeleteSalesTeamMemberDetails(doe, 202601, 2);
-            ecmContext.PopulateSalesTeamMemberDetailsList(details, doe);
-            Assert.Equal(new object[] { 202601, 1, 1500.0, 55.0 }, new object[] { details.Items[0].Tag, details.Items[0].SubItems[1].Tag, details.Items[0].SubItems[2].Tag, details.Items[0].SubItems[3].Tag });
-            Assert.Single(details.Items);
-
-            ecmContext.AddSalesTeamMemberDetails(wong, 202601, 1, 1000, 50);
-            ecmContext.DeleteSalesTeamMember(team, wong);
-            ecmContext.PopulateSalesTeamMembersList(members, team);
-            Assert.Equal(new[] { doe }, Tags(members));
-            ecmContext.DeleteSalesTeam(team);
-            Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesTeams") + TestDb.Scalar("SELECT COUNT(*) FROM CTSalesTeamMembers") + TestDb.Scalar("SELECT COUNT(*) FROM CTSalesTeamTargets"));
+            frmConfiguration config = Open("ManagementTeams");
+            Select(C<ListView>(config, "listMTTeams"), "North");
+            Select(C<ListView>(config, "listMTMembers"), "Jane Doe");
+            Select(C<ListView>(config, "listMTMemberDetails"), "202601");
+            DGCalc threshold = C<DGCalc>(config, "dgCalcMTDetailThreshold");
+            threshold.NumericValue = 2000;
+            threshold.NumericValue = 1000;
+            Assert.Equal("No changes to update!", Ui.Messages(() => Ui.Click(config, "btnMTUpdateDetails")).Single());
+            C<ListView>(config, "listMTMemberDetails").SelectedItems.Clear();
+            C<ComboBox>(config, "comboMTDetailCategory").SelectedIndex = 0;
+            SetPeriod(config, "nudMTDetailYear", "comboMTDetailPeriod", 202601);
+            threshold.NumericValue = 2000;
+            Assert.Equal("There is already a threshold for this category effective from that period!", Ui.Messages(() => Ui.Click(config, "btnMTAddDetails")).Single());
+            config.Close();
         }
 
         [Fact]
-        public void CommissionRulesKeepTheirSettingsSalesRepsAndRates()
+        public void ExternalActivitiesTabAddsUpdatesAndDeletesWithTheirData()
+        {
+            TestDb.Reset();
+            frmConfiguration form = Open("ExternalActivities");
+            C<TextBox>(form, "textEAName").Text = "Demos";
+            C<TextBox>(form, "textEAUnits").Text = "Visits";
+            SetPeriod(form, "nudEAYearFrom", "comboEAPeriodFrom", 202701);
+            SetPeriod(form, "nudEAYearTo", "comboEAPeriodTo", 202706);
+            Ui.Click(form, "btnEACreate");
+            ListView list = C<ListView>(form, "listEAActivities");
+            Select(list, "Demos");
+            C<TextBox>(form, "textEAUnits").Text = "Calls";
+            SetPeriod(form, "nudEAYearTo", "comboEAPeriodTo", 202712);
+            Ui.Click(form, "btnEAUpdate");
+
+            form = Reopen(form, "ExternalActivities");
+            list = C<ListView>(form, "listEAActivities");
+            Assert.Equal(new[] { "Demos|Calls|202701|202712" }, Rows(list));
+            ecmContext.AddExternalActivityData((int)list.Items[0].Tag, 1, new DateTime(2027, 3, 9), 4, 202703);
+            Select(list, "Demos");
+            Assert.Equal("Are you certain you wish to remove the selected external activities?", Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnEADelete")).Single());
+            Assert.Empty(list.Items);
+            Assert.Equal(0, Count("CTExternalActivities") + Count("CTExternalActivityData"));
+            form.Close();
+        }
+
+        [Fact]
+        public void PeriodRangesCannotRunBackwardsNorLeaveOutRecordedActivity()
+        {
+            TestDb.Reset();
+            ecmContext.AddExternalActivity("Demos", "Visits", 202701, 202706);
+            ecmContext.AddExternalActivityData(1, 1, new DateTime(2027, 3, 9), 4, 202703);
+            frmConfiguration form = Open("ExternalActivities");
+            Select(C<ListView>(form, "listEAActivities"), "Demos");
+            SetPeriod(form, "nudEAYearTo", "comboEAPeriodTo", 202702);
+            Assert.Equal("External activity data exists; effective to date cannot be earlier than 202703!", Ui.Messages(() => Ui.Click(form, "btnEAUpdate")).Single());
+            SetPeriod(form, "nudEAYearTo", "comboEAPeriodTo", 202706);
+            SetPeriod(form, "nudEAYearFrom", "comboEAPeriodFrom", 202704);
+            Assert.Equal("External activity data exists; effective from date cannot be later than 202703!", Ui.Messages(() => Ui.Click(form, "btnEAUpdate")).Single());
+            SetPeriod(form, "nudEAYearTo", "comboEAPeriodTo", 202701);
+            Assert.Equal("Effective to period is earlier than effective from period!", Ui.Messages(() => Ui.Click(form, "btnEAUpdate")).Single());
+            Assert.Equal(new[] { "Demos|Visits|202701|202706" }, Rows(C<ListView>(form, "listEAActivities")));
+
+            Ui.Click(form, "btnConfigMode");
+            TabControl advanced = C<TabControl>(form, "tabConfigurationAdvanced");
+            C<ComboBox>(form, "comboCRRuleType").SelectedIndex = 2;                 // Quota
+            C<TextBox>(form, "textCRRuleName").Text = "Printers";
+            SetPeriod(form, "nudCRYearFrom", "comboCRPeriodFrom", 202707);
+            SetPeriod(form, "nudCRYearTo", "comboCRPeriodTo", 202706);
+            Assert.Equal("Effective to period is earlier than effective from period!", Ui.Messages(() => Ui.Click(form, "btnCRCreate")).Single());
+
+            advanced.SelectedTab = advanced.TabPages["RecurringAdHocs"];
+            Ui.Click(form, "btnRAHCreate");
+            C<TextBox>(form, "textRAHDescription").Text = "Car allowance";
+            Select(C<ListView>(form, "listRAHSalesReps"), "Bob Lee");
+            C<DGCalc>(form, "dgCalcRAHCommission").NumericValue = 150;
+            SetPeriod(form, "nudRAHFirstYear", "comboRAHFirstPeriod", 202707);
+            SetPeriod(form, "nudRAHLastYear", "comboRAHLastPeriod", 202706);
+            Assert.Equal("First period cannot be later than last period!", Ui.Messages(() => Ui.Click(form, "btnRAHUpdate")).Single());
+            Assert.Equal(0, Count("CTCommissionRules") + Count("CTRecurringAdHocs"));
+            form.Close();
+        }
+
+        [Fact]
+        public void CommissionRulesTabKeepsRulesTheirRateTablesAndSalesReps()
+        {
+            TestDb.Reset();
+            ecmContext.AddExternalActivity("Demos", "Visits", 202601, 202612);
+            frmConfiguration form = Open("CommissionRules");
+            ComboBox type = C<ComboBox>(form, "comboCRRuleType");
+            TextBox name = C<TextBox>(form, "textCRRuleName");
+            type.SelectedIndex = 2;                                                  // Quota
+            name.Text = "Printers";
+            Program.SelectDropDownItem((int)ecmContext.PeriodType.Monthly, C<ComboBox>(form, "comboCRPeriodType"));
+            Program.SelectDropDownItem((int)ecmContext.CommissionCategory.HW, C<ComboBox>(form, "comboCRCategory"));
+            SetPeriod(form, "nudCRYearFrom", "comboCRPeriodFrom", 202701);
+            C<CheckBox>(form, "checkCRNeverExpires").Checked = true;
+            Ui.Click(form, "btnCRCreate");
+            type.SelectedIndex = 1;                                                  // Hurdle
+            name.Text = "Big deals";
+            C<DGCalc>(form, "dgCalcCRHurdle").NumericValue = 5000;
+            C<RadioButton>(form, "radioCRExternalActivity").PerformClick();
+            C<ComboBox>(form, "comboCRExternalActivity").SelectedIndex = 0;
+            Ui.Click(form, "btnCRCreate");
+            type.SelectedIndex = 0;                                                  // Context eligibility
+            name.Text = "Invoices";
+            Program.SelectDropDownItem("Invoices issued", C<ComboBox>(form, "comboCRSQLQuery"));
+            Ui.Click(form, "btnCRCreate");
+            ListView rules = C<ListView>(form, "listCRRules");
+            Assert.Equal(new[] { "Big deals|Hurdle", "Invoices|Context eligibility", "Printers|Quota" }, Rows(rules));
+
+            Select(rules, "Printers");
+            C<RadioButton>(form, "radioCRSumGP").PerformClick();
+            C<CheckBox>(form, "checkCRNeverExpires").Checked = false;
+            SetPeriod(form, "nudCRYearTo", "comboCRPeriodTo", 202712);
+            Ui.Click(form, "btnCRUpdate");
+            Select(rules, "Printers");
+            Driving<frmRuleRates>(d =>
+            {
+                C<TextBox>(d, "textThreshold").Text = "1000";
+                C<TextBox>(d, "textReward").Text = "50";
+                Ui.Click(d, "btnCreate");
+                Ui.Click(d, "btnExit");
+            }, () => Ui.Click(form, "btnCRShowTable"));
+            Select(C<ListView>(form, "listCRSalesReps"), "Jane Doe", "Carla Wong");
+            Ui.Click(form, "btnCRUpdateSalesReps");
+
+            form = Reopen(form, "CommissionRules");
+            rules = C<ListView>(form, "listCRRules");
+            ListView reps = C<ListView>(form, "listCRSalesReps");
+            Select(rules, "Printers");
+            ecmCommissionRule printers = (ecmCommissionRule)rules.Items[2].Tag;
+            Assert.Equal(new object[] { true, false, 202701, 202712, (int)ecmContext.CommissionCategory.HW, 1000 },
+                         new object[] { printers.UseSumOfGP, printers.UseSumOfRevenue, printers.EffectiveFrom, printers.EffectiveTo, printers.CategoryID, TestDb.Scalar("SELECT Threshold FROM CTCommissionRuleRates") });
+            Assert.Equal(new[] { "Jane Doe", "Carla Wong" }, reps.Items.Cast<ListViewItem>().Where(i => i.Selected).Select(i => i.Text));
+            Select(rules, "Big deals");
+            Assert.Equal(new object[] { 5000.0, "Demos" }, new object[] { C<DGCalc>(form, "dgCalcCRHurdle").NumericValue, C<ComboBox>(form, "comboCRExternalActivity").Text });
+            Select(rules, "Invoices");
+            Assert.Equal("Invoices issued", C<ComboBox>(form, "comboCRSQLQuery").Text);
+
+            Select(rules, "Printers");
+            Ui.Click(form, "btnCRClearSalesReps");
+            Assert.Equal(0, Count("CTCommissionRuleSalesReps"));
+            Assert.Equal("Are you certain that you wish to remove the rule [Printers]?", Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnCRDelete")).Single());
+            Assert.Equal(new[] { "Big deals|Hurdle", "Invoices|Context eligibility" }, Rows(rules));
+            Assert.Equal(0, Count("CTCommissionRuleRates"));
+            form.Close();
+        }
+
+        [Fact]
+        public void RulesNeedAHurdleAboveZeroAChangeToUpdateAndCapTheirBoostPeriods()
         {
             TestDb.Reset();
             SetWeeklyPeriods();
-            ComboBox types = new ComboBox(), queries = new ComboBox();
-            ecmContext.PopulateRuleTypesDropDown(types);
-            ecmContext.PopulateRuleQueriesDropDown(queries);
-            Assert.Equal(new[] { 1, 2, 3 }, types.Items.Cast<ecmReference>().Select(r => r.ID));
-            Assert.NotEmpty(queries.Items);
+            ecmContext.AddCommissionRule(ecmContext.RuleType.Quota, "Printers", -1, 0, true, false, false, (int)ecmContext.PeriodType.Monthly, 1, 202601, 0, -1.0);
+            ecmContext.AddCommissionRuleRateEntry(1, 1000, 0.02, -1, -1, 4);        // a monthly rule holds 4 weekly periods
+            ecmContext.AddCommissionRule(ecmContext.RuleType.Hurdle, "Big deals", -1, 0, true, false, false, (int)ecmContext.PeriodType.Monthly, 0, 202601, 0, 5000);
+            frmConfiguration form = Open("CommissionRules");
+            ListView rules = C<ListView>(form, "listCRRules");
+            Select(rules, "Big deals");
+            C<DGCalc>(form, "dgCalcCRHurdle").NumericValue = 0;
+            Assert.Equal("Cannot update: invalid hurdle amount!", Ui.Messages(() => Ui.Click(form, "btnCRUpdate")).Single());
 
-            ecmContext.AddCommissionRule(ecmContext.RuleType.Quota, "Printers", -1, 0, true, false, false, 3, 1, 202601, 0, -1.0);
-            ecmContext.AddCommissionRule(ecmContext.RuleType.ContextEligibility, "Invoices", 1, 0, false, false, false, 1, 0, 202603, 202612, -1.0);
-            ListView rules = new ListView();
-            ecmContext.PopulateCommissionRuleList(rules);
-            Assert.Equal(new[] { "Invoices", "Printers" }, rules.Items.Cast<ListViewItem>().Select(i => i.Text));
-            ecmCommissionRule ce = (ecmCommissionRule)rules.Items[0].Tag, quota = (ecmCommissionRule)rules.Items[1].Tag;
-            Assert.Equal(new object[] { 1, 1, 2026, 3, 2026, 12, false }, new object[] { ce.TypeID, ce.SQLID, ce.EffectiveFromYear, ce.EffectiveFromPeriod, ce.EffectiveToYear, ce.EffectiveToPeriod, ce.NeverExpires });
-            Assert.Equal(new object[] { 0, true, true, false, -1.0 }, new object[] { quota.SQLID, quota.NeverExpires, quota.UseSumOfRevenue, quota.UseExernalActivity, quota.Hurdle });
+            Select(rules, "Printers");
+            TextBox name = C<TextBox>(form, "textCRRuleName");
+            name.Text = "Copiers";
+            name.Text = "Printers";
+            Assert.Equal("Cannot update: no changes!", Ui.Messages(() => Ui.Click(form, "btnCRUpdate")).Single());
+            Program.SelectDropDownItem((int)ecmContext.PeriodType.TwoWeekly, C<ComboBox>(form, "comboCRPeriodType"));
+            Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnCRUpdate")));
+            Assert.Equal(2, TestDb.Scalar("SELECT PeriodCount FROM CTCommissionRuleRates"));
 
-            Assert.Equal(4, ecmContext.CommissionPeriodsInRulePeriod(3));     // a monthly rule holds 4 weekly periods
-            ecmContext.AddCommissionRuleRateEntry(quota.ID, 1000, 0.02, -1, -1, 4);
-
-            // A shorter rule period caps the boost periods; a null name keeps the name.
-            ecmContext.UpdateCommissionRule(quota.ID, null, 2, 202601, 202652, 1, 0, 0, false, true, false, -1.0, true);
-            ecmContext.PopulateCommissionRuleList(rules);
-            quota = (ecmCommissionRule)rules.Items[1].Tag;
-            Assert.Equal(new object[] { "Printers", 2, 202652, true }, new object[] { quota.Name, quota.PeriodTypeID, quota.EffectiveTo, quota.UseSumOfGP });
-            Assert.Equal(2, TestDb.Scalar("SELECT PeriodCount FROM CTCommissionRuleRates WHERE Threshold = 1000"));
-
-            ListView reps = new ListView();
-            ecmContext.PopulateSalesReps(reps);
-            ecmContext.UpdateCommissionRuleSalesReps(quota.ID, new List<int> { 1, 3 });
-            ecmContext.IndicateCommissionRuleSalesReps(quota.ID, reps);
-            Assert.Equal(new[] { 1, 3 }, reps.Items.Cast<ListViewItem>().Where(i => i.Selected).Select(i => (int)i.Tag).OrderBy(i => i));
-
-            ecmContext.DeleteCommissionRule(quota.ID);
-            Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionRuleRates") + TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionRuleSalesReps"));
-            ecmContext.PopulateCommissionRuleList(rules);
-            Assert.Single(rules.Items);
-        }
-
-        [Fact]
-        public void ContractualDatesAreKeptOncePerContractOfTheHost()
-        {
-            TestDb.Reset();
-            Assert.Equal("There is no contract number (major) [CT-9999]!", Assert.Throws<Exception>(() => ecmContext.ValidateContractMajor("CT-9999", true)).Message);
-            ecmContext.ValidateContractMajor("CT-2001", true);
-            ecmContext.CreateContractBaseDateRecord("CT-2001", new DateTime(2024, 3, 1, 10, 30, 0));
-            Assert.Throws<Exception>(() => ecmContext.ValidateContractMajor("CT-2001", true));
-            ecmContext.ValidateContractMajor("CT-2001", false);       // a reassignment may name it
-            ecmContext.UpdateContractBaseDateRecord("CT-2001", new DateTime(2024, 2, 1));
-            ListView list = new ListView();
-            ecmContext.PopulateContractBaseDateList(list);
-            Assert.Equal(new object[] { "CT-2001", new DateTime(2024, 2, 1) }, new object[] { list.Items[0].Text, list.Items[0].SubItems[1].Tag });
-            ecmContext.DeleteContractBaseDateRecord("CT-2001");
-            ecmContext.PopulateContractBaseDateList(list);
-            Assert.Empty(list.Items);
-        }
-
-        [Fact]
-        public void ContractAgeTablesHoldOneTablePerTypeAndPeriodAndOneRatePerAge()
-        {
-            TestDb.Reset();
-            ListView codes = new ListView(), tables = new ListView(), rates = new ListView();
-            ecmContext.PopulateContractCodesList(codes);
-            Assert.Equal(new[] { 2, 1 }, Tags(codes));      // by description
-            ecmContext.AddContractAgeTable(1, 202601);
-            ecmContext.AddContractAgeTable(1, 202701);
-            Assert.Throws<Exception>(() => ecmContext.AddContractAgeTable(1, 202701));
-            ecmContext.PopulateContractAgeTablesList(tables);
-            ListViewItem later = tables.Items[1];
-            Assert.Equal(new object[] { "Service only", 202701, 1 }, new object[] { later.Text, later.SubItems[1].Tag, later.SubItems[2].Tag });
-            Assert.Throws<Exception>(() => ecmContext.UpdateContractAgeTable((int)later.Tag, 1, 202601));
-            ecmContext.UpdateContractAgeTable((int)later.Tag, 1, 202607);
-
-            int table = (int)tables.Items[0].Tag;
-            ecmContext.AddContractAgeRate(table, 0, 0.05);
-            ecmContext.AddContractAgeRate(table, 12, 0.03);
-            Assert.Equal("There is already a rate for an age of 12 months!", Assert.Throws<Exception>(() => ecmContext.AddContractAgeRate(table, 12, 0.02)).Message);
-            ecmContext.PopulateContractAgeRatesList(rates, table);
-            ecmContext.UpdateContractAgeRate((int)rates.Items[1].Tag, table, 24, 0.02);
-            Assert.Throws<Exception>(() => ecmContext.UpdateContractAgeRate((int)rates.Items[1].Tag, table, 0, 0.02));
-            ecmContext.DeleteContractAgeRate((int)rates.Items[0].Tag);
-            ecmContext.PopulateContractAgeRatesList(rates, table);
-            Assert.Equal(new object[] { "24", 0.02 }, new object[] { rates.Items.Cast<ListViewItem>().Single().Text, rates.Items[0].SubItems[1].Tag });
-
-            ecmContext.DeleteContractAgeTable(table);
-            ecmContext.PopulateContractAgeTablesList(tables);
-            Assert.Equal(new object[] { 1, 202607, 0 }, new object[] { tables.Items.Count, tables.Items[0].SubItems[1].Tag, TestDb.Scalar("SELECT COUNT(*) FROM CTContractAgeRates") });
-        }
-
-        [Fact]
-        public void ContractReassignmentsNameARepAndARateAdjustmentFromADate()
-        {
-            TestDb.Reset();
-            ecmContext.CreateContractReassignmentRecord("CT-2002", new DateTime(2026, 7, 1, 9, 0, 0), -0.5, 3);
-            ListView list = new ListView();
-            ecmContext.PopulateContractReassignmentsList(list);
-            ListViewItem item = list.Items[0];
-            Assert.Equal(new object[] { "CT-2002", new DateTime(2026, 7, 1), "Carla Wong", 3, -0.5 },
-                         new object[] { item.Text, item.SubItems[1].Tag, item.SubItems[2].Text, item.SubItems[2].Tag, item.SubItems[3].Tag });
-            ecmContext.UpdateContractReassignment((int)item.Tag, new DateTime(2026, 8, 1), 0.25, 1);
-            ecmContext.PopulateContractReassignmentsList(list);
-            Assert.Equal(new object[] { new DateTime(2026, 8, 1), "Jane Doe", 0.25 }, new object[] { list.Items[0].SubItems[1].Tag, list.Items[0].SubItems[2].Text, list.Items[0].SubItems[3].Tag });
-            ecmContext.DeleteContractReassignment((int)list.Items[0].Tag);
-            ecmContext.PopulateContractReassignmentsList(list);
-            Assert.Empty(list.Items);
-        }
-
-        [Fact]
-        public void RecurringAdHocsKeepARepAmountPeriodsAndAnOptionalInvoice()
-        {
-            TestDb.Reset();
-            ecmContext.CreateRecurringAdHocRecord(2, "Car allowance", (DG.DB.currency)150.0, -1, 202601, 202612);
-            ecmContext.CreateRecurringAdHocRecord(1, "Install bonus", (DG.DB.currency)75.5, 8, 202701, 202703);
-            ListView list = new ListView();
-            ecmContext.PopulateRecurringAdHocsList(list);
-            ListViewItem car = list.Items[0], bonus = list.Items[1];
-            Assert.Equal(new object[] { "Car allowance", "Bob Lee", 2, (DG.DB.currency)150.0, 202601, 202612, -1 },
-                         new object[] { car.SubItems[1].Text, car.SubItems[2].Text, car.SubItems[2].Tag, car.SubItems[3].Tag, car.SubItems[4].Tag, car.SubItems[5].Tag, car.SubItems[6].Tag });
-            Assert.Equal(new object[] { "INV-1008", 8 }, new object[] { bonus.SubItems[6].Text, bonus.SubItems[6].Tag });
-
-            ecmContext.UpdateRecurringAdHocRecord((int)bonus.Tag, 3, "Install bonus", (DG.DB.currency)80.0, -1, 202701, 202706);
-            ecmContext.DeleteRecurringAdHocRecord((int)car.Tag);
-            ecmContext.PopulateRecurringAdHocsList(list);
-            bonus = list.Items.Cast<ListViewItem>().Single();
-            Assert.Equal(new object[] { 3, (DG.DB.currency)80.0, 202706, -1 }, new object[] { bonus.SubItems[2].Tag, bonus.SubItems[3].Tag, bonus.SubItems[5].Tag, bonus.SubItems[6].Tag });
-        }
-
-        private static void SetWeeklyPeriods()
-        {
-            TestDb.Exec("UPDATE CTConfig SET FrequencyID = 1");
-            typeof(ecmConfiguration).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            rules.SelectedItems.Clear();
+            C<ComboBox>(form, "comboCRRuleType").SelectedIndex = 1;                 // Hurdle
+            name.Text = "Small deals";
+            C<DGCalc>(form, "dgCalcCRHurdle").NumericValue = 0;
+            Assert.Equal("Cannot add: invalid hurdle amount!", Ui.Messages(() => Ui.Click(form, "btnCRCreate")).Single());
+            Assert.Equal(2, Count("CTCommissionRules"));
+            form.Close();
         }
 
         [Fact]
@@ -265,6 +466,182 @@ namespace ecmTests
                 Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnDelete"));
                 Assert.Empty(list.Items);
             }
+        }
+
+        [Fact]
+        public void ContractualDateTabAddsUpdatesAndDeletesAContractsDate()
+        {
+            TestDb.Reset();
+            frmConfiguration form = Open("ContractBaseDates");
+            Ui.Click(form, "btnCBCreateBaseDate");
+            C<TextBox>(form, "textCBMajor").Text = "CT-2001";
+            C<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 1);
+            Ui.Click(form, "btnCBUpdateBaseDate");
+            ListView list = C<ListView>(form, "listCBBaseDates");
+            Select(list, "CT-2001");
+            C<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 15);
+            Ui.Click(form, "btnCBUpdateBaseDate");
+
+            form = Reopen(form, "ContractBaseDates");
+            list = C<ListView>(form, "listCBBaseDates");
+            Assert.Equal(new object[] { "CT-2001", new DateTime(2024, 3, 15) }, new object[] { list.Items[0].Text, list.Items.Cast<ListViewItem>().Single().SubItems[1].Tag });
+            Select(list, "CT-2001");
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnCBDeleteBaseDate"));
+            Assert.Empty(list.Items);
+            form.Close();
+        }
+
+        [Fact]
+        public void ContractAgeTabKeepsTablesAndTheirRatesByAge()
+        {
+            TestDb.Reset();
+            frmConfiguration form = Open("ContractAgeRates");
+            Ui.Click(form, "btnCARTableCreate");
+            ListView tables = C<ListView>(form, "listCARTables"), rates = C<ListView>(form, "listCARRates");
+            Assert.Equal(new[] { "All-inclusive, supplies included", "Service only" }, Rows(C<ListView>(form, "listCARContractCodes")));
+            Select(C<ListView>(form, "listCARContractCodes"), "Service only");
+            SetPeriod(form, "nudCARTYear", "comboCARTPeriod", 202701);
+            Ui.Click(form, "btnCARTableUpdate");
+            Select(tables, "Service only");
+            DGCalc age = C<DGCalc>(form, "dgCalcCARTAge"), rate = C<DGCalc>(form, "dgCalcCARTRate");
+            age.NumericValue = 12;
+            rate.NumericValue = 0.05;
+            Ui.Click(form, "btnCARateCreate");
+            age.NumericValue = 24;
+            rate.NumericValue = 0.03;
+            Ui.Click(form, "btnCARateCreate");
+            Select(rates, "24");
+            rate.NumericValue = 0.02;
+            Ui.Click(form, "btnCARateUpdate");
+            SetPeriod(form, "nudCARTYear", "comboCARTPeriod", 202707);
+            Ui.Click(form, "btnCARTableUpdate");
+
+            form = Reopen(form, "ContractAgeRates");
+            tables = C<ListView>(form, "listCARTables");
+            rates = C<ListView>(form, "listCARRates");
+            Assert.Equal(new[] { "Service only|202707|" }, Rows(tables));
+            Select(tables, "Service only");
+            Assert.Equal(new[] { "12|0.0500", "24|0.0200" }, Rows(rates));
+            Select(rates, "12");
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnCARateDelete"));
+            Assert.Equal(new[] { "24|0.0200" }, Rows(rates));
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnCARTableDelete"));
+            Assert.Empty(tables.Items);
+            Assert.Equal(0, Count("CTContractAgeRates"));
+            form.Close();
+        }
+
+        [Fact]
+        public void ContractTabsRefuseUnknownContractsRepeatsAndRatesOutOfRange()
+        {
+            TestDb.Reset();
+            ecmContext.CreateContractBaseDateRecord("CT-2001", new DateTime(2024, 3, 1));
+            ecmContext.AddContractAgeTable(1, 202701);
+            ecmContext.AddContractAgeRate(1, 12, 0.05);
+            frmConfiguration form = Open("ContractBaseDates");
+            foreach (string major in new[] { "CT-9999", "CT-2001" })
+            {
+                Ui.Click(form, "btnCBCreateBaseDate");
+                C<TextBox>(form, "textCBMajor").Text = "";
+                C<TextBox>(form, "textCBMajor").Text = major;
+                Assert.Equal(major == "CT-2001" ? "Contract number (major) [CT-2001] already has a contractual date!" : "There is no contract number (major) [CT-9999]!",
+                             Ui.Messages(() => Ui.Click(form, "btnCBUpdateBaseDate")).Single());
+            }
+
+            TabControl advanced = C<TabControl>(form, "tabConfigurationAdvanced");
+            advanced.SelectedTab = advanced.TabPages["ContractAgeRates"];
+            Ui.Click(form, "btnCARTableCreate");
+            Select(C<ListView>(form, "listCARContractCodes"), "Service only");
+            SetPeriod(form, "nudCARTYear", "comboCARTPeriod", 202701);
+            Assert.Equal("There is already an age table for this contract type effective from that period!", Ui.Messages(() => Ui.Click(form, "btnCARTableUpdate")).Single());
+            Select(C<ListView>(form, "listCARTables"), "Service only");
+            C<DGCalc>(form, "dgCalcCARTAge").NumericValue = 12;
+            C<DGCalc>(form, "dgCalcCARTRate").NumericValue = 0.04;
+            Assert.Equal("There is already a rate for an age of 12 months!", Ui.Messages(() => Ui.Click(form, "btnCARateCreate")).Single());
+            C<DGCalc>(form, "dgCalcCARTAge").NumericValue = 24;
+            C<DGCalc>(form, "dgCalcCARTRate").NumericValue = 1.5;
+            Assert.Equal("Rate cannot exceed 1.0 (100%)!", Ui.Messages(() => Ui.Click(form, "btnCARateCreate")).Single());
+
+            advanced.SelectedTab = advanced.TabPages["ContractReassignments"];
+            Ui.Click(form, "btnCORCreate");
+            C<TextBox>(form, "textCORMajor").Text = "CT-9999";
+            Select(C<ListView>(form, "listCORSalesReps"), "Carla Wong");
+            C<DGCalc>(form, "dgCalcCORRate").NumericValue = -1.5;
+            Assert.Equal("The rate cannot be less than -1.0!", Ui.Messages(() => Ui.Click(form, "btnCORUpdate")).Single());
+            C<DGCalc>(form, "dgCalcCORRate").NumericValue = 1.5;
+            Assert.Equal("The rate cannot be more than 1.0!", Ui.Messages(() => Ui.Click(form, "btnCORUpdate")).Single());
+            C<DGCalc>(form, "dgCalcCORRate").NumericValue = -0.5;
+            Assert.Equal("There is no contract number (major) [CT-9999]!", Ui.Messages(() => Ui.Click(form, "btnCORUpdate")).Single());
+            Assert.Equal(new[] { 1, 1, 0 }, new[] { Count("CTContractAgeTables"), Count("CTContractAgeRates"), Count("CTContractReassignments") });
+            form.Close();
+        }
+
+        [Fact]
+        public void RecurringAdHocsTabKeepsARepAmountPeriodsAndAnOptionalInvoice()
+        {
+            TestDb.Reset();
+            frmConfiguration form = Open("RecurringAdHocs");
+            foreach (string description in new[] { "Car allowance", "Install bonus" })
+            {
+                Ui.Click(form, "btnRAHCreate");
+                C<TextBox>(form, "textRAHDescription").Text = description;
+                Select(C<ListView>(form, "listRAHSalesReps"), description == "Car allowance" ? "Bob Lee" : "Jane Doe");
+                C<DGCalc>(form, "dgCalcRAHCommission").NumericValue = description == "Car allowance" ? 150 : 75.5;
+                SetPeriod(form, "nudRAHFirstYear", "comboRAHFirstPeriod", 202701);
+                SetPeriod(form, "nudRAHLastYear", "comboRAHLastPeriod", 202706);
+                if (description == "Install bonus")
+                    C<DGLookup>(form, "lkupRAHInvoice").SetIDFireLookupID(8);
+                Ui.Click(form, "btnRAHUpdate");
+            }
+            ListView list = C<ListView>(form, "listRAHList");
+            Assert.Equal(new[] { "1|Car allowance|Bob Lee|$150.00|202701|202706|", "2|Install bonus|Jane Doe|$75.50|202701|202706|INV-1008" }, Rows(list));
+            Select(list, "2");
+            DGCalc commission = C<DGCalc>(form, "dgCalcRAHCommission");
+            commission.NumericValue = 80;
+            commission.NumericValue = 75.5;
+            Assert.Equal("Cannot update: no changes!", Ui.Messages(() => Ui.Click(form, "btnRAHUpdate")).Single());
+            commission.NumericValue = 80;
+            Select(C<ListView>(form, "listRAHSalesReps"), "Carla Wong");
+            C<DGLookup>(form, "lkupRAHInvoice").SetIDFireLookupID(0);
+            Ui.Click(form, "btnRAHUpdate");
+
+            form = Reopen(form, "RecurringAdHocs");
+            list = C<ListView>(form, "listRAHList");
+            Assert.Equal("2|Install bonus|Carla Wong|$80.00|202701|202706|", Rows(list)[1]);
+            Select(list, "1");
+            Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnRAHDelete"));
+            Assert.Equal(new[] { "2" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+            form.Close();
+        }
+
+        [Fact]
+        public void ContractReassignsTabNamesARepAndARateAdjustmentFromADate()
+        {
+            TestDb.Reset();
+            frmConfiguration form = Open("ContractReassignments");
+            Ui.Click(form, "btnCORCreate");
+            C<TextBox>(form, "textCORMajor").Text = "CT-2002";
+            C<DateTimePicker>(form, "dtpCOREffective").Value = new DateTime(2026, 7, 1);
+            Select(C<ListView>(form, "listCORSalesReps"), "Carla Wong");
+            C<DGCalc>(form, "dgCalcCORRate").NumericValue = -0.5;
+            Ui.Click(form, "btnCORUpdate");
+            ListView list = C<ListView>(form, "listCORContractReassignments");
+            Select(list, "CT-2002");
+            C<DGCalc>(form, "dgCalcCORRate").NumericValue = 0;
+            C<DGCalc>(form, "dgCalcCORRate").NumericValue = -0.5;
+            Assert.Equal("No changes to update!", Ui.Messages(() => Ui.Click(form, "btnCORUpdate")).Single());
+            Select(C<ListView>(form, "listCORSalesReps"), "Jane Doe");
+            C<DGCalc>(form, "dgCalcCORRate").NumericValue = 0.25;
+            Ui.Click(form, "btnCORUpdate");
+
+            form = Reopen(form, "ContractReassignments");
+            list = C<ListView>(form, "listCORContractReassignments");
+            Assert.Equal(new object[] { "CT-2002", new DateTime(2026, 7, 1), "Jane Doe", 0.25 },
+                         new object[] { list.Items[0].Text, list.Items[0].SubItems[1].Tag, list.Items[0].SubItems[2].Text, list.Items[0].SubItems[3].Tag });
+            Select(list, "CT-2002");
+            Assert.Equal("Are you certain you wish to delete the sales person reassignment for Contract Major [CT-2002]?", Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnCORDelete")).Single());
+            Assert.Empty(list.Items);
+            form.Close();
         }
     }
 }
