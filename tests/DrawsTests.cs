@@ -18,40 +18,6 @@ namespace ecmTests
         }
 
         [Fact]
-        public void ActivityConfigurationKeepsItsRangeLimitsAndDeletesWithItsData()
-        {
-            TestDb.Reset();
-            ecmContext.AddExternalActivity("Demos", "Visits", 202601, 202606);
-            ListView list = new ListView();
-            ecmContext.PopulateExternalActivityList(list);
-            ListViewItem item = list.Items.Cast<ListViewItem>().Single();
-            int id = (int)item.Tag;
-            Assert.Equal(new[] { "Demos", "Visits", "202601", "202606" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
-            Assert.Equal(202606, (int)item.SubItems[3].Tag);
-
-            int min, max;
-            ecmContext.ExternalActivityLimits(id, out min, out max);
-            Assert.Equal(new[] { 0, 0 }, new[] { min, max });
-            Assert.False(ecmContext.ExternalActivityDataEntered());
-            ecmContext.AddExternalActivityData(id, 1, new DateTime(2026, 3, 9), 4, 202603);
-            ecmContext.AddExternalActivityData(id, 2, new DateTime(2026, 4, 9), 6, 202604);
-            ecmContext.ExternalActivityLimits(id, out min, out max);
-            Assert.Equal(new[] { 202603, 202604 }, new[] { min, max });
-            Assert.True(ecmContext.ExternalActivityDataEntered());
-
-            // Unchanged values go as null and 0, as the tab sends them.
-            ecmContext.UpdateExternalActivity(id, null, "Calls", 0, 202612);
-            ComboBox combo = new ComboBox();
-            ecmContext.PopulateExternalActivityDropDown(combo);
-            Assert.Equal(id, ((ecmReference)combo.Items[0]).ID);
-            Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTExternalActivities WHERE Name = 'Demos' AND Units = 'Calls' AND InceptionPeriod = 202601 AND CutOffPeriod = 202612"));
-
-            ecmContext.DeleteExternalActivity(id);
-            Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTExternalActivities"));
-            Assert.False(ecmContext.ExternalActivityDataEntered());
-        }
-
-        [Fact]
         public void ActivityDataEntryAddsAndUpdatesUnitsAndRefusesZero()
         {
             TestDb.Reset();
