@@ -431,6 +431,29 @@ namespace ecmTests
         }
 
         [Fact]
+        public void CommissionRulesTabFollowsAFrequencyChangeMadeInTheSameWindow()
+        {
+            TestDb.Reset();
+            frmConfiguration form = Open("CommissionRules");
+            Ui.Click(form, "btnConfigMode");                                         // back to General
+            Driving<frmConfigPeriod>(d =>
+            {
+                Program.SelectDropDownItem((int)ecmContext.PeriodType.Weekly, C<ComboBox>(d, "comboFrequency"));
+                Ui.Click(d, "btnSave");
+                Ui.Click(d, "btnClose");
+            }, () => Ui.Click(form, "btnEditPeriodFrequency"));
+            Ui.Click(form, "btnConfigMode");
+            TabControl advanced = C<TabControl>(form, "tabConfigurationAdvanced");
+            advanced.SelectedTab = advanced.TabPages["ContractBaseDates"];
+            advanced.SelectedTab = advanced.TabPages["CommissionRules"];
+            int now = ecmContext.CommissionPeriodForDate(DateTime.Now);
+            ComboBox from = C<ComboBox>(form, "comboCRPeriodFrom");
+            Assert.Equal(now % 100, ((ecmReference)from.SelectedItem).ID);
+            Assert.True(from.Items.Count >= 52);
+            form.Close();
+        }
+
+        [Fact]
         public void RuleRatesTakeOneRewardPerThresholdAndRateBoostsOnlyForACategory()
         {
             TestDb.Reset();

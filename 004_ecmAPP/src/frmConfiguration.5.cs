@@ -410,9 +410,10 @@ namespace ecmAPP
         }
 
         /// <summary>
-        /// The rule list and the external activity list are reloaded on every call. The reference
-        /// dropdowns are filled only on the first call, detected by an empty rule type list. The
-        /// setup flag keeps the control resets below from firing the change handlers.
+        /// The rule list, the external activity list and the period lists (the current year's, of
+        /// the current frequency) are reloaded on every call. The reference dropdowns are filled
+        /// only on the first call, detected by an empty rule type list. The setup flag keeps the
+        /// control resets below from firing the change handlers.
         /// </summary>
         private void RefreshCommissionRules()
         {
@@ -427,12 +428,12 @@ namespace ecmAPP
                     ecmContext.PopulateRuleQueriesDropDown(comboCRSQLQuery);
                     ecmContext.PopulateFrequencyDropdown(comboCRPeriodType, ecmConfiguration.Instance.Frequency);
                     ecmContext.PopulateCommissionCategoriesDropDown(comboCRCategory, 0, true);
-                    //
-                    ecmContext.PopulatePeriodDropDown(comboCRPeriodFrom, _currentYear);
-                    comboCRPeriodFrom.SelectedIndex = _currentPeriodIndex;
-                    ecmContext.PopulatePeriodDropDown(comboCRPeriodTo, _currentYear);
-                    comboCRPeriodTo.SelectedIndex = _currentPeriodIndex;
                 }
+                //
+                ecmContext.PopulatePeriodDropDown(comboCRPeriodFrom, _currentYear);
+                comboCRPeriodFrom.SelectedIndex = _currentPeriodIndex;
+                ecmContext.PopulatePeriodDropDown(comboCRPeriodTo, _currentYear);
+                comboCRPeriodTo.SelectedIndex = _currentPeriodIndex;
             }
             catch (Exception ex)
             {
