@@ -503,6 +503,9 @@ namespace ecmTests
             ListView list = C<ListView>(form, "listCBBaseDates");
             Select(list, "CT-2001");
             C<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 15);
+            C<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 1);
+            Assert.Equal("No changes to update!", Ui.Messages(() => Ui.Click(form, "btnCBUpdateBaseDate")).Single());
+            C<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 15);
             Ui.Click(form, "btnCBUpdateBaseDate");
 
             form = Reopen(form, "ContractBaseDates");
@@ -555,7 +558,7 @@ namespace ecmTests
         }
 
         [Fact]
-        public void ContractTabsRefuseUnknownContractsRepeatsAndRatesOutOfRange()
+        public void ContractTabsRefuseUnknownContractsRepeatsUnchangedTablesAndRatesOutOfRange()
         {
             TestDb.Reset();
             ecmContext.CreateContractBaseDateRecord("CT-2001", new DateTime(2024, 3, 1));
@@ -578,6 +581,9 @@ namespace ecmTests
             SetPeriod(form, "nudCARTYear", "comboCARTPeriod", 202701);
             Assert.Equal("There is already an age table for this contract type effective from that period!", Ui.Messages(() => Ui.Click(form, "btnCARTableUpdate")).Single());
             Select(C<ListView>(form, "listCARTables"), "Service only");
+            SetPeriod(form, "nudCARTYear", "comboCARTPeriod", 202702);
+            SetPeriod(form, "nudCARTYear", "comboCARTPeriod", 202701);
+            Assert.Equal("Cannot update: nothing is changed!", Ui.Messages(() => Ui.Click(form, "btnCARTableUpdate")).Single());
             C<DGCalc>(form, "dgCalcCARTAge").NumericValue = 12;
             C<DGCalc>(form, "dgCalcCARTRate").NumericValue = 0.04;
             Assert.Equal("There is already a rate for an age of 12 months!", Ui.Messages(() => Ui.Click(form, "btnCARateCreate")).Single());
