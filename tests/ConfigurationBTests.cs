@@ -232,7 +232,7 @@ namespace ecmTests
         }
 
         [Fact]
-        public void SalesTeamsNeedAUniqueNameAndOneThresholdPerCategoryAndPeriod()
+        public void SalesTeamsNeedAUniqueNameShowTheirOwnSettingsAndTakeOneThresholdPerCategoryAndPeriod()
         {
             TestDb.Reset();
             using (frmTeamDefinition form = Ui.New<frmTeamDefinition>(new object[] { null }))
@@ -248,12 +248,22 @@ namespace ecmTests
                 Ui.Get<TextBox>(form, "textTeamName").Text = "North";
                 Assert.Equal("Team not added: There already is a sales team named North!", Ui.Messages(() => Ui.Click(form, "btnOK")).Single());
             }
-            ecmContext.UpdateSalesTeamDetails(1, 2, (int)ecmContext.CommissionMode.Revenue, true);
+            ecmContext.AddSalesTeam("South", 2, (int)ecmContext.CommissionMode.GPO, false);
             ecmContext.AddSalesTeamMember(1, 1);
             ecmContext.AddSalesTeamMemberDetails(1, 202601, 1, 1000, 50);
 
             frmConfiguration config = Open("ManagementTeams");
-            Select(C<ListView>(config, "listMTTeams"), "North");
+            ListView teams = C<ListView>(config, "listMTTeams"), manager = C<ListView>(config, "listMTManager");
+            Select(teams, "South");
+            Ui.Click(config, "btnMTEditDetails");
+            Select(teams, "North");                                                  // no manager yet: its own settings
+            Assert.Equal(new[] { false, true, true }, new[] { manager.Items.Cast<ListViewItem>().Any(i => i.Selected),
+                         C<RadioButton>(config, "radioMTRefRevenue").Checked, C<RadioButton>(config, "radioMTRewDollars").Checked });
+            Select(manager, "Bob Lee");
+            Ui.Click(config, "btnMTUpdateTeamDetails");
+            Assert.Equal("North|Bob Lee|Revenue|Revenue|Dollars", Rows(teams)[0]);
+
+            Select(teams, "North");
             Select(C<ListView>(config, "listMTMembers"), "Jane Doe");
             Select(C<ListView>(config, "listMTMemberDetails"), "202601");
             DGCalc threshold = C<DGCalc>(config, "dgCalcMTDetailThreshold");

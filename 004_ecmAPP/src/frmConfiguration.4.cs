@@ -508,36 +508,35 @@ namespace ecmAPP
                 ecmContext.CommissionMode commMode = (ecmContext.CommissionMode)((int)listMTTeams.SelectedItems[0].SubItems[3].Tag);
                 bool dollarMode = (bool)listMTTeams.SelectedItems[0].SubItems[4].Tag;
 
-                // Settings and members are loaded only for a team with a manager. Any other team
-                // is shown in the details view.
+                // Settings are loaded for every team, members only for a team with a manager. Any
+                // other team is shown in the details view.
+                _inSetupMode = true;
+                if (refManagerID > 0)
+                {
+                    Program.SelectListEntry(listMTTeams.SelectedItems[0].SubItems[1].Text, listMTManager);
+                }
+                else
+                {
+                    listMTManager.SelectedIndices.Clear();
+                }
+                radioMTRefRevenue.Checked = (commMode == ecmContext.CommissionMode.Revenue);
+                radioMTRefGP.Checked = (commMode == ecmContext.CommissionMode.GP);
+                radioMTRefGPO.Checked = (commMode == ecmContext.CommissionMode.GPO);
+                radioMTRewDollars.Checked = dollarMode;
+                radioMTRewPercentage.Checked = !dollarMode;
+
                 if (0 < refManagerID)
                 {
-                    _inSetupMode = true;
-                    if (refManagerID > 0)
-                    {
-                        Program.SelectListEntry(listMTTeams.SelectedItems[0].SubItems[1].Text, listMTManager);
-                    }
-                    else
-                    {
-                        listMTManager.SelectedIndices.Clear();
-                    }
-                    radioMTRefRevenue.Checked = (commMode == ecmContext.CommissionMode.Revenue);
-                    radioMTRefGP.Checked = (commMode == ecmContext.CommissionMode.GP);
-                    radioMTRefGPO.Checked = (commMode == ecmContext.CommissionMode.GPO);
-                    radioMTRewDollars.Checked = dollarMode;
-                    radioMTRewPercentage.Checked = !dollarMode;
-
                     RefreshMTMembers(teamID);
 
                     // For a team with a manager, the members view is the default.
                     _editingSalesTeamDetails = false;
-
-                    _inSetupMode = false;
                 }
                 else
                 {
                     _editingSalesTeamDetails = true;
                 }
+                _inSetupMode = false;
             }
             // This runs last so that btnMTUpdateTeamDetails ends disabled, even if the manager and
             // radio changes above have already enabled it through ChangedMTTeamDetails, which does
