@@ -8,30 +8,15 @@ namespace ecmAPP
 {
     public partial class ecmContext
     {
-        /// <summary>Fills the combo with the ID and Name of each row a query returns.</summary>
-        private static void PopulateReferenceDropDown(ComboBox combo, string query)
-        {
-            Results rs;
-            SQLString sql = new SQLString();
-            sql.Append(query);
-            combo.Items.Clear();
-            if (Connection.ExecuteSQLStringWithRs(sql, out rs))
-            {
-                for (; rs.HasMoreRecords(); rs.MoveNext())
-                    combo.Items.Add(new ecmReference(rs.FieldValueInt("ID"), rs.FieldValueString("Name").Trim()));
-            }
-            Connection.CloseResults(rs);
-        }
-
         public static void PopulateRuleTypesDropDown(ComboBox combo)
         {
-            PopulateReferenceDropDown(combo, "SELECT RuleTypeID AS ID, Name FROM CTCommissionRuleTypes ORDER BY RuleTypeID");
+            PopulateDropDown(combo, "SELECT RuleTypeID AS ID, Name FROM CTCommissionRuleTypes ORDER BY RuleTypeID", -1);
         }
 
         /// <summary>The queries a context eligibility rule can measure by.</summary>
         public static void PopulateRuleQueriesDropDown(ComboBox combo)
         {
-            PopulateReferenceDropDown(combo, "SELECT QueryID AS ID, Name FROM CTCommissionRuleQueries ORDER BY Name");
+            PopulateDropDown(combo, "SELECT QueryID AS ID, Name FROM CTCommissionRuleQueries ORDER BY Name", -1);
         }
 
         /// <summary>Fills the list with the rules (Text = name, Tag = ecmCommissionRule) and their types.</summary>
