@@ -215,13 +215,8 @@ namespace ecmTests
         public void CommissionRepsListThePeriodsInvoicesAndReassignOne()
         {
             TestDb.Reset();
-            foreach (int[] line in new[] { new[] { 4, 1 }, new[] { 5, 2 } })
-            {
-                TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, QualifierID, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
-                          + "VALUES (202612, " + line[0] + ", 1, 'INV', 1, " + line[1] + ", 1, 1, 100, 50, 3, 'ADMIN', CURRENT_TIMESTAMP)");
-                TestDb.Exec("INSERT INTO CTCommissionPayables (BaseDataID, ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
-                          + "SELECT BaseDataID, 202612, InvoiceID, 1, SalesRepID, 1, 1, 1, '', 100, 0.1, 10, 0, 3, 'ADMIN', CURRENT_TIMESTAMP FROM CTBaseData WHERE InvoiceID = " + line[0]);
-            }
+            TestDb.Payable(4, 1, 10, ecmContext.CommissionStatus.Eligible);
+            TestDb.Payable(5, 2, 10, ecmContext.CommissionStatus.Eligible);
             using (Form form = Ui.New<frmCommissionReps>(202612, (System.Drawing.Icon)null))
             {
                 form.Show();

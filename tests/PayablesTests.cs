@@ -14,15 +14,6 @@ namespace ecmTests
 {
     public class PayablesTests
     {
-        /// <summary>A processed payable of a source line (with its base data line) in 202612.</summary>
-        private static void Payable(int invoiceID, int salesRepID, decimal amount, ecmContext.CommissionStatus state)
-        {
-            TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, QualifierID, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
-                      + "VALUES (202612, " + invoiceID + ", 1, 'INV', 1, " + salesRepID + ", 1, 1, 1000, 500, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP)");
-            TestDb.Exec("INSERT INTO CTCommissionPayables (BaseDataID, ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
-                      + "SELECT MAX(BaseDataID), 202612, " + invoiceID + ", 1, " + salesRepID + ", 1, 20, 1, 'Line', 1000, 0.05, " + amount + ", 0, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP FROM CTBaseData");
-        }
-
         private static void SetPeriodState(ecmContext.CommissionPeriodState state)
         {
             TestDb.Exec("INSERT INTO CTCommissionPeriods (CommissionPeriod, StateID, UpdaterID, LastUpdate) VALUES (202612, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP)");
@@ -196,7 +187,7 @@ namespace ecmTests
         public void AdHocPaymentForAnInvoiceShowsItsLinesAndTheOriginalInvoicesPayables()
         {
             TestDb.Reset();
-            Payable(2, 2, 16.00m, ecmContext.CommissionStatus.Paid);
+            TestDb.Payable(2, 2, 16.00m, ecmContext.CommissionStatus.Paid);
             WhileShown<frmAdHocEntry>(() => frmAdHocEntry.Init(202612, 7, -5.5, null), form =>
             {
                 Assert.Contains("[For Invoice CM-1007 only]", form.Text);
@@ -217,8 +208,8 @@ namespace ecmTests
         {
             TestDb.Reset();
             SetPeriodState(ecmContext.CommissionPeriodState.Processed);
-            Payable(1, 1, 20m, ecmContext.CommissionStatus.Paid);
-            Payable(4, 1, 50m, ecmContext.CommissionStatus.Eligible);
+            TestDb.Payable(1, 1, 20m, ecmContext.CommissionStatus.Paid);
+            TestDb.Payable(4, 1, 50m, ecmContext.CommissionStatus.Eligible);
             using (frmSalesRepPayables form = Ui.New<frmSalesRepPayables>(202612, 1, "Jane Doe", (Icon)null))
             {
                 form.Show();
@@ -254,8 +245,8 @@ namespace ecmTests
         public void InvoicePayablesMoveToAnotherRepButNotToTheSameOne()
         {
             TestDb.Reset();
-            Payable(4, 1, 50m, ecmContext.CommissionStatus.Eligible);
-            Payable(4, 1, 20m, ecmContext.CommissionStatus.Paid);
+            TestDb.Payable(4, 1, 50m, ecmContext.CommissionStatus.Eligible);
+            TestDb.Payable(4, 1, 20m, ecmContext.CommissionStatus.Paid);
             bool reassigned = true;
             Assert.Contains("no reassignable payables", Ui.Messages(() => reassigned = frmReassignInvoice.Init(1, "INV-1001", 202612, null)).Single());
             Assert.False(reassigned);

@@ -69,14 +69,6 @@ namespace ecmTests
             }
         }
 
-        private static void Payable(int invoiceID, int salesRepID)
-        {
-            TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, QualifierID, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
-                      + "VALUES (202612, " + invoiceID + ", 1, 'INV', 1, " + salesRepID + ", 1, 1, 100, 50, 1, 'ADMIN', CURRENT_TIMESTAMP)");
-            TestDb.Exec("INSERT INTO CTCommissionPayables (BaseDataID, ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
-                      + "SELECT MAX(BaseDataID), 202612, " + invoiceID + ", 1, " + salesRepID + ", 1, 20, 1, '', 100, 0.1, 10, 0, 1, 'ADMIN', CURRENT_TIMESTAMP FROM CTBaseData");
-        }
-
         [Fact]
         public void InvoiceEligibilityRulesOfAGroupDecideItsRepsPayableStates()
         {
@@ -112,8 +104,8 @@ namespace ecmTests
 
             // INV-1005 (Bob Lee, 15 Dec, unpaid) is 17 days old at the cutoff of 1 January: past the
             // Key group's 12 days it expires. Jane Doe's INV-1004 keeps the default group's Issued rule.
-            Payable(5, 2);
-            Payable(4, 1);
+            TestDb.Payable(5, 2, 10, ecmContext.CommissionStatus.Unknown);
+            TestDb.Payable(4, 1, 10, ecmContext.CommissionStatus.Unknown);
             Ui.Call(typeof(ecmContext), "TransitionCommissionStatuses", 202612);
             Assert.Equal((int)ecmContext.CommissionStatus.Expired, TestDb.Scalar("SELECT StateID FROM CTCommissionPayables WHERE InvoiceID = 5"));
             Assert.Equal((int)ecmContext.CommissionStatus.Eligible, TestDb.Scalar("SELECT StateID FROM CTCommissionPayables WHERE InvoiceID = 4"));

@@ -32,14 +32,6 @@ namespace ecmTests
             Assert.True(ecmContext.CoreSchemaValidated());
         }
 
-        private static void Payable(int id, int invoiceID, ecmContext.CommissionStatus state)
-        {
-            TestDb.Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, QualifierID, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
-                      + "VALUES (202612, " + invoiceID + ", 1, 'INV', 1, 1, 1, 1, 100, 50, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP)");
-            TestDb.Exec("INSERT INTO CTCommissionPayables (BaseDataID, ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
-                      + "VALUES (" + id + ", 202612, " + invoiceID + ", 1, 1, 1, 20, 1, '', 100, 0.1, 10, 0, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP)");
-        }
-
         private static ecmContext.CommissionStatus State(int payableID)
         {
             return (ecmContext.CommissionStatus)TestDb.Scalar("SELECT StateID FROM CTCommissionPayables WHERE PayableID = " + payableID);
@@ -49,8 +41,8 @@ namespace ecmTests
         public void StatusTransitionsRunOnTheStandInInBothBranches()
         {
             TestDb.Reset();
-            Payable(1, 1, ecmContext.CommissionStatus.Unknown);   // paid in full
-            Payable(2, 5, ecmContext.CommissionStatus.Unknown);   // open
+            TestDb.Payable(1, 1, 10, ecmContext.CommissionStatus.Unknown);   // paid in full
+            TestDb.Payable(5, 1, 10, ecmContext.CommissionStatus.Unknown);   // open
 
             // Issued only: every Unknown payable becomes Eligible.
             Ui.Call(typeof(ecmContext), "TransitionCommissionStatuses", 202612);

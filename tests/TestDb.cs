@@ -79,6 +79,15 @@ namespace ecmTests
             return value;
         }
 
+        /// <summary>A processed payable of a source line, with its base data line, in 202612.</summary>
+        public static void Payable(int invoiceID, int salesRepID, decimal amount, ecmContext.CommissionStatus state)
+        {
+            Exec("INSERT INTO CTBaseData (ActualPeriod, InvoiceID, DetailOrdinal, TransactionType, CommissionTypeID, SalesRepID, QualifierID, Quantity, Revenue, Cost, StateID, UpdaterID, LastUpdate) "
+               + "VALUES (202612, " + invoiceID + ", 1, 'INV', 1, " + salesRepID + ", 1, 1, 1000, 500, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP)");
+            Exec("INSERT INTO CTCommissionPayables (BaseDataID, ActualPeriod, InvoiceID, DetailOrdinal, SalesRepID, CommissionTypeID, PayableTypeID, CategoryID, Description, Commissionable, Rate, Amount, UserEntered, StateID, UpdaterID, LastUpdate) "
+               + "SELECT MAX(BaseDataID), 202612, " + invoiceID + ", 1, " + salesRepID + ", 1, 20, 1, 'Line', 1000, 0.05, " + amount + ", 0, " + (int)state + ", 'ADMIN', CURRENT_TIMESTAMP FROM CTBaseData");
+        }
+
         public static void Exec(string sql)
         {
             SQLString s = new SQLString();
