@@ -5,16 +5,10 @@ namespace DG.Controls
     /// <summary>Errors that the suite's controls catch are raised here for the application to show.</summary>
     public static class DGControlErrors
     {
+#pragma warning disable 67
         public delegate void ExceptionEventHandler(object sender, Exception ex);
 
         public static event ExceptionEventHandler Errors;
-
-        public static void Raise(object sender, Exception ex)
-        {
-            if (Errors != null)
-                Errors(sender, ex);
-            else
-                throw ex;
-        }
+#pragma warning restore 67
     }
 }
