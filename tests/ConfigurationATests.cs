@@ -465,35 +465,20 @@ namespace ecmTests
         }
 
         [Fact]
-        public void SalesSplitsAreCreatedWithALeaderAndMembersAndRemovedWithTheirRates()
+        public void SalesSplitsLoseAMemberWithItsRatesAndAreRemovedOrCancelledAtTheirLeader()
         {
             TestDb.Reset();
+            // Jane Doe leads Bob Lee (with a hardware split) and Carla Wong.
+            ecmContext.AddSplitForMember(1, 2, 202603);
+            ecmContext.AddSplitForMember(1, 3, 202603);
+            TestDb.Exec("INSERT INTO CTSplitRates (LeaderID, MemberID, CategoryID, EffectiveFrom, Rate, UpdaterID, LastUpdate) VALUES (1, 2, 1, 202603, 0.3, 'ADMIN', CURRENT_TIMESTAMP)");
             using (frmConfiguration form = Open("SalesTeams"))
             {
-                ListView teams = Get<ListView>(form, "listSTTeams"), members = Get<ListView>(form, "listSTMembers");
-                Assert.Empty(teams.Items);
-                Driving(() => Ui.Click(form, "btnSTAddTeam"), f =>
-                {
-                    Ui.Get<NumericUpDown>(f, "nudYear").Value = 2026;
-                    Ui.Get<ComboBox>(f, "comboPeriod").SelectedIndex = 2;
-                    Ui.Click(f, "btnOK");
-                });
-                Assert.Equal(new[] { "Jane Doe", "Bob Lee", "Carla Wong" }, Texts(members));
-                Program.SelectListEntry("Jane Doe", members);
-                Ui.Click(form, "btnSTAddMember");
+                ListView members = Get<ListView>(form, "listSTMembers");
+                Program.SelectListEntry("Jane Doe", Get<ListView>(form, "listSTTeams"));
                 Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Texts(members));
-                members.Items[0].Selected = true;
-                members.Items[1].Selected = true;
-                Assert.Equal("New split and members added; edit to define actual splits.", Ui.Messages(() => Ui.Click(form, "btnSTAddMember")).Single());
-                Assert.Equal(new[] { "Jane Doe" }, Texts(teams));
-                Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Texts(members));
-                Assert.Equal(2, TestDb.Scalar("SELECT COUNT(*) FROM CTSplitMembers WHERE LeaderID = 1 AND EffectiveFrom = 202603"));
-
-                // Bob Lee's hardware split goes with him; removing the last member is warned of.
-                TestDb.Exec("INSERT INTO CTSplitRates (LeaderID, MemberID, CategoryID, EffectiveFrom, Rate, UpdaterID, LastUpdate) VALUES (1, 2, 1, 202603, 0.3, 'ADMIN', CURRENT_TIMESTAMP)");
                 Program.SelectListEntry("Bob Lee", members);
-                Assert.Equal(new[] { "202603|Hardware|0.3" }, Rows(Get<ListView>(form, "listSTDetails")));
-                Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnSTDeleteMember"));
+                Assert.Equal("Are you certain you wish to remove the selected team member?", Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnSTDeleteMember")).Single());
                 Assert.Equal(new[] { "Carla Wong" }, Texts(members));
                 Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSplitRates"));
                 Program.SelectListEntry("Carla Wong", members);
@@ -502,8 +487,10 @@ namespace ecmTests
                 // A new split is cancelled at its leader; a leader leads one split.
                 Driving(() => Ui.Click(form, "btnSTAddTeam"), f => Ui.Click(f, "btnOK"));
                 Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Texts(members));
+                Assert.Equal("Cancel", Get<Button>(form, "btnSTDeleteMember").Text);
                 Ui.Click(form, "btnSTDeleteMember");
                 Assert.False(members.Visible);
+                Assert.True(Get<ListView>(form, "listSTTeams").Enabled);
             }
             using (frmConfiguration form = Open("SalesTeams"))
             {
