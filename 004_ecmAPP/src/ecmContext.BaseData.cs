@@ -1,4 +1,5 @@
 using System;
+using DG.DB;
 
 namespace ecmAPP
 {
@@ -51,6 +52,16 @@ namespace ecmAPP
             }
             return "SELECT " + summaryLevel + ", SUM(Quantity) AS Quantity, SUM(Revenue) AS Revenue, SUM(Cost) AS Cost, SUM(OutCost) AS OutCost FROM (" + Environment.NewLine +
                    query + Environment.NewLine + ") src GROUP BY " + summaryLevel;
+        }
+
+        /// <summary>Binds the period and its dates (pay period bias applied) that UnifiedQueryString's text names.</summary>
+        private static void AddSourcePeriodParameters(SQLString sql, int commissionPeriod)
+        {
+            DateTime start, end;
+            DatesForCommissionPeriod(commissionPeriod, ecmConfiguration.Instance.PayPeriodBias, out start, out end);
+            sql.addInt("@Period", commissionPeriod);
+            sql.addDate("@PeriodStart", start);
+            sql.addDate("@PeriodEnd", end.AddDays(1.0));
         }
     }
 }

@@ -461,7 +461,7 @@ namespace ecmAPP
                     item.Tag = rs.FieldValueInt("InvoiceID");
                     item.SubItems.Add(rs.FieldValueDate("Date").ToShortDateString());
                     item.SubItems.Add(rs.FieldValueString("CustomerName").Trim());
-                    item.SubItems.Add(rs.IsNull("LastName") ? "(none)" : rs.FieldValueString("FirstName").Trim() + " " + rs.FieldValueString("LastName").Trim());
+                    item.SubItems.Add(rs.IsNull("LastName") ? "(none)" : SalesRepName(rs));
                 }
             }
             Connection.CloseResults(rs);

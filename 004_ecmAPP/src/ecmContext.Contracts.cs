@@ -258,7 +258,7 @@ namespace ecmAPP
                     item.Tag = rs.FieldValueInt("ReassignmentID");
                     DateTime date = rs.FieldValueDate("EffectiveDate");
                     item.SubItems.Add(date.ToShortDateString()).Tag = date;
-                    item.SubItems.Add(rs.FieldValueString("FirstName").Trim() + " " + rs.FieldValueString("LastName").Trim()).Tag = rs.FieldValueInt("SalesRepID");
+                    item.SubItems.Add(SalesRepName(rs)).Tag = rs.FieldValueInt("SalesRepID");
                     double rate = rs.FieldValueDouble("RateAdjustment");
                     item.SubItems.Add(rate.ToString("0.0000")).Tag = rate;
                 }

@@ -67,12 +67,6 @@ namespace ecmAPP
             Connection.CloseResults(rs);
         }
 
-        /// <summary>"First Last" of the FirstName and LastName columns, as PopulateSalesReps names a rep.</summary>
-        private static string SalesRepName(Results rs)
-        {
-            return rs.FieldValueString("FirstName").Trim() + " " + rs.FieldValueString("LastName").Trim();
-        }
-
         /// <summary>Refuses a change to the ad hoc payments of a finalized period.</summary>
         private static void CheckAdHocPeriodOpen(int commissionPeriod)
         {
@@ -430,16 +424,6 @@ namespace ecmAPP
             sql.addInt("@Base", (int)SalesRateTypes.Base);
             AddSourcePeriodParameters(sql, commissionPeriod);
             return sql;
-        }
-
-        /// <summary>The period and its dates for UnifiedQueryString, as processing binds them.</summary>
-        private static void AddSourcePeriodParameters(SQLString sql, int commissionPeriod)
-        {
-            DateTime start, end;
-            DatesForCommissionPeriod(commissionPeriod, ecmConfiguration.Instance.PayPeriodBias, out start, out end);
-            sql.addInt("@Period", commissionPeriod);
-            sql.addDate("@PeriodStart", start);
-            sql.addDate("@PeriodEnd", end.AddDays(1.0));
         }
 
         private static int RowCount(SQLString sql)

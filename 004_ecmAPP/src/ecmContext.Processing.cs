@@ -45,7 +45,7 @@ namespace ecmAPP
             {
                 for (; rs.HasMoreRecords(); rs.MoveNext())
                 {
-                    ListViewItem item = list.Items.Add(rs.FieldValueString("FirstName").Trim() + " " + rs.FieldValueString("LastName").Trim());
+                    ListViewItem item = list.Items.Add(SalesRepName(rs));
                     item.SubItems.Add(((currency)rs.FieldValueDecimal("Commission")).ToString());
                     item.SubItems.Add(((currency)rs.FieldValueDecimal("Eligible")).ToString());
                     item.Tag = rs.FieldValueInt("AgentID");
@@ -72,7 +72,7 @@ namespace ecmAPP
                 for (; rs.HasMoreRecords(); rs.MoveNext())
                 {
                     ListViewItem item = list.Items.Add(rs.FieldValueString("InvoiceNumber").Trim());
-                    item.SubItems.Add(rs.FieldValueString("FirstName").Trim() + " " + rs.FieldValueString("LastName").Trim());
+                    item.SubItems.Add(SalesRepName(rs));
                     item.SubItems.Add(((currency)rs.FieldValueDecimal("Revenue")).ToString());
                     item.SubItems.Add(((currency)rs.NZFieldValueDecimal("Commission")).ToString());
                     item.Tag = rs.FieldValueInt("InvoiceID");
@@ -98,8 +98,6 @@ namespace ecmAPP
             }
 
             SQLString sql = new SQLString();
-            DateTime start, end;
-            DatesForCommissionPeriod(commissionPeriod, ecmConfiguration.Instance.PayPeriodBias, out start, out end);
 
             Connection.BeginTrans("ProcessPeriod");
             try
@@ -125,9 +123,7 @@ namespace ecmAPP
                            "       CASE WHEN u.CommissionTypeID = [@CreditMemo] AND u.ApplyToID IN (SELECT InvoiceID FROM CTCommissionPayables WHERE StateID = [@Paid]) THEN '**21** CM' ELSE u.TransactionType END," + Environment.NewLine +
                            "       u.CommissionTypeID, u.SalesRepID, u.ItemID, u.QualifierID, u.Quantity, u.Revenue, u.Cost, u.OutCost, [@Unknown], [@UpdaterID], CURRENT_TIMESTAMP" + Environment.NewLine +
                            "FROM (" + UnifiedQueryString(commissionPeriod, UsesSOShipments(commissionPeriod)) + ") u");
-                sql.addInt("@Period", commissionPeriod);
-                sql.addDate("@PeriodStart", start);
-                sql.addDate("@PeriodEnd", end.AddDays(1.0));
+                AddSourcePeriodParameters(sql, commissionPeriod);
                 sql.addInt("@CreditMemo", (int)CommissionType.StandardCreditMemo);
                 sql.addInt("@Paid", (int)CommissionStatus.Paid);
                 sql.addInt("@Unknown", (int)CommissionStatus.Unknown);

@@ -26,7 +26,7 @@ namespace ecmAPP
                     ListViewItem item = list.Items.Add(rs.FieldValueString("RecurringAdHocID"));
                     item.Tag = rs.FieldValueInt("RecurringAdHocID");
                     item.SubItems.Add(rs.FieldValueString("Description"));
-                    item.SubItems.Add(rs.FieldValueString("FirstName").Trim() + " " + rs.FieldValueString("LastName").Trim()).Tag = rs.FieldValueInt("SalesRepID");
+                    item.SubItems.Add(SalesRepName(rs)).Tag = rs.FieldValueInt("SalesRepID");
                     currency commission = rs.FieldValueDecimal("Commission");
                     item.SubItems.Add(commission.ToString()).Tag = commission;
                     item.SubItems.Add(rs.FieldValueString("FirstPeriod")).Tag = rs.FieldValueInt("FirstPeriod");

@@ -14,6 +14,12 @@ namespace ecmAPP
             PopulateRepList(list, sql);
         }
 
+        /// <summary>"First Last" of the FirstName and LastName columns, as PopulateSalesReps names a rep.</summary>
+        private static string SalesRepName(Results rs)
+        {
+            return rs.FieldValueString("FirstName").Trim() + " " + rs.FieldValueString("LastName").Trim();
+        }
+
         /// <summary>Fills the combo with the commission categories (ID = category) and selects one.</summary>
         public static void PopulateCommissionCategoriesDropDown(ComboBox combo, int selectedID)
         {

@@ -15,7 +15,7 @@ namespace ecmAPP
             {
                 for (; rs.HasMoreRecords(); rs.MoveNext())
                 {
-                    list.Items.Add(rs.FieldValueString("FirstName").Trim() + " " + rs.FieldValueString("LastName").Trim()).Tag = rs.FieldValueInt("RepID");
+                    list.Items.Add(SalesRepName(rs)).Tag = rs.FieldValueInt("RepID");
                 }
             }
             Connection.CloseResults(rs);

@@ -29,7 +29,7 @@ namespace ecmAPP
                     bool dollars = rs.FieldValueBool("DollarReward");
                     ListViewItem item = list.Items.Add(rs.FieldValueString("Name").Trim());
                     item.Tag = rs.FieldValueInt("TeamID");
-                    item.SubItems.Add(rs.IsNull("LastName") ? "" : rs.FieldValueString("FirstName").Trim() + " " + rs.FieldValueString("LastName").Trim()).Tag = rs.FieldValueInt("ManagerID");
+                    item.SubItems.Add(rs.IsNull("LastName") ? "" : SalesRepName(rs)).Tag = rs.FieldValueInt("ManagerID");
                     item.SubItems.Add(((CommissionMode)mode).ToString()).Tag = mode;
                     item.SubItems.Add(CommissionModeCaptions[mode]).Tag = mode;
                     item.SubItems.Add(dollars ? "Dollars" : "Percentage").Tag = dollars;
