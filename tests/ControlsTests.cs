@@ -8,6 +8,7 @@ using DG.Controls.CustomLists;
 using DG.DB;
 using DG.DB.Utils.ControlBL;
 using DG.EA.UI;
+using DG.Utils;
 using Xunit;
 
 namespace ecmTests
@@ -108,6 +109,61 @@ namespace ecmTests
                 Assert.Equal("", lookup.GetFieldValueString("InvoiceNumber"));
                 Assert.Equal(new[] { 5, 2, 0 }, raised);
             }
+        }
+
+        /// <summary>Shows the menu and, once it is open, runs the action on it, then closes it if it is still open.</summary>
+        private static string ShowAnd(PopupMenu menu, Action<ContextMenuStrip> whileOpen)
+        {
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    ContextMenuStrip strip = Ui.Get<ContextMenuStrip>(menu, "_menu");
+                    whileOpen(strip);
+                    strip.Close();
+                };
+                timer.Start();
+                return menu.ShowPopupMenuAndReturnKey(5, 5);
+            }
+        }
+
+        /// <summary>Hands a window message to the application's filters, as the message loop does.</summary>
+        private static bool Send(IntPtr window, int message, Keys key)
+        {
+            Message m = Message.Create(window, message, (IntPtr)key, IntPtr.Zero);
+            return Application.FilterMessage(ref m);
+        }
+
+        [Fact]
+        public void PopupMenuClosesWithoutAChoiceOnEscapeOrAClickOutsideIt()
+        {
+            const int WM_KEYDOWN = 0x100, WM_LBUTTONDOWN = 0x201;
+            bool escapeKept = false, escapeClosed = false, insideClosed = true, outsideClosed = false;
+            using (Form form = new Form())
+            {
+                form.Show();
+                PopupMenu menu = new PopupMenu();
+                menu.Init(form);
+                menu.AddPopUpItem("New", "new");
+
+                Assert.Equal("", ShowAnd(menu, strip =>
+                {
+                    escapeKept = Send(form.Handle, WM_KEYDOWN, Keys.Escape);
+                    escapeClosed = !strip.Visible;
+                }));
+                Assert.Equal("", ShowAnd(menu, strip =>
+                {
+                    Send(strip.Handle, WM_LBUTTONDOWN, Keys.LButton);
+                    insideClosed = !strip.Visible;
+                    Send(form.Handle, WM_LBUTTONDOWN, Keys.LButton);
+                    outsideClosed = !strip.Visible;
+                }));
+            }
+            Assert.True(escapeKept);
+            Assert.True(escapeClosed);
+            Assert.False(insideClosed);
+            Assert.True(outsideClosed);
         }
 
         private static void Payable(int salesRepID, int period, string description, decimal amount)
