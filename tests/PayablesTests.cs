@@ -268,6 +268,53 @@ namespace ecmTests
         }
 
         [Fact]
+        public void AHoldPlacedThroughTheRepsPayablesStaysWhenThePeriodIsProcessedAgain()
+        {
+            TestDb.Reset();
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, 1);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.VoidedInvoice, 1, 200501, 1);
+            ecmContext.AddSalesRepRateRecord(1, 1, 200501, 0.05);
+            ecmContext.AddSalesRepRateRecord(3, 1, 200501, 0.05);
+            ecmContext.ProcessCommissionPeriod(202611, text => { });
+            int janes = TestDb.Scalar("SELECT PayableID FROM CTCommissionPayables WHERE SalesRepID = 1");
+            using (frmSalesRepPayables form = Ui.New<frmSalesRepPayables>(202611, 1, "Jane Doe", (Icon)null))
+            {
+                form.Show();
+                CustomVList list = Ui.Get<CustomFilteredVList>(form, "flPayables").List;
+                list.Items.Cast<ListRow>().Single(r => r.ID == janes).Selected = true;
+                Picking("Place on hold", () => Ui.Call(list, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0)));
+            }
+            // Carla Wong's payable is on the voided INV-1003 (type Other): held, it then becomes Eligible.
+            ecmContext.SetPayableStatus(TestDb.Scalar("SELECT PayableID FROM CTCommissionPayables WHERE SalesRepID = 3"), ecmContext.CommissionStatus.OnHold);
+
+            ecmContext.ProcessCommissionPeriod(202611, text => { });
+            Assert.Equal((int)ecmContext.CommissionStatus.OnHold, TestDb.Scalar("SELECT StateID FROM CTCommissionPayables WHERE SalesRepID = 1"));
+            Assert.Equal((int)ecmContext.CommissionStatus.Eligible, TestDb.Scalar("SELECT StateID FROM CTCommissionPayables WHERE SalesRepID = 3"));
+        }
+
+        [Fact]
+        public void ASplitMembersShareReassignedStaysWithTheNewRepAndTheLeaderKeepsHisLine()
+        {
+            TestDb.Reset();
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, 1);
+            ecmContext.AddSalesRepRateRecord(2, 1, 200501, 0.05);
+            ecmContext.AddSplitForMember(2, 3, 200501);
+            ecmContext.AddTeamSplitRecord(2, 3, 1, 200501, 0.4);
+            ecmContext.ProcessCommissionPeriod(202612, text => { });
+            using (frmReassignInvoice form = Ui.New<frmReassignInvoice>(5, "INV-1005", 202612, (Icon)null))
+            {
+                form.Show();
+                Program.SelectDropDownItem("Carla Wong", Ui.Get<ComboBox>(form, "comboCurrentSalesPerson"));
+                Program.SelectDropDownItem("Jane Doe", Ui.Get<ComboBox>(form, "comboNewSalesPerson"));
+                Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnReassignInvoice"));
+            }
+            ecmContext.ProcessCommissionPeriod(202612, text => { });
+            // INV-1005's printers: 2,500.00 at 5%, 40% of it Carla Wong's share, now Jane Doe's.
+            Assert.Equal(2, TestDb.Scalar("SELECT SalesRepID FROM CTBaseData WHERE InvoiceID = 5 AND DetailOrdinal = 1"));
+            Assert.Equal(new[] { 7500, 5000, 0 }, new[] { 2, 1, 3 }.Select(rep => TestDb.Scalar("SELECT CAST(IFNULL(SUM(Amount), 0) * 100 AS SIGNED) FROM CTCommissionPayables WHERE InvoiceID = 5 AND SalesRepID = " + rep)));
+        }
+
+        [Fact]
         public void MissingMappingsArePopulatedWithACategoryAndRatesInZeroToOne()
         {
             TestDb.Reset();

@@ -178,6 +178,7 @@ CREATE TABLE CTCommissionPayables (
     InvoiceID        int           NULL,
     DetailOrdinal    int           NOT NULL,
     SalesRepID       int           NOT NULL,
+    ReassignedFromID int           NULL,     -- the rep whose share was moved to SalesRepID
     CommissionTypeID int           NOT NULL,
     PayableTypeID    int           NOT NULL,
     CategoryID       int           NOT NULL,

@@ -345,8 +345,9 @@ namespace ecmAPP
         }
 
         /// <summary>
-        /// Moves the invoice's reassignable payables of a period, and their base data lines, from one
-        /// rep to another. The period is then to be processed again for the amounts.
+        /// Moves the invoice's reassignable payables of a period, and the base data lines that the rep
+        /// leads, from one rep to another; a payable keeps the rep whose share it was
+        /// (ReassignedFromID). The period is then to be processed again for the amounts.
         /// </summary>
         public static void ReassignInvoice(int invoiceID, int fromSalesRepID, int toSalesRepID, int commissionPeriod)
         {
@@ -356,12 +357,12 @@ namespace ecmAPP
             {
                 sql.Append("UPDATE bd SET bd.SalesRepID = [@ToID], bd.UpdaterID = [@UpdaterID], bd.LastUpdate = CURRENT_TIMESTAMP" +
                            " FROM CTBaseData bd JOIN CTCommissionPayables cp ON cp.BaseDataID = bd.BaseDataID" +
-                           " WHERE " + ReassignableCondition + " AND cp.SalesRepID = [@FromID] AND cp.ActualPeriod = [@Period]");
+                           " WHERE " + ReassignableCondition + " AND cp.SalesRepID = [@FromID] AND bd.SalesRepID = [@FromID] AND cp.ActualPeriod = [@Period]");
                 AddReassignParameters(sql, invoiceID, fromSalesRepID, toSalesRepID, commissionPeriod);
                 Connection.ExecuteSQLString(sql);
 
                 sql.Reset();
-                sql.Append("UPDATE cp SET cp.SalesRepID = [@ToID], cp.UpdaterID = [@UpdaterID], cp.LastUpdate = CURRENT_TIMESTAMP" +
+                sql.Append("UPDATE cp SET cp.ReassignedFromID = ISNULL(cp.ReassignedFromID, cp.SalesRepID), cp.SalesRepID = [@ToID], cp.UpdaterID = [@UpdaterID], cp.LastUpdate = CURRENT_TIMESTAMP" +
                            " FROM CTCommissionPayables cp" +
                            " WHERE " + ReassignableCondition + " AND cp.SalesRepID = [@FromID] AND cp.ActualPeriod = [@Period]");
                 AddReassignParameters(sql, invoiceID, fromSalesRepID, toSalesRepID, commissionPeriod);

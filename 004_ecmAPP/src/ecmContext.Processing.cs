@@ -88,7 +88,8 @@ namespace ecmAPP
         /// host's invoices (and SO shipments where category mappings use them), makes a payable for
         /// each base data line with a category mapping and for each recurring ad hoc covering the
         /// period, moves the statuses on and records the period as processed. Ad hoc payments
-        /// entered by users and lines reassigned to another sales rep are kept.
+        /// entered by users, lines and split members' shares reassigned to another sales rep and
+        /// payables on hold are kept.
         /// </summary>
         public static void ProcessCommissionPeriod(int commissionPeriod, UpdateProgressText progress)
         {
@@ -102,16 +103,11 @@ namespace ecmAPP
             Connection.BeginTrans("ProcessPeriod");
             try
             {
-                progress("Removing the period's earlier payables...");
-                sql.Append("DELETE FROM CTCommissionPayables WHERE ActualPeriod = [@Period] AND UserEntered = 0");
-                sql.addInt("@Period", commissionPeriod);
-                ExecuteNonQuery("Remove payables", sql);
-
                 Results rs;
-                sql.Reset();
-                sql.Append("SELECT MAX(BaseDataID) AS LastID FROM CTBaseData");
+                sql.Append("SELECT (SELECT MAX(BaseDataID) FROM CTBaseData) AS LastID, (SELECT MAX(PayableID) FROM CTCommissionPayables) AS LastPayableID");
                 Connection.ExecuteSQLStringWithRs(sql, out rs);
                 int lastEarlierID = rs.NZFieldValueInt("LastID");
+                int lastEarlierPayableID = rs.NZFieldValueInt("LastPayableID");
                 Connection.CloseResults(rs);
 
                 // A credit memo on an invoice whose commission is already paid gets the special
@@ -159,6 +155,31 @@ namespace ecmAPP
                 sql.addInt("@Eligible", (int)CommissionStatus.Eligible);
                 sql.addString("@UpdaterID", Common.AppUserName);
                 ExecuteNonQuery("Recurring ad hocs", sql);
+
+                // A split member's share moved to another rep (ReassignInvoice) moves again and a
+                // payable put on hold is on hold again; then the earlier payables go.
+                progress("Removing the period's earlier payables...");
+                string earlier = " JOIN CTCommissionPayables op ON op.ActualPeriod = np.ActualPeriod AND ISNULL(op.InvoiceID, 0) = ISNULL(np.InvoiceID, 0)" +
+                                 " AND op.DetailOrdinal = np.DetailOrdinal AND op.CommissionTypeID = np.CommissionTypeID AND op.UserEntered = 0";
+                string current = " WHERE np.ActualPeriod = [@Period] AND np.PayableID > [@LastID] AND op.PayableID <= [@LastID]";
+                sql.Reset();
+                sql.Append("UPDATE np SET np.ReassignedFromID = op.ReassignedFromID, np.SalesRepID = op.SalesRepID FROM CTCommissionPayables np" +
+                           earlier + " AND op.ReassignedFromID = np.SalesRepID" + current);
+                sql.addInt("@Period", commissionPeriod);
+                sql.addInt("@LastID", lastEarlierPayableID);
+                ExecuteNonQuery("Keep moved shares", sql);
+                sql.Reset();
+                sql.Append("UPDATE np SET np.StateID = [@OnHold] FROM CTCommissionPayables np" +
+                           earlier + " AND op.SalesRepID = np.SalesRepID AND op.StateID = [@OnHold]" + current);
+                sql.addInt("@OnHold", (int)CommissionStatus.OnHold);
+                sql.addInt("@Period", commissionPeriod);
+                sql.addInt("@LastID", lastEarlierPayableID);
+                ExecuteNonQuery("Keep holds", sql);
+                sql.Reset();
+                sql.Append("DELETE FROM CTCommissionPayables WHERE ActualPeriod = [@Period] AND UserEntered = 0 AND PayableID <= [@LastID]");
+                sql.addInt("@Period", commissionPeriod);
+                sql.addInt("@LastID", lastEarlierPayableID);
+                ExecuteNonQuery("Remove payables", sql);
 
                 sql.Reset();
                 sql.Append("DELETE FROM CTCommissionPeriods WHERE CommissionPeriod = [@Period]");
