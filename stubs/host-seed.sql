@@ -155,6 +155,7 @@ INSERT INTO ARCustomers (CustomerID, CustomerNumber, CustomerName) VALUES
 -- credits), 3 service invoice, 4 contract invoice.
 -- AgentID is the sales rep. DatePeriod is year*100+month. VoidID is not NULL on a voided
 -- invoice. Due = Amount less receipts and credit memos applied.
+-- ContractID names the contract (SCContracts) that a contract invoice bills.
 CREATE TABLE ARInvoices (
     InvoiceID     int NOT NULL PRIMARY KEY,
     InvoiceNumber varchar(20) NOT NULL,
@@ -167,7 +168,8 @@ CREATE TABLE ARInvoices (
     Due           decimal(19,4) NOT NULL,
     VoidID        int NULL,
     ApplyToID     int NULL,
-    TypeID        int NOT NULL
+    TypeID        int NOT NULL,
+    ContractID    int NULL
 );
 INSERT INTO ARInvoices (InvoiceID, InvoiceNumber, CustomerID, BranchID, AgentID, Date, DatePeriod, Amount, Due, VoidID, ApplyToID, TypeID) VALUES
     (1, 'INV-1001', 1, 1, 1, '2026-11-05', 202611,  5400.00,    0.00, NULL, NULL, 1), -- paid 28 Nov
@@ -179,6 +181,9 @@ INSERT INTO ARInvoices (InvoiceID, InvoiceNumber, CustomerID, BranchID, AgentID,
     (7, 'CM-1007',  2, 1, 2, '2026-12-22', 202612,  -110.00,    0.00, NULL,    2, 2), -- credit memo on INV-1002
     (8, 'INV-1008', 1, 1, 1, '2027-01-08', 202701,  1070.00, 1070.00, NULL, NULL, 3), -- open, service
     (9, 'INV-1009', 3, 2, 3, '2027-01-14', 202701,   550.00,    0.00, NULL, NULL, 1); -- paid from cash on account
+INSERT INTO ARInvoices (InvoiceID, InvoiceNumber, CustomerID, BranchID, AgentID, Date, DatePeriod, Amount, Due, VoidID, ApplyToID, TypeID, ContractID) VALUES
+    (10, 'INV-1010', 1, 1, 1, '2027-01-04', 202701,   180.00,  180.00, NULL, NULL, 4, 2), -- open, contract CT-2001
+    (11, 'INV-1011', 2, 1, 2, '2027-01-04', 202701,   450.00,  450.00, NULL, NULL, 4, 3); -- open, contract CT-2002
 
 CREATE TABLE ARInvoiceDetails (
     InvoiceDetailID int NOT NULL PRIMARY KEY,
@@ -206,7 +211,9 @@ INSERT INTO ARInvoiceDetails (InvoiceDetailID, InvoiceID, DetailOrdinal, ItemID,
     (12, 7, 1, 3, 'Black toner for MFP-C300',   -1,  110.00,   70.00, -110.00),
     (13, 8, 1, 6, 'Service labour, per hour',    6,   95.00,   40.00,  570.00),
     (14, 8, 2, 4, 'Copy paper A4, box',         20,   25.00,   16.00,  500.00),
-    (15, 9, 1, 3, 'Black toner for MFP-C300',    5,  110.00,   70.00,  550.00);
+    (15, 9, 1, 3, 'Black toner for MFP-C300',    5,  110.00,   70.00,  550.00),
+    (16, 10, 1, 6, 'Contract CT-2001, January',  1,  180.00,    0.00,  180.00),
+    (17, 11, 1, 6, 'Contract CT-2002, January',  1,  450.00,    0.00,  450.00);
 
 -- ---- Receipts --------------------------------------------------------------------------------
 -- A receipt that applies earlier cash on account names that receipt in AppliedID; the cash on

@@ -145,7 +145,7 @@ namespace ecmTests
             string[] lines = File.ReadAllLines(file);
             Assert.Equal("ID,Invoice,Customer,Date,Amount,Due", lines[0]);
             Assert.Equal("4,INV-1004,Acme Dental,2026-12-03,820.0000,320.0000", lines[1]);
-            Assert.Equal(4, lines.Length);
+            Assert.Equal(6, lines.Length);
 
             string logged = File.ReadAllLines(DG.Utils.UI.ExportMeasurementEvent.LogFile).Last();
             Assert.Contains("\"code\":\"coListModalDialogTypesExport\"", logged);
@@ -184,7 +184,7 @@ namespace ecmTests
             }
             string html = File.ReadAllText(Path.Combine(folder, "open.html"));
             Assert.Equal(new[] { "ID", "Invoice", "Customer", "Date", "Amount", "Due" }, Regex.Matches(html, "<th>(.*?)</th>").Cast<Match>().Select(m => m.Groups[1].Value));
-            Assert.Equal(18, Regex.Matches(html, "<td[^>]*>").Count);
+            Assert.Equal(30, Regex.Matches(html, "<td[^>]*>").Count);
 
             // With neither flag set, the rows go to the Excel stand-in's workbook.
             CoListModalDialogTypes.Excel.ExportSQLCommandToExcel("LibraryTests", "SELECT AgentID, Agent FROM SHAgents", "", "SH_AGENTS", "", "", "Sales reps", new List<string> { "ID", "Agent" }, "");

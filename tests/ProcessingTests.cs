@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using ecmAPP;
 using Xunit;
 
@@ -60,6 +62,29 @@ namespace ecmTests
             Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionPayables WHERE Description = 'Bonus'"));
             Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTBaseData WHERE InvoiceID = 5 AND SalesRepID <> 3"));
             Assert.Equal(2, TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionPayables WHERE InvoiceID = 5 AND SalesRepID = 3"));
+        }
+
+        [Fact]
+        public void AContractInvoiceIsQualifiedByItsContractCode()
+        {
+            TestDb.Reset();
+            // INV-1011 bills Bob Lee's (2) contract CT-2002, coded All-inclusive (2); INV-1010 bills
+            // Jane Doe's CT-2001, coded Service only (1), which has no mapping.
+            int contract = (int)ecmContext.CommissionType.ContractInvoice;
+            ecmContext.AddCommissionTypeMappingRecord(contract, 2, 200501, (int)ecmContext.CommissionCategory.CTR);
+            ecmContext.AddRateTableRecord(contract, 2, 200501, 0.5, null);
+            ecmContext.AddSalesRepRateRecord(2, (int)ecmContext.CommissionCategory.CTR, 200501, 0.10);
+            ecmContext.AddSalesRepRateRecord(1, (int)ecmContext.CommissionCategory.CTR, 200501, 0.10);
+
+            Process(202701);
+
+            // 450.00 at 50% of 10%: 22.50.
+            Assert.Equal(2250, Amount("InvoiceID = 11 AND SalesRepID = 2"));
+            Assert.Equal(0, Amount("InvoiceID = 10"));
+            ListView missing = new ListView();
+            ecmContext.PopulateMissingCategoryMappings(202701, missing);
+            Assert.Equal(new[] { "Contract invoice: Service only", "Sales invoice: Supplies", "Service invoice: Service", "Service invoice: Supplies" },
+                         missing.Items.Cast<ListViewItem>().Select(i => i.Text));
         }
 
         [Fact]

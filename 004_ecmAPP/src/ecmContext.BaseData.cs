@@ -10,9 +10,9 @@ namespace ecmAPP
         /// credit memos dated in the period and, with SO shipments, the lines of the shipments
         /// dated in it (the invoices that bill a shipment then left out). Columns: InvoiceID,
         /// DetailOrdinal, ApplyToID, TransactionType, CommissionTypeID, SalesRepID, ItemID,
-        /// QualifierID (the item's category), Quantity, Revenue, Cost, OutCost (the item's out cost,
-        /// else its cost), Date. A summary level (a list of those columns) sums Quantity, Revenue,
-        /// Cost and OutCost by it; "" gives the lines. The text
+        /// QualifierID (the contract's code on a contract invoice, else the item's category), Quantity,
+        /// Revenue, Cost, OutCost (the item's out cost, else its cost), Date. A summary level (a list
+        /// of those columns) sums Quantity, Revenue, Cost and OutCost by it; "" gives the lines. The text
         /// holds the tokens [@PeriodStart] and [@PeriodEnd] (the day after the period), which the
         /// caller binds.
         /// </summary>
@@ -26,11 +26,12 @@ namespace ecmAPP
                           " WHEN ari.TypeID = 3 THEN " + CommissionType.ServiceInvoice.ToString("D") +
                           " WHEN ari.TypeID = 4 THEN " + CommissionType.ContractInvoice.ToString("D") +
                           " ELSE " + CommissionType.SalesInvoice.ToString("D") + " END AS CommissionTypeID," + Environment.NewLine +
-                "       ari.AgentID AS SalesRepID, ard.ItemID, ISNULL(ici.CategoryID, 0) AS QualifierID," + Environment.NewLine +
+                "       ari.AgentID AS SalesRepID, ard.ItemID, CASE WHEN ari.VoidID IS NULL AND ari.TypeID = 4 THEN ISNULL(sc.ContractCodeID, 0) ELSE ISNULL(ici.CategoryID, 0) END AS QualifierID," + Environment.NewLine +
                 "       ard.Quantity, ard.Amount AS Revenue, ard.Cost * ard.Quantity AS Cost, ISNULL(ici.OutCost, ard.Cost) * ard.Quantity AS OutCost, ari.Date" + Environment.NewLine +
                 "FROM ARInvoices ari" + Environment.NewLine +
                 "JOIN ARInvoiceDetails ard ON ard.InvoiceID = ari.InvoiceID" + Environment.NewLine +
                 "LEFT OUTER JOIN ICItems ici ON ici.ItemID = ard.ItemID" + Environment.NewLine +
+                "LEFT OUTER JOIN SCContracts sc ON sc.ContractID = ari.ContractID" + Environment.NewLine +
                 "WHERE ari.Date >= [@PeriodStart] AND ari.Date < [@PeriodEnd]";
 
             if (usesSoShipments)

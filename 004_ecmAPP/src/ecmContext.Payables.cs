@@ -395,18 +395,20 @@ namespace ecmAPP
         /// <summary>
         /// The query of the (commission type, qualifier) pairs of a period's source lines, as
         /// processing reads them, that no category mapping covers by the period; the qualifier
-        /// named as the item category.
+        /// named as the contract code for contract invoices, else as the item category.
         /// </summary>
         private static SQLString MissingCategoryMappingsQuery(int commissionPeriod)
         {
             SQLString sql = new SQLString();
-            sql.Append("SELECT q.CommissionTypeID, q.QualifierID, ct.Name AS TypeName, ISNULL(icc.Description, '') AS QualifierName" + Environment.NewLine +
+            sql.Append("SELECT q.CommissionTypeID, q.QualifierID, ct.Name AS TypeName, ISNULL(scc.Description, ISNULL(icc.Description, '')) AS QualifierName" + Environment.NewLine +
                        "FROM (" + UnifiedQueryString(commissionPeriod, UsesSOShipments(commissionPeriod), "CommissionTypeID, QualifierID") + ") q" + Environment.NewLine +
-                       "LEFT OUTER JOIN ICCategories icc ON icc.CategoryID = q.QualifierID" + Environment.NewLine +
+                       "LEFT OUTER JOIN ICCategories icc ON icc.CategoryID = q.QualifierID AND q.CommissionTypeID <> [@Contract]" + Environment.NewLine +
+                       "LEFT OUTER JOIN SCContractCodes scc ON scc.ContractCodeID = q.QualifierID AND q.CommissionTypeID = [@Contract]" + Environment.NewLine +
                        "LEFT OUTER JOIN CTCommissionTypes ct ON ct.CommissionTypeID = q.CommissionTypeID" + Environment.NewLine +
                        "WHERE NOT EXISTS (SELECT * FROM CTCategoryMappings m WHERE m.CommissionTypeID = q.CommissionTypeID" +
                        " AND m.QualifierID = q.QualifierID AND m.EffectiveFrom <= [@Period])" + Environment.NewLine +
-                       "ORDER BY ct.Name, icc.Description");
+                       "ORDER BY ct.Name, QualifierName");
+            sql.addInt("@Contract", (int)CommissionType.ContractInvoice);
             AddSourcePeriodParameters(sql, commissionPeriod);
             return sql;
         }
@@ -442,7 +444,7 @@ namespace ecmAPP
             missingSalesReps = RowCount(MissingSalesRepsQuery(commissionPeriod));
         }
 
-        /// <summary>Fills the list with the missing category mappings ("type: item category").</summary>
+        /// <summary>Fills the list with the missing category mappings ("type: item category or contract code").</summary>
         public static void PopulateMissingCategoryMappings(int commissionPeriod, ListView list)
         {
             Results rs;
@@ -473,7 +475,7 @@ namespace ecmAPP
         }
 
         /// <summary>
-        /// From the period on, maps each missing (type, item category) to the category, with the
+        /// From the period on, maps each missing (type, qualifier) to the category, with the
         /// category rate as its rate where it has none, and gives each missing sales rep the sales
         /// rep rate as base rate in every category.
         /// </summary>
