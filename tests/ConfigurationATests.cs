@@ -87,6 +87,8 @@ namespace ecmTests
             return texts;
         }
 
+        private const string LockConfig = "CREATE TRIGGER CTConfigLocked BEFORE UPDATE ON CTConfig FOR EACH ROW SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'locked'";
+
         [Fact]
         public void GeneralSavesTheContractModeAndDiscountsAndRenamesACategory()
         {
@@ -97,8 +99,13 @@ namespace ecmTests
                 Get<RadioButton>(form, "radioACV").PerformClick();
                 Get<CheckBox>(form, "cbApplyInvoiceLevelDiscounts").Checked = true;
                 Assert.False(Get<Button>(form, "btnCancel").Enabled);
+                // A save the database refuses is tried again, and then written.
+                TestDb.Exec(LockConfig);
+                Assert.StartsWith("Save error: ", Ui.Messages(() => Ui.Click(form, "btnSave")).Single());
+                TestDb.Exec("DROP TRIGGER CTConfigLocked");
                 Ui.Click(form, "btnSave");
                 Assert.True(Get<Button>(form, "btnCancel").Enabled);
+                Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTConfig WHERE UseAnnualContractValue = 1 AND ApplyInvoiceDiscounts = 1"));
 
                 ListView categories = Get<ListView>(form, "listCategories");
                 TextBox longName = Get<TextBox>(form, "textLongName"), shortName = Get<TextBox>(form, "textShortName");
@@ -142,8 +149,12 @@ namespace ecmTests
                 {
                     Program.SelectDropDownItem((int)ecmContext.PeriodType.Weekly, Ui.Get<ComboBox>(f, "comboFrequency"));
                     Program.SelectDropDownItem((int)DayOfWeek.Monday, Ui.Get<ComboBox>(f, "comboFirstWeekDay"));
+                    TestDb.Exec(LockConfig);
+                    Ui.Click(f, "btnSave");
+                    TestDb.Exec("DROP TRIGGER CTConfigLocked");
                     Ui.Click(f, "btnSave");
                 });
+                Assert.Equal(1, TestDb.Scalar("SELECT FrequencyID FROM CTConfig"));
                 Assert.StartsWith("Frequency: Weekly", Get<Label>(form, "lblPeriodFrequency").Text);
                 Assert.InRange(Get<ComboBox>(form, "comboIMPeriod").Items.Count, 52, 53);
                 Type shown = null;

@@ -441,6 +441,20 @@ namespace ecmTests
         }
 
         [Fact]
+        public void RulesTabAnswersItsControlsAfterAFailedRefreshAndRefusesARuleWithoutAType()
+        {
+            TestDb.Reset();
+            TestDb.Exec("RENAME TABLE CTExternalActivities TO CTExternalActivitiesOff");
+            frmConfiguration form = null;
+            Assert.Single(Ui.Messages(() => form = Open("CommissionRules")));
+            TestDb.Exec("RENAME TABLE CTExternalActivitiesOff TO CTExternalActivities");
+            C<CheckBox>(form, "checkCRNeverExpires").Checked = true;
+            Assert.False(C<ComboBox>(form, "comboCRPeriodTo").Enabled);
+            Assert.Contains("No (valid) rule type selected!", Ui.Messages(() => Ui.Call(form, "btnCRCreate_Click", null, EventArgs.Empty)));
+            form.Close();
+        }
+
+        [Fact]
         public void CommissionRulesTabFollowsAFrequencyChangeMadeInTheSameWindow()
         {
             TestDb.Reset();

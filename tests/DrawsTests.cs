@@ -133,6 +133,16 @@ namespace ecmTests
             // -800 + 200 = -600 owed, 300 written off: -300 goes forward.
             Assert.Equal(Money(-300), ecmContext.DrawForwardedAmount(202605, 1).ToString());
 
+            // Commissions that cannot be read are not taken as none: the balance stays as stored.
+            TestDb.Exec("RENAME TABLE CTCommissionPayables TO CTCommissionPayablesOff");
+            using (Form form = Ui.New<frmDraws>((Icon)null))
+            {
+                form.Show();
+                Assert.Contains("Failed to retrieve Commission", Ui.Messages(() => Select(Ui.Get<ListView>(form, "listSalesReps"), "Jane Doe")).First());
+            }
+            TestDb.Exec("RENAME TABLE CTCommissionPayablesOff TO CTCommissionPayables");
+            Assert.Equal(Money(-300), ecmContext.DrawForwardedAmount(202605, 1).ToString());
+
             Processed(202606, 202610);
             Commission(202606, 1, 500);
             using (Form form = Ui.New<frmDraws>((Icon)null))
@@ -172,6 +182,8 @@ namespace ecmTests
 
                 list.Items[0].Selected = true;
                 Assert.Equal(500, amount.NumericValue);
+                amount.NumericValue = 2000000;
+                Assert.Equal(new[] { "Entry value is too large!" }, Ui.Messages(() => Ui.Click(form, "btnUpdate")));
                 description.Text = "Advance for May";
                 amount.NumericValue = 750;
                 Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnUpdate")));

@@ -178,7 +178,9 @@ namespace ecmTests
                 Assert.False(Ui.Get<Button>(form, "btnCreate").Enabled);
                 ListView entries = Ui.Get<ListView>(form, "listAdHocCommissions");
                 entries.Items[0].Selected = true;
-                Assert.Contains("is finalized", Boxes(DialogResult.Yes, () => Ui.Click(form, "btnDelete")).Last());
+                Assert.False(Ui.Get<Button>(form, "btnDelete").Enabled);
+                Assert.False(Ui.Get<Button>(form, "btnUpdate").Visible);
+                Assert.Contains("is finalized", Boxes(DialogResult.Yes, () => Ui.Call(form, "btnDelete_Click", null, EventArgs.Empty)).Last());
             });
             Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTCommissionPayables"));
         }

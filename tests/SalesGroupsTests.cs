@@ -66,6 +66,15 @@ namespace ecmTests
                 Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnDeleteSalesGroup"));
                 Assert.Equal("Default 3", Rows(groups));
                 Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTInvoiceEligibilities WHERE GroupID = 2"));
+
+                // Weekly periods: another year for a membership offers that year's weeks.
+                TestDb.Exec("UPDATE CTConfig SET FrequencyID = 1");
+                ecmConfiguration.Instance.Refresh();
+                Program.SelectListEntry("Jane Doe", Ui.Get<ListView>(form, "listSalesReps"));
+                Ui.Get<NumericUpDown>(form, "nudMemberYear").Value = 2030;
+                ComboBox weeks = new ComboBox();
+                ecmContext.PopulatePeriodDropDown(weeks, 2030);
+                Assert.Equal(weeks.Items.Cast<object>().Select(w => w.ToString()), Ui.Get<ComboBox>(form, "comboMemberPeriod").Items.Cast<object>().Select(w => w.ToString()));
             }
         }
 

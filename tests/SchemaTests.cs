@@ -56,6 +56,12 @@ namespace ecmTests
             Ui.Call(typeof(ecmContext), "TransitionCommissionStatuses", 202612);
             Assert.Equal(ecmContext.CommissionStatus.Eligible, State(1));
             Assert.Equal(ecmContext.CommissionStatus.Pending, State(2));
+
+            // Timely: the voided INV-1003 (nothing due, 42 days old at the cutoff) is concluded.
+            TestDb.Payable(3, 3, 10, ecmContext.CommissionStatus.Unknown);
+            TestDb.Exec("UPDATE CTInvoiceEligibilities SET EligibilityModeID = 4, TimelyDays = 60 WHERE InvoiceTypeID = 1");
+            Ui.Call(typeof(ecmContext), "TransitionCommissionStatuses", 202612);
+            Assert.Equal(ecmContext.CommissionStatus.Concluded, State(3));
         }
     }
 }

@@ -80,6 +80,7 @@ namespace ecmAPP
         if (DGRs._InternalRs.Tables[0].Rows.Count > 1)
         {
           // Somehow, there are more than one configuration records...
+          Connection.CloseResults(DGRs);
           throw new Exception("More than one master configuration record for ECM!");
         }
 
@@ -247,6 +248,7 @@ namespace ecmAPP
       // clause, so it relies on the single-row rule enforced when loading.
       SQLString SQL = new SQLString();
       bool change = false;
+      _modified = false;
 
       SQL.Append("UPDATE CTConfig SET ");
 
@@ -281,10 +283,13 @@ namespace ecmAPP
           // Update the local member settings in case 
           // a re-save happens without re-initializing
           _useACV = useACV;
+          _modified = true;
         }
         catch (Exception err)
         {
           Connection.RollbackTrans("UpdateConfig");
+          // The cached values were changed above; they are read again as the database holds them.
+          RetrieveConfiguration();
           throw err;
         }
       }
@@ -298,6 +303,7 @@ namespace ecmAPP
     {
       SQLString SQL = new SQLString();
       bool change = false;
+      _modified = false;
 
       // Old values are captured before the fields below are overwritten, because the reference
       // adjustment needs both old and new values.
@@ -360,10 +366,13 @@ namespace ecmAPP
           Connection.CommitTrans("UpdateConfig");
           // Reloaded after the commit so the cached values match the database.
           RetrieveConfiguration();
+          _modified = true;
         }
         catch (Exception err)
         {
           Connection.RollbackTrans("UpdateConfig");
+          // The cached values were changed above; they are read again as the database holds them.
+          RetrieveConfiguration();
           throw err;
         }
       }

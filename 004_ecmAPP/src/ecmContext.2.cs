@@ -218,7 +218,7 @@ namespace ecmAPP
                         "                             WHEN " + EligibilityMode.Timely.ToString("D") + " THEN -- Timely" + Environment.NewLine +
                         "                                  CASE WHEN ari.VoidID IS NOT NULL THEN" + Environment.NewLine +
                         "                                            CASE WHEN ari.Due = 0.00 AND DateDiff(day,ari.Date, " + appliedDate + ") <= ie.TimelyDays THEN" + Environment.NewLine +
-                        "                                                      CASE WHEN tgt.StateID IN (" + statusUnknownValue + ", " + statusPendingValue + ", " + statusExpiredValue + ", " + statusOnHoldValue + ") AND " + appliedDate + " <= " + Utils.Basic.SQLQuotedDateOnlyString(startDate) + " THEN " + statusEligibleValue + Environment.NewLine +
+                        "                                                      CASE WHEN tgt.StateID IN (" + statusUnknownValue + ", " + statusPendingValue + ", " + statusExpiredValue + ", " + statusOnHoldValue + ") AND " + appliedDate + " <= " + Utils.Basic.SQLQuotedDateOnlyString(startDate) + " THEN " + statusConcludedValue + Environment.NewLine +
                         "                                                           WHEN tgt.StateID = " + statusUnknownValue + " AND " + appliedDate + " > " + Utils.Basic.SQLQuotedDateOnlyString(startDate) + " THEN " + statusPendingValue + Environment.NewLine +
                         "                                                           ELSE tgt.StateID" + Environment.NewLine +
                         "                                                      END" + Environment.NewLine +

@@ -383,10 +383,10 @@ namespace ecmAPP
 						{
 							lkupInvoice.SetIDFireLookupID((int)lvi.SubItems[5].Tag);
 						}					
-						btnDelete.Enabled = true;
+						btnDelete.Enabled = !_readOnly;
 						btnCreate.Enabled = false;
 						btnUpdate.Text = "Update";
-						btnUpdate.Visible = true;
+						btnUpdate.Visible = !_readOnly;
 						// Stays disabled until an edit raises DataHasChanged.
 						btnUpdate.Enabled = false;
 						ControlVisibility(true);

@@ -438,6 +438,7 @@ namespace ecmAPP
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                _inSetupMode = false;
                 return;
             }
             btnCRDelete.Enabled = false;
@@ -778,7 +779,7 @@ namespace ecmAPP
                 MessageBox.Show("No (valid) external activity selected!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ready2Go = false;
             }
-            int ruleType = ((ecmReference)comboCRRuleType.SelectedItem).ID;
+            int ruleType = comboCRRuleType.SelectedIndex < 0 ? 0 : ((ecmReference)comboCRRuleType.SelectedItem).ID;
             if (ruleType == 1 && comboCRSQLQuery.SelectedIndex < 0)
             {
                 MessageBox.Show("No (valid) context eligibility rule query selected!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -234,6 +234,16 @@ namespace ecmAPP
               MessageBox.Show("You must supply a positive dollar value for the amount!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
               return;
             }
+            if (999999.9999 < dgCalcAmount.NumericValue)
+            {
+              MessageBox.Show("Entry value is too large!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+              return;
+            }
+            if (-999999.9999 > dgCalcAmount.NumericValue)
+            {
+              MessageBox.Show("Entry value is too small!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+              return;
+            }
 
             // Determine if there is a change
             if (textDescription.Text != item.Text || dgCalcAmount.NumericValue != (double)(DG.DB.currency)(item.SubItems[3].Tag))

@@ -12,6 +12,7 @@ namespace ecmAPP {
     private int _commissionPeriod;
     private int _oldestPeriod;
     private int _maxPeriod;
+    private bool _retrievalFailed;
     private System.ComponentModel.IContainer components = null;
     private ListView listSalesReps;
     private ColumnHeader columnHeader1;
@@ -161,7 +162,7 @@ namespace ecmAPP {
     private void UpdateCellValue(int row, int column, int period, int salesRepID, DrawEntryType entryType, bool updateCalculations) {
       currency cCalculated = 0;
       // cCalculated stays 0 when the lookup throws or the type is unexpected, so the cell then
-      // shows $0.00.
+      // shows $0.00; after a lookup that throws, the rep's forwarded balance is not saved.
       currency initialValue = currency.Parse(listDraws.Items[row].SubItems[column].Text);
       
       try {
@@ -199,6 +200,7 @@ namespace ecmAPP {
       }
       catch (Exception ex) {
         MessageBox.Show("Failed to retrieve " + entryType.ToString() + " value for period " + period + ": " + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        _retrievalFailed = true;
       }
 
       if (initialValue != cCalculated) {
@@ -247,7 +249,7 @@ namespace ecmAPP {
 
       // The adjusted forward of column 5 is stored against the last processed period, not against
       // column 5's tag.
-      if (c_orig != c) {
+      if (c_orig != c && !_retrievalFailed) {
         try {
           ecmContext.UpdateForwardedDraw(_commissionPeriod, (int)listSalesReps.SelectedItems[0].Tag, c);
         }
@@ -260,6 +262,7 @@ namespace ecmAPP {
     private void listSalesReps_SelectedIndexChanged(object sender, EventArgs e) {
       if (listSalesReps.SelectedItems.Count > 0) {
         int salesRepID = (int)listSalesReps.SelectedItems[0].Tag;
+        _retrievalFailed = false;
 
         ecmContext.PopulateDrawNotes(salesRepID, textDrawNotes);
 

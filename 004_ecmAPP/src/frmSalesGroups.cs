@@ -277,6 +277,12 @@ namespace ecmAPP
 
 		private void nudMemberYear_ValueChanged(object sender, System.EventArgs e)
 		{
+			// The year's own periods are offered, at the same position where the year has it.
+			int period = comboMemberPeriod.SelectedIndex;
+			_inComboCheck = true;
+			ecmContext.PopulatePeriodDropDown(comboMemberPeriod, (int)nudMemberYear.Value);
+			comboMemberPeriod.SelectedIndex = period < comboMemberPeriod.Items.Count ? period : -1;
+			_inComboCheck = false;
 			ControlVisibility(true);
 		}
 
