@@ -128,6 +128,7 @@ namespace ecmAPP
             if (_teamEditMode == TeamEditMode.AddMembers)
             {
                 int teamID = (int)listSTTeams.SelectedItems[0].Tag;
+                bool membersAdded = true;
                 this.Cursor = Cursors.WaitCursor;
                 try
                 {
@@ -141,6 +142,7 @@ namespace ecmAPP
                         catch (Exception argh)
                         {
                             MessageBox.Show("Failed to add new split member: " + argh.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            membersAdded = false;
                             break;
                         }
                     }
@@ -149,9 +151,10 @@ namespace ecmAPP
                 {
                     this.Cursor = Cursors.Default;
                 }
-                // This message, the return to Normal and the refresh happen whether or not the
-                // loop broke on a failure. Members added before a failure stay.
-                MessageBox.Show("New split members added; edit to define actual splits.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                // The return to Normal and the refresh happen whether or not the loop broke on a
+                // failure; the message only when it did not. Members added before a failure stay.
+                if (membersAdded)
+                    MessageBox.Show("New split members added; edit to define actual splits.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 listSTMembers.MultiSelect = false;
                 listSTMembers.SelectedItems.Clear();
                 _teamEditMode = TeamEditMode.Normal;
@@ -369,9 +372,16 @@ namespace ecmAPP
             }
             if (continueUpdate)
             {
-                // Unlike add and delete, a failure here is not caught in this method.
-                ecmContext.UpdateSplitRecord(teamID, memberID,
-                    ((ecmReference)comboSTCategory.SelectedItem).ID, effectivePeriod, newRate);
+                try
+                {
+                    ecmContext.UpdateSplitRecord(teamID, memberID,
+                        ((ecmReference)comboSTCategory.SelectedItem).ID, effectivePeriod, newRate);
+                }
+                catch (Exception eeeh)
+                {
+                    MessageBox.Show("Failed to update entry: " + eeeh.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
 
                 listSTDetails.SelectedItems.Clear();
                 ecmContext.PopulateSplitMemberRates(listSTDetails, teamID, memberID);

@@ -285,9 +285,10 @@ namespace ecmAPP
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
-			// Close raises FormClosing, which runs this prompt a second time. After a successful
-			// save, _userEnteredChange is false and the second call does nothing.
+			// Close raises FormClosing, which would run this prompt a second time; once answered
+			// here, the edits are saved or discarded, so it is not asked again.
 			HandleSaveOrDiscard(sender, e);
+			_userEnteredChange = false;
 			DialogResult = DialogResult.Cancel;
 			this.Close();
 		}

@@ -56,8 +56,8 @@ namespace ecmAPP
         /// </summary>
         public static void Init(ecmCommissionRule rule, Icon appIcon)
         {
-            frmRuleRates actualForm = new frmRuleRates(rule, appIcon);
-            actualForm.ShowDialog();
+            using (frmRuleRates actualForm = new frmRuleRates(rule, appIcon))
+                actualForm.ShowDialog();
         }
         //---EVENTS---//
         private void ruleRatesForm_Load(object sender, System.EventArgs e)
@@ -382,6 +382,11 @@ namespace ecmAPP
                 catch
                 {
                     MessageBox.Show(labelReward.Text +" value is not valid!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    dataOK = false;
+                }
+                if (dataOK && reward < 0)
+                {
+                    MessageBox.Show(labelReward.Text +" value must be a positive value!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     dataOK = false;
                 }
             }

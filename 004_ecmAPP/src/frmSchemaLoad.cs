@@ -76,12 +76,13 @@ namespace ecmAPP
 			}
 			else
 			{
-				script = new System.IO.StreamReader( s ).ReadToEnd();
+				using( System.IO.StreamReader reader = new System.IO.StreamReader( s ) )
+					script = reader.ReadToEnd();
 			}
 			if( null != script )
 			{
-				frmSchemaLoad sl = new frmSchemaLoad( appIcon, script, sqlVersion );
-				rslt = sl.ShowDialog();
+				using( frmSchemaLoad sl = new frmSchemaLoad( appIcon, script, sqlVersion ) )
+					rslt = sl.ShowDialog();
 			}
 
 			return rslt;
@@ -100,10 +101,10 @@ namespace ecmAPP
 			DataGridViewCellStyle dcsDataGrid = new DataGridViewCellStyle();
 			dcsDataGrid.BackColor = Color.Beige;
 			dcsDataGrid.ForeColor = Color.Brown;
-			dcsDataGrid.Font = new Font( "Verdanna", 8 );
+			dcsDataGrid.Font = new Font( "Verdana", 8 );
 			dataGridCommissionTypes.DefaultCellStyle = dcsDataGrid;
 			DataGridViewCellStyle dcsHeader = dataGridCommissionTypes.ColumnHeadersDefaultCellStyle;
-			dcsHeader.Font = new Font( "Verdanna", 10, FontStyle.Bold );
+			dcsHeader.Font = new Font( "Verdana", 10, FontStyle.Bold );
 			dcsHeader.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
 			dataGridCommissionTypes.Columns[0].DisplayIndex = 0;
