@@ -134,7 +134,9 @@ namespace ecmAPP
             Stream _aboutResource = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("ecmAPP.AboutImage.png");
             if (_aboutResource != null)
             {
-              _aboutImage = new Bitmap(_aboutResource);
+              // A bitmap needs its stream for as long as it lives; the copy does not.
+              using (Bitmap _streamed = new Bitmap(_aboutResource))
+                _aboutImage = new Bitmap(_streamed);
               _aboutResource.Close();
             }
           }
@@ -206,6 +208,7 @@ namespace ecmAPP
                                         Common.SqlUserName, Legacy.SimpleCrypt(Common.CurrentEncType, Common.SqlPassword, Legacy.UnMangle("ÅäòÞòt\u00A0ÆáÜ§è\u00A0ÞðÊî@ôÐå@óàåÆéÌéÊä@æÒìÊ."), false), Common.ExecutingAppName))
       {
         MessageBox.Show("Unable to connect to sql server...", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        Cleanup();
         _opened = false;
       }
       else
@@ -262,6 +265,7 @@ namespace ecmAPP
                                           Common.ExecutingAppVersionString(3),
                                           _compatible.CompanyDatabase_Version),
                             Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            Cleanup();
 
             _opened = false;
           }
@@ -311,8 +315,9 @@ namespace ecmAPP
           _validated = false;
         }
       }
-      catch
+      catch (Exception ex)
       {
+        MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
         _validated = false;
       }
 
