@@ -440,19 +440,19 @@ namespace DG.EA.UI
                 sfd.InitialDirectory = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 
                 // The dialog can return a typed name whose extension is not in the filter; this
-                // list guards against that.
+                // list guards against that. Without the other formats only CSV is written.
                 System.Func<string, bool> validateExtension = (string extension) => new[]
 {
                     ".csv",
                     ".html",
                     ".ods",
                     ".xlsx",
-                }.Contains(extension);
+                }.Contains(extension) && (isMultipleFormatsSupported || extension == ".csv");
 
                 sfd.FileOk += (s, e) =>
                 {
                     var extension = System.IO.Path.GetExtension( (s as SaveFileDialog).FileName );
-                    var options = "xlsx, csv, ods, html";
+                    var options = isMultipleFormatsSupported ? "xlsx, csv, ods, html" : "csv";
 
                     if ( false == validateExtension( extension ) )
                     {
@@ -486,6 +486,7 @@ namespace DG.EA.UI
             {
                 DG.Utils.COM.Excel.ExportSQLCommandToExcel(sAppSource, sDialogType, sSelectFrom, sFilterState, sAdditionalWhere, sName, rs._InternalRs.Tables[0], colColumns, sFilterName);
             }
+            Connection.CloseResults(rs);
 
             // Logged even when the user cancels the dialog; the file name is null when no dialog
             // was shown.
