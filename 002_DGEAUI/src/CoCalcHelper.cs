@@ -41,7 +41,7 @@ namespace DG.EA.UI
         }
 
         private DG.Utils.UI.DGFormBase _MyForm;
-        private bool _bIsIDGForm;
+        private bool _bIsNavKeyForm;
 
         /// <summary>
         /// This method initializes required resources for <see cref="CoCalcHelper"/>, and must be called before use.
@@ -53,7 +53,7 @@ namespace DG.EA.UI
             _MyForm = MyForm;
             // Checked once at Init; a form that does not implement INavKeyEvents gets no
             // forwarding.
-            _bIsIDGForm = (_MyForm is INavKeyEvents);
+            _bIsNavKeyForm = (_MyForm is INavKeyEvents);
             _calcControl = calcControl;
         }
 
@@ -83,9 +83,9 @@ namespace DG.EA.UI
         /// </summary>
         private void _calcControl_KeyUp( object sender, System.Windows.Forms.KeyEventArgs e )
         {
-            if( _bIsIDGForm )
+            if( _bIsNavKeyForm )
             {
-                ((INavKeyEvents)(object)_MyForm).NavKeyUp( sender, e );
+                ((INavKeyEvents)_MyForm).NavKeyUp( sender, e );
             }
         }
     }

@@ -248,8 +248,7 @@ namespace DG.EA.UI
         /// <returns>returns a loaded CoListDialog object</returns>
         public static CoListDialog GetFromCacheOrLoad(string strListDialogType)
         {
-            CoListDialog ret = null;
-            ret = (CoListDialog)DG.DB.Utils.Core.Cache.ListDialogs.ReadValue(strListDialogType);
+            CoListDialog ret = (CoListDialog)DG.DB.Utils.Core.Cache.ListDialogs.ReadValue(strListDialogType);
             if (ret == null)
             {
                 ret = new CoListDialog();
@@ -258,9 +257,7 @@ namespace DG.EA.UI
                 // the database.
                 DG.DB.Utils.Core.Cache.ListDialogs.WriteValue(strListDialogType, ret, false);
             }
-            CoListDialog retValue = ret;
-            ret = null;
-            return retValue;
+            return ret;
         }
 		
 
