@@ -769,7 +769,7 @@ namespace ecmAPP
                 ready2Go = false;
             }
             // The "to" period is required only when the rule expires.
-            if ((int)checkCRNeverExpires.CheckState == (int)CheckState.Unchecked && comboCRPeriodTo.SelectedIndex < 0)
+            if (checkCRNeverExpires.CheckState == CheckState.Unchecked && comboCRPeriodTo.SelectedIndex < 0)
             {
                 MessageBox.Show("No effective to period selected!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ready2Go = false;
@@ -815,7 +815,7 @@ namespace ecmAPP
                 {
                     clauseID = ((ecmReference)comboCRSQLQuery.SelectedItem).ID;
                 }
-                if ((int)checkCRNeverExpires.CheckState == (int)CheckState.Unchecked)
+                if (checkCRNeverExpires.CheckState == CheckState.Unchecked)
                 {
                     cut_offPeriod = (int)nudCRYearTo.Value * 100 + ((ecmReference)comboCRPeriodTo.SelectedItem).ID;
                     if (cut_offPeriod < inceptionPeriod)

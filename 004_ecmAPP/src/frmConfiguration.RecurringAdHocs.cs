@@ -19,7 +19,7 @@ namespace ecmAPP
 
 			try
 			{
-				factor = (double)dgCalcCORRate.NumericValue;
+				factor = dgCalcCORRate.NumericValue;
 				if (factor < -1)
 				{
 					MessageBox.Show("The rate cannot be less than -1.0!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
