@@ -780,7 +780,7 @@ namespace ecmAPP
                 ready2Go = false;
             }
             int ruleType = comboCRRuleType.SelectedIndex < 0 ? 0 : ((ecmReference)comboCRRuleType.SelectedItem).ID;
-            if (ruleType == 1 && comboCRSQLQuery.SelectedIndex < 0)
+            if (ruleType == (int)ecmContext.RuleType.ContextEligibility && comboCRSQLQuery.SelectedIndex < 0)
             {
                 MessageBox.Show("No (valid) context eligibility rule query selected!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 ready2Go = false;
