@@ -527,12 +527,12 @@ namespace ecmAPP
 					if(listAdHocCommissions.SelectedItems.Count>0)
 					{
 						ecmContext.UpdateAdHocCommissionPayment((int)listAdHocCommissions.SelectedItems[0].Tag,(int)listSalesReps.SelectedItems[0].Tag,
-							textDescription.Text,(currency)newValue,_commissionPeriod,invoiceID);
+							textDescription.Text,newValue,_commissionPeriod,invoiceID);
 					}
 					else
 					{
 						ecmContext.CreateAdHocCommissionPayment(_commissionPeriod,(int)listSalesReps.SelectedItems[0].Tag,
-							textDescription.Text,(currency)newValue,ecmContext.CommissionCategory.OTH,invoiceID);
+							textDescription.Text,newValue,ecmContext.CommissionCategory.OTH,invoiceID);
 					}
 					// The list is reloaded and the editor reset only after a successful save. On
 					// failure the user's input stays in place.
@@ -581,7 +581,7 @@ namespace ecmAPP
             e.Graphics.FillRectangle(clrBrush, e.Bounds);
             e.Graphics.DrawString(e.SubItem.Text, e.Item.Font,
                 e.Item.Selected ? Brushes.White : Brushes.Black,
-                e.Bounds, StringFormat.GenericDefault); ;
+                e.Bounds, StringFormat.GenericDefault);
 		}
 		/// <summary>
 		/// Headers keep the standard look while rows are owner drawn.
