@@ -113,11 +113,11 @@ namespace ecmAPP
         this.comboFirstWeekDay.SelectedIndex = 0;
       }
 
-      // Frequency IDs 1 and 2 enable the week fields and disable the pay period bias; any other ID
-      // does the reverse.
+      // The weekly and two-weekly frequencies enable the week fields and disable the pay period
+      // bias; any other frequency does the reverse.
       bool isWeekly =
-        1 == ((ecmReference)this.comboFrequency.SelectedItem).ID ||
-        2 == ((ecmReference)this.comboFrequency.SelectedItem).ID;
+        (int)ecmContext.PeriodType.Weekly == ((ecmReference)this.comboFrequency.SelectedItem).ID ||
+        (int)ecmContext.PeriodType.TwoWeekly == ((ecmReference)this.comboFrequency.SelectedItem).ID;
 
       this.comboWeekStartMode.Enabled= isWeekly;
       this.comboFirstWeekDay.Enabled = isWeekly;
