@@ -104,8 +104,8 @@ namespace ecmAPP
 			// loaded when both an activity and a rep are chosen.
 			if (selectedExternalActivity > 0 && selectedSalesRep > 0)
 			{
-				int useValue = ecmContext.TotalExternalActivityVolume(selectedExternalActivity, selectedSalesRep);
-				selection.Append(System.Environment.NewLine + "Total volume to date: " + useValue.ToString());
+				int totalVolume = ecmContext.TotalExternalActivityVolume(selectedExternalActivity, selectedSalesRep);
+				selection.Append(System.Environment.NewLine + "Total volume to date: " + totalVolume.ToString());
 			}
 			labelSelection.Text = selection.ToString();
 			if (selectedExternalActivity > 0 && selectedSalesRep > 0)
