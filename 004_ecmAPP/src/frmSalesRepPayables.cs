@@ -8,7 +8,6 @@ using DG.DB.Utils.ControlBL;
 using DG.Utils;
 using DG.EA.UI;
 using DG.Controls;
-using DG.Controls.CustomLists;
 using DG.Controls.Filter;
 
 namespace ecmAPP
@@ -89,7 +88,7 @@ namespace ecmAPP
             // appended.
             flPayables.AdditionalWhere = "WHERE cp.SalesRepID=" + _salesRepID;
 			flPayables.Go();
-			((CustomVList) flPayables.List).Sort( 1 );
+			flPayables.List.Sort( 1 );
 
             // If finalized period, can't change list contents
             flPayables.ReadOnly = (periodState == ecmContext.CommissionPeriodState.Finalized);
@@ -110,7 +109,7 @@ namespace ecmAPP
 				iInvoiceID = lkupInvoice.GetFieldValueInt( "InvoiceID" );
 			}
 
-            if (0 == ((System.Collections.ObjectModel.ReadOnlyCollection<ListRow>) ((CustomVList) flPayables.List).SelectedRows).Count)
+            if (0 == flPayables.List.SelectedRows.Count)
 			{
                 // Add needs no selected row, a current period that is not finalized, a non-empty
                 // description and a non-zero amount.
@@ -201,7 +200,7 @@ namespace ecmAPP
             // "New" can appear.
             ecmContext.CommissionStatus		payableStatus = iPayableID <= 0 ? ecmContext.CommissionStatus.Paid : ecmContext.CommissionPayableStatus( iPayableID );
 
-			payableMenu.Init( (Control) flPayables.List );
+			payableMenu.Init( flPayables.List );
 
             // New only for un-closed periods
             if (_currentPeriodStatus != ecmContext.CommissionPeriodState.Finalized)
@@ -233,7 +232,7 @@ namespace ecmAPP
 			{
 				case "new" :
 					// Reset selection
-					((CustomVList) flPayables.List).SelectedRows.Clear();
+					flPayables.List.SelectedRows.Clear();
 
 					// Initialise commission payable entry blank
 					ClearPayablesDataEntry();
@@ -269,7 +268,7 @@ namespace ecmAPP
 			Hashtable		payableDetails;
 
             // a row has been selected, but what row is it??
-            if (0 == ((System.Collections.ObjectModel.ReadOnlyCollection<ListRow>) ((CustomVList) flPayables.List).SelectedRows).Count)
+            if (0 == flPayables.List.SelectedRows.Count)
 			{
 				// User hit find, and this routine fired without an actual selection
 				ControlPayablesVisibility();
