@@ -14,7 +14,7 @@ namespace ecmAPP
 		/// <summary>
 		/// Mode ID of the timely eligibility mode, the only mode that uses a day count.
 		/// </summary>
-		private const int EligibilityModeTimely = 4;
+		private const int EligibilityModeTimely = (int)ecmContext.EligibilityMode.Timely;
 
 		/// <summary>
 		/// True while code, not the user, is setting control values. Change handlers check it so
@@ -270,9 +270,9 @@ namespace ecmAPP
 				int currentYear				= currentPeriod / 100;
 				int currentMonth				= currentPeriod - (currentYear * 100);
 
-				int currentEligibility		= 2; /// Default selection
+				int currentEligibility		= (int)ecmContext.EligibilityMode.Issued; /// Default selection
 
-				this.nudEligibilityYear.Value = (decimal)currentYear;
+				this.nudEligibilityYear.Value = currentYear;
 				ecmContext.PopulatePeriodDropDown(this.comboEligibilityPeriod, currentYear);
 				Program.SelectDropDownItem(currentMonth, this.comboEligibilityPeriod);
 
