@@ -118,7 +118,7 @@ namespace ecmAPP
         {
           // A member record's Tag is its encoded period and SubItems[1].Tag is its group ID; with
           // no record selected both read as 0.
-          int _memberGroupID = _grpMbrItemsExist ? (int)listGroupMembers.SelectedItems[0].Tag : 0; 
+          int _memberPeriodID = _grpMbrItemsExist ? (int)listGroupMembers.SelectedItems[0].Tag : 0; 
 
           int _grpMbrGrpID = _grpMbrItemsExist ? (int)listGroupMembers.SelectedItems[0].SubItems[1].Tag : 0; 
           int _selectedGrpMbrID = ((ecmReference)comboMemberGroup.SelectedItem).ID;
@@ -130,7 +130,7 @@ namespace ecmAPP
 
           // A different period means a new record (Add); the same period means only the group can
           // change (Update).
-          _dataChanged = _memberGroupID != _selectedPeriodID;
+          _dataChanged = _memberPeriodID != _selectedPeriodID;
           if (!_dataChanged) 
             memberDataChanged = _grpMbrGrpID != _selectedGrpMbrID;				
         }
@@ -199,7 +199,7 @@ namespace ecmAPP
 			}
 		}
 
-		private void btnUpdateSalesRep_Click(object sender, System.EventArgs e)
+		private void btnUpdateSalesGroup_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -603,7 +603,7 @@ namespace ecmAPP
 			this.btnUpdateSalesGroup.TabIndex = 5;
 			this.btnUpdateSalesGroup.Text = "Update";
 			this.btnUpdateSalesGroup.UseVisualStyleBackColor = true;
-			this.btnUpdateSalesGroup.Click += new System.EventHandler(this.btnUpdateSalesRep_Click);
+			this.btnUpdateSalesGroup.Click += new System.EventHandler(this.btnUpdateSalesGroup_Click);
 			// 
 			// listSalesReps
 			// 
