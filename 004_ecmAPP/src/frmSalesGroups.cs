@@ -90,7 +90,6 @@ namespace ecmAPP
 			bool _groupGroupSelected = (listSalesGroups.SelectedIndices.Count > 0);
 			bool _groupMemberSelected = (listSalesReps.SelectedIndices.Count > 0);
 			bool _grpMbrItemSelected = (listGroupMembers.SelectedIndices.Count > 0);
-			bool _grpMbrItemsExist = (listGroupMembers.SelectedIndices.Count > 0);
 			
 			bool _okDates = false;
 			bool _dataChanged = false;
@@ -118,9 +117,9 @@ namespace ecmAPP
         {
           // A member record's Tag is its encoded period and SubItems[1].Tag is its group ID; with
           // no record selected both read as 0.
-          int _memberPeriodID = _grpMbrItemsExist ? (int)listGroupMembers.SelectedItems[0].Tag : 0; 
+          int _memberPeriodID = _grpMbrItemSelected ? (int)listGroupMembers.SelectedItems[0].Tag : 0; 
 
-          int _grpMbrGrpID = _grpMbrItemsExist ? (int)listGroupMembers.SelectedItems[0].SubItems[1].Tag : 0; 
+          int _grpMbrGrpID = _grpMbrItemSelected ? (int)listGroupMembers.SelectedItems[0].SubItems[1].Tag : 0; 
           int _selectedGrpMbrID = ((ecmReference)comboMemberGroup.SelectedItem).ID;
 
           int _selectedYear = (int)nudMemberYear.Value;
@@ -362,7 +361,7 @@ namespace ecmAPP
 			int _memberGroup = ((ecmReference)comboMemberGroup.SelectedItem).ID;
 			int _memberRcd = (int)listSalesReps.SelectedItems[0].Tag;
 			
-			int _year = (int)nudMemberYear.Value;;
+			int _year = (int)nudMemberYear.Value;
 			int _period = ((ecmReference)comboMemberPeriod.SelectedItem).ID;					
 			int _effPeriod = (_year * 100) + _period;
 			
@@ -408,7 +407,7 @@ namespace ecmAPP
 			
 			int _newGrp = ((ecmReference)comboMemberGroup.SelectedItem).ID;
 			
-			int _year = (int)nudMemberYear.Value;;
+			int _year = (int)nudMemberYear.Value;
 			int _period = ((ecmReference)comboMemberPeriod.SelectedItem).ID;					
 			int _newPeriod = (_year * 100) + _period;
 
