@@ -175,8 +175,6 @@ namespace ecmAPP
 		/// </summary>
 		private void dataGridCommissionTypes_DataError( object sender, DataGridViewDataErrorEventArgs e )
 		{
-			DataGridView grid = (DataGridView)sender;
-
 			MessageBox.Show( e.Exception.Message + Environment.NewLine + "Please enter numeric value between 0.0 and 1.0 inclusive",
 				Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error );
 			e.ThrowException = false;
