@@ -245,8 +245,8 @@ CREATE TABLE CTExternalActivityData (
 );
 GO
 
--- Configuration (frmConfiguration part A): invoice modes, category mappings, rate tables, sales
--- rep rates and sales splits. A row applies from its EffectiveFrom period (year * 100 + n) on;
+-- Configuration: invoice modes, category mappings, rate tables, sales rep rates and sales
+-- splits. A row applies from its EffectiveFrom period (year * 100 + n) on;
 -- for a period the row in force is the latest of its key with EffectiveFrom <= the period.
 CREATE TABLE CTInvoiceModes (
     InvoiceModeID    int          IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -306,7 +306,7 @@ CREATE TABLE CTSplitRates (
 );
 GO
 
--- Sales teams, commission rules, contracts and recurring ad hocs (configuration part B) ---------
+-- Sales teams, commission rules, contracts and recurring ad hocs --------------------------------
 -- Every period column holds year * 100 + n. A row applies from its EffectiveFrom period until a
 -- later row with the same key takes over (latest EffectiveFrom <= period); From..To columns hold
 -- the first and last period of a range.
