@@ -328,7 +328,7 @@ namespace ecmAPP
                 }
                 if (!groups.TryGetValue(rep, out group))
                 {
-                    group = 1;
+                    group = DefaultSalesGroupID;
                 }
                 if (!modes.TryGetValue(type + "/" + group, out mode))
                 {
