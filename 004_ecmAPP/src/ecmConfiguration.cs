@@ -198,7 +198,7 @@ namespace ecmAPP
         // An ID with no matching enum member prints as its number.
         sb.Append("Frequency: " + ((ecmContext.PeriodType)_frequencyID).ToString());
 
-        if (_frequencyID == 1 || _frequencyID == 2)
+        if (_frequencyID == (int)ecmContext.PeriodType.Weekly || _frequencyID == (int)ecmContext.PeriodType.TwoWeekly)
         {
           // Weekly/semi-monthly
           sb.Append(Environment.NewLine + "Week start mode: " + ((ecmContext.WeekStartMode)_weekStartModeID).ToString());
