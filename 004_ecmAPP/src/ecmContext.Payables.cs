@@ -57,7 +57,7 @@ namespace ecmAPP
                     item.SubItems.Add(sequence.ToString());
                     item.SubItems.Add(SalesRepName(rs)).Tag = rs.FieldValueInt("SalesRepID");
                     item.SubItems.Add(rs.FieldValueString("Description"));
-                    currency amount = (currency)rs.FieldValueDecimal("Amount");
+                    currency amount = rs.FieldValueDecimal("Amount");
                     item.SubItems.Add(amount.ToString()).Tag = amount;
                     item.SubItems.Add(rs.FieldValueString("InvoiceNumber").Trim()).Tag = rs.FieldValueInt("InvoiceID");
                     bool userEntered = rs.FieldValueBool("UserEntered");
