@@ -30,7 +30,7 @@ namespace ecmAPP
             string statusPaidValue = CommissionStatus.Paid.ToString("D");
             string statusConcludedValue = CommissionStatus.Concluded.ToString("D");
             string appliedDate = null;
-            string invoiceType = null;
+            string eligibilityStatus = null;
             string unwindStatus = null;
 
             DateTime startDate;
@@ -198,7 +198,7 @@ namespace ecmAPP
                     // only when appliedDate is on or before the cutoff. Otherwise an Unknown row
                     // goes to Pending. Any mode not listed keeps its state. The fragment expects
                     // the aliases tgt, ct, ari, ie and der.
-                    invoiceType =
+                    eligibilityStatus =
                         "         CASE ct.InvoiceTypeID" + Environment.NewLine +
                         "                    WHEN " + InvoiceType.Other.ToString("D") + " THEN CASE WHEN tgt.StateID=" + statusOnHoldValue + " AND ari.VoidID IS NOT NULL THEN " + statusConcludedValue + " ELSE tgt.StateID END" + Environment.NewLine +
                         "                    ELSE CASE ie.EligibilityModeID" + Environment.NewLine +
@@ -260,7 +260,7 @@ namespace ecmAPP
                         "                END AS NewStatus";
 
                     sql.Reset();
-                    // Per payable, this computes the new state with the invoiceType rule. Payables
+                    // Per payable, this computes the new state with the eligibilityStatus rule. Payables
                     // whose base data TransactionType starts with '**21**' are set straight to
                     // Eligible, whatever the rule gives. Sales group (sg): each agent gets the
                     // group from their latest membership row with EffectiveFrom <= period, or
@@ -279,7 +279,7 @@ namespace ecmAPP
                             "FROM   CTCommissionPayables cp" + Environment.NewLine +
                             "JOIN   ( SELECT tgt.PayableID," + Environment.NewLine +
                             "                bd.TransactionType," + Environment.NewLine +
-                            "       " + invoiceType + Environment.NewLine +
+                            "       " + eligibilityStatus + Environment.NewLine +
                             "         FROM             CTCommissionPayables  tgt" + Environment.NewLine +
                             "         JOIN             CTBaseData            bd  ON tgt.BaseDataID=bd.BaseDataID" + Environment.NewLine +
                             "         JOIN             ARInvoices            ari ON tgt.InvoiceID = ari.InvoiceID" + Environment.NewLine +
@@ -381,7 +381,7 @@ namespace ecmAPP
                     "FROM   CTBaseData bd" + Environment.NewLine +
                     "JOIN   ( SELECT tgt.BaseDataID," + Environment.NewLine +
                     "                --Debug ari.InvoiceID, ct.InvoiceTypeID, ie.EligibilityModeID, ari.VoidID, ari.Due, ISNULL(der.LastAppliedDate,GetDate()) AS LastApplied, DateDiff(day,ari.Date,ISNULL(der.LastAppliedDate,GetDate())) AS Duration, ie.TimelyDays," + Environment.NewLine +
-                    "       " + invoiceType + Environment.NewLine +
+                    "       " + eligibilityStatus + Environment.NewLine +
                     "         FROM             CTBaseData        tgt" + Environment.NewLine +
                     "         JOIN             ARInvoices        ari ON tgt.InvoiceID = ari.InvoiceID" + Environment.NewLine +
                     "         JOIN             CTCommissionTypes ct  ON tgt.CommissionTypeID=ct.CommissionTypeID" + Environment.NewLine +
