@@ -282,10 +282,10 @@ namespace ecmAPP
 
       try
       {
-        string _sqlCompanyDatabase = "CoUsers";
+        string _sqlUsersTable = "CoUsers";
 
         string _sqlExpr = "SELECT UserName FROM "
-                            + _sqlCompanyDatabase
+                            + _sqlUsersTable
                             + " WHERE Active = 1 AND UserID = "
                             + Basic.SQLQuotedString(sUserID.Trim());
 
