@@ -200,7 +200,7 @@ namespace ecmAPP
 
         if (_frequencyID == (int)ecmContext.PeriodType.Weekly || _frequencyID == (int)ecmContext.PeriodType.TwoWeekly)
         {
-          // Weekly/semi-monthly
+          // Weekly/two-weekly
           sb.Append(Environment.NewLine + "Week start mode: " + ((ecmContext.WeekStartMode)_weekStartModeID).ToString());
           // Stored value 1 prints as Sunday and 7 as Saturday.
           sb.Append(Environment.NewLine + "First day: " + ((DayOfWeek)(_firstDayOfWeek-1)).ToString());
