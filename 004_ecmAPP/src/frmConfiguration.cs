@@ -490,9 +490,7 @@ namespace ecmAPP
 		/// </summary>
 		private void GeneralMayHaveChanges(object sender, System.EventArgs e)
 		{
-			bool noise = true;
-
-			if (!_inSetupMode && noise)
+			if (!_inSetupMode)
 			{
 				_userEnteredChange = true;
 				GeneralControlVisibility();
@@ -555,7 +553,7 @@ namespace ecmAPP
 				ListViewItem item = listCategories.SelectedItems[0];
 				// Each category item's Tag must hold a boxed int, or this cast throws. Each item
 				// also needs a second sub-item for the short name.
-				int categoryMapping = (int)item.Tag;
+				int categoryID = (int)item.Tag;
 				textLongName.Text = item.Text;
 				textShortName.Text = item.SubItems[1].Text;
 			}
