@@ -132,7 +132,7 @@ namespace ecmAPP
 			frmSalesGroups.Init(Icon);
 			// The group list is reloaded only after the Invoice Modes page has been set up. Before
 			// that, the first visit to the page fills it.
-			if ((object)InvoiceModes.Tag!=null)
+			if (InvoiceModes.Tag!=null)
 			{
 				ecmContext.PopulateSalesGroups(listIMGroups);
 			}
@@ -145,7 +145,7 @@ namespace ecmAPP
 			TabPage p = tabConfigurationBasic.TabPages["InvoiceModes"];
 			// A non-null Tag marks a page that has already been set up. The lists are filled only
 			// on the first visit.
-			if ((object)p.Tag==null)
+			if (p.Tag==null)
 			{
 				// Keeps the selection and value handlers from firing while controls are filled
 				// programmatically.
@@ -158,7 +158,7 @@ namespace ecmAPP
 					ecmContext.PopulateSalesGroups(listIMGroups);
 					listIMGroups.Columns[0].Width = -2;
 					listIMDetails.Columns[0].Width = -2;
-					nudIMYear.Value = (decimal)_currentYear;
+					nudIMYear.Value = _currentYear;
 					ecmContext.PopulateCommissionModeDropDown(comboIMMode,0);
 					labelIMPeriod.Visible = false;
 					nudIMYear.Visible = false;
@@ -173,7 +173,7 @@ namespace ecmAPP
 				{
 					_inSetupMode = false;
 				}
-				p.Tag = (object)true;
+				p.Tag = true;
 			}
 		}
 
@@ -232,7 +232,7 @@ namespace ecmAPP
 					int year = savedPeriod / 100;
 					int period = savedPeriod - (year * 100);
 					int savedMode = (int)listIMDetails.SelectedItems[0].SubItems[1].Tag;
-					nudIMYear.Value = (decimal)year;
+					nudIMYear.Value = year;
 					Program.SelectDropDownItem(period,comboIMPeriod);
 					Program.SelectDropDownItem(savedMode,comboIMMode);
 					btnIMDelete.Enabled = true;
@@ -383,7 +383,7 @@ namespace ecmAPP
 		private void CategoryMappings_Enter(object sender, System.EventArgs e)
 		{
 			TabPage p = tabConfigurationBasic.TabPages["CategoryMappings"];
-			if ((object)p.Tag==null)
+			if (p.Tag==null)
 			{
 				_inSetupMode = true;
 				try
@@ -402,7 +402,7 @@ namespace ecmAPP
 					btnCMAdd.Visible = false;
 					btnCMUpdate.Visible = false;
 					comboCMCategory.SelectedIndex=-1;
-					nudCMYear.Value = (decimal)_currentYear;
+					nudCMYear.Value = _currentYear;
 					comboCMPeriod.SelectedIndex=_currentPeriodIndex;
 				}
 				catch (Exception x)
@@ -413,7 +413,7 @@ namespace ecmAPP
 				{
 					_inSetupMode = false;
 				}
-				p.Tag = (object)true;
+				p.Tag = true;
 			}
 		}
 
@@ -443,7 +443,7 @@ namespace ecmAPP
                         else
                         {
                             ListViewItem i = new ListViewItem(qualifierName);
-                            i.Tag = (object)1;
+                            i.Tag = 1;
                             listCMQualifier.Items.Add(i);
                             savedSelectedIndex = 0;
                         }
@@ -524,7 +524,7 @@ namespace ecmAPP
 				btnCMAdd.Enabled = false;
 				btnCMUpdate.Enabled = false;
 				comboCMPeriod.SelectedIndex=_currentPeriodIndex;
-				nudCMYear.Value = (decimal)_currentYear;
+				nudCMYear.Value = _currentYear;
 			}
 			finally
 			{
@@ -547,12 +547,12 @@ namespace ecmAPP
 					int period				= Int32.Parse(year_period_Text.Substring(4));
 					int catID				= (int)thisItem.SubItems[1].Tag;
 
-					nudCMYear.Value = (decimal)year;
+					nudCMYear.Value = year;
 					ecmContext.PopulatePeriodDropDown(comboCMPeriod,year);
 					// Selects by position, so period IDs must start at 1 and appear in order in
 					// the drop-down.
 					comboCMPeriod.SelectedIndex=period-1;
-					nudCMYear.Value = (decimal)year;
+					nudCMYear.Value = year;
 					ecmContext.PopulateCommissionCategoriesDropDown(comboCMCategory,catID);
 					btnCMDelete.Enabled = true;
 					btnCMAdd.Enabled = false;
@@ -784,7 +784,7 @@ namespace ecmAPP
 		private void RateTables_Enter(object sender, System.EventArgs e)
 		{
 			TabPage p = tabConfigurationBasic.TabPages["RateTables"];
-			if ((object)p.Tag==null)
+			if (p.Tag==null)
 			{
 				_inSetupMode = true;
 				try
@@ -814,7 +814,7 @@ namespace ecmAPP
 				{
 					_inSetupMode = false;
 				}
-				p.Tag = (object)true;
+				p.Tag = true;
 			}
 		}
 
@@ -843,7 +843,7 @@ namespace ecmAPP
                         else
                         {
                             ListViewItem i = new ListViewItem(qualifierName);
-                            i.Tag = (object)1;
+                            i.Tag = 1;
                             i.SubItems.Add(new ListViewItem.ListViewSubItem(i,"0"));
                             listRTQualifier.Items.Add(i);
                             savedSelectedIndex = 0;

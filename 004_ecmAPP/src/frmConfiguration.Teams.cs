@@ -205,7 +205,7 @@ namespace ecmAPP
                 comboSTCategory.Enabled = true;
                 dgCalcSTSplitRate.NumericValue = 0;
                 comboSTPeriod.SelectedIndex = _currentPeriodIndex;
-                nudSTYear.Value = (decimal)_currentYear;
+                nudSTYear.Value = _currentYear;
 
                 // These resets come after the field changes above, which are not muted and may
                 // have enabled buttons through stDetailsChanged. Running last leaves all three
@@ -289,7 +289,7 @@ namespace ecmAPP
 
                     dgCalcSTSplitRate.NumericValue = 0;
                     comboSTPeriod.SelectedIndex = _currentPeriodIndex;
-                    nudSTYear.Value = (decimal)_currentYear;
+                    nudSTYear.Value = _currentYear;
                 }
                 catch (Exception eeeh)
                 {
@@ -331,7 +331,7 @@ namespace ecmAPP
 
                 dgCalcSTSplitRate.NumericValue = 0;
                 comboSTPeriod.SelectedIndex = _currentPeriodIndex;
-                nudSTYear.Value = (decimal)_currentYear;
+                nudSTYear.Value = _currentYear;
             }
         }
 
@@ -388,7 +388,7 @@ namespace ecmAPP
 
                 dgCalcSTSplitRate.NumericValue = 0;
                 comboSTPeriod.SelectedIndex = _currentPeriodIndex;
-                nudSTYear.Value = (decimal)_currentYear;
+                nudSTYear.Value = _currentYear;
 
                 // Selecting the row fires listSTDetails_SelectedIndexChanged, which reloads the
                 // fields from it.
@@ -817,7 +817,7 @@ namespace ecmAPP
             comboMTDetailCategory.SelectedIndex = -1;   // Nothing selected
             dgCalcMTDetailThreshold.NumericValue = 0;
             dgCalcMTDetailReward.NumericValue = 0;
-            nudMTDetailYear.Value = (decimal)_currentYear;
+            nudMTDetailYear.Value = _currentYear;
             comboMTDetailPeriod.SelectedIndex = _currentPeriodIndex;
 
             ControlMTDetailsVisibility(false);
@@ -859,7 +859,7 @@ namespace ecmAPP
                 dgCalcMTDetailThreshold.NumericValue = 0;
                 dgCalcMTDetailReward.NumericValue = 0;
                 comboMTDetailPeriod.SelectedIndex = _currentPeriodIndex;
-                nudMTDetailYear.Value = (decimal)_currentYear;
+                nudMTDetailYear.Value = _currentYear;
 
                 btnMTDeleteDetail.Enabled = false;
                 btnMTUpdateDetails.Enabled = false;
