@@ -255,11 +255,11 @@ namespace ecmAPP
 			{
 				bool canAdd = false;
 				int savedPeriodID = 0;
-				int E = (int)nudIMYear.Value;
-				int P = comboIMPeriod.SelectedIndex >= 0 ? ((ecmReference)comboIMPeriod.SelectedItem).ID : 0;
+				int year = (int)nudIMYear.Value;
+				int period = comboIMPeriod.SelectedIndex >= 0 ? ((ecmReference)comboIMPeriod.SelectedItem).ID : 0;
 				// Builds the same year * 100 + period key as the list rows. For example, 2024 and
 				// period 3 give 202403, and that is compared with the selected row's key.
-				int thisPeriodID = (E * 100) + P;
+				int thisPeriodID = (year * 100) + period;
 				if (listIMDetails.SelectedIndices.Count > 0)
 				{
 					savedPeriodID = Int32.Parse(listIMDetails.SelectedItems[0].Text);
@@ -335,20 +335,20 @@ namespace ecmAPP
 			{
 				int year		= (int)nudIMYear.Value;
 				int period		= ((ecmReference)comboIMPeriod.SelectedItem).ID;
-				int savedPeriod = year * 100 + period;
-				int savedMode	= ((ecmReference)comboIMMode.SelectedItem).ID;
-				int typeID		= (int)listIMDetails.SelectedItems[0].Tag;
+				int newPeriod	= year * 100 + period;
+				int newMode		= ((ecmReference)comboIMMode.SelectedItem).ID;
+				int invoiceModeID = (int)listIMDetails.SelectedItems[0].Tag;
 				int oldPeriod	= Int32.Parse(listIMDetails.SelectedItems[0].Text);
 				int oldMode		= (int)listIMDetails.SelectedItems[0].SubItems[1].Tag;
-				if (oldPeriod==savedPeriod && oldMode==savedMode)
+				if (oldPeriod==newPeriod && oldMode==newMode)
 				{
 					MessageBox.Show("Not updated: no changes entered!",Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				}
-				else if (oldPeriod==savedPeriod)
+				else if (oldPeriod==newPeriod)
 				{
-					ecmContext.UpdateInvoiceMode(typeID, savedPeriod, savedMode);
-					listIMDetails.SelectedItems[0].SubItems[1].Text = ((ecmContext.CommissionMode)savedMode).ToString();
-					listIMDetails.SelectedItems[0].SubItems[1].Tag = savedMode;
+					ecmContext.UpdateInvoiceMode(invoiceModeID, newPeriod, newMode);
+					listIMDetails.SelectedItems[0].SubItems[1].Text = ((ecmContext.CommissionMode)newMode).ToString();
+					listIMDetails.SelectedItems[0].SubItems[1].Tag = newMode;
 					btnIMDelete.Enabled = false;
 					btnIMAdd.Enabled = false;
 					btnIMUpdate.Enabled = false;
@@ -356,7 +356,7 @@ namespace ecmAPP
 				}
 				else
 				{
-					ecmContext.AddInvoiceMode((int)listIMCommissionType.SelectedItems[0].Tag,(int)listIMGroups.SelectedItems[0].Tag,savedPeriod,savedMode);
+					ecmContext.AddInvoiceMode((int)listIMCommissionType.SelectedItems[0].Tag,(int)listIMGroups.SelectedItems[0].Tag,newPeriod,newMode);
 					ecmContext.PopulateInvoiceModes(listIMDetails,(int)listIMCommissionType.SelectedItems[0].Tag,(int)listIMGroups.SelectedItems[0].Tag);
 				}
 			}
@@ -484,8 +484,8 @@ namespace ecmAPP
 				if (listCMQualifier.SelectedItems.Count>0)
 				{
 					int typeID = (int)listCMCommissionType.SelectedItems[0].Tag;
-					int rateID = (int)listCMQualifier.SelectedItems[0].Tag;
-					RefreshCMMappingList(typeID,rateID);
+					int qualifierID = (int)listCMQualifier.SelectedItems[0].Tag;
+					RefreshCMMappingList(typeID,qualifierID);
 				}
 				else
 				{
@@ -503,14 +503,14 @@ namespace ecmAPP
 			}
 		}
 
-		private void RefreshCMMappingList(int typeID, int rateID)
+		private void RefreshCMMappingList(int typeID, int qualifierID)
 		{
 			// Reloading the mappings resets the period and year to the current ones and disables
 			// all buttons until a row or value is chosen.
 			_inSetupMode = true;
 			try
 			{
-				ecmContext.PopulateCommissionMappings(typeID,rateID,listCMMappings);
+				ecmContext.PopulateCommissionMappings(typeID,qualifierID,listCMMappings);
 				listCMMappings.Visible = true;
 				labelCMPeriod.Visible = true;
 				labelCMCategory.Visible = true;
@@ -609,9 +609,9 @@ namespace ecmAPP
 				if (listCMMappings.SelectedItems.Count>0)
 				{
 					int savedYearPeriod	= (int)listCMMappings.SelectedItems[0].Tag;
-					int E				= (int)nudCMYear.Value;
-					int P				= ((ecmReference)comboCMPeriod.SelectedItem).ID;
-					int stateYearPeriod	= (E * 100) + P;
+					int year			= (int)nudCMYear.Value;
+					int period			= ((ecmReference)comboCMPeriod.SelectedItem).ID;
+					int stateYearPeriod	= (year * 100) + period;
 					if (stateYearPeriod != savedYearPeriod)
 					{
 						btnCMDelete.Enabled = false;
@@ -887,8 +887,8 @@ namespace ecmAPP
 				if (listRTQualifier.SelectedItems.Count>0)
 				{
 					int typeID = (int)listRTCommissionType.SelectedItems[0].Tag;
-					int rateID = (int)listRTQualifier.SelectedItems[0].Tag;
-					RefreshRTRateTableList(typeID,rateID);
+					int qualifierID = (int)listRTQualifier.SelectedItems[0].Tag;
+					RefreshRTRateTableList(typeID,qualifierID);
 				}
 				else
 				{

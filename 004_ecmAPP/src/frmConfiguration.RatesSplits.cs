@@ -6,13 +6,12 @@ using System.Data.SqlClient;
 
 namespace ecmAPP {
 	public partial class frmConfiguration : Form {
-		private void RefreshRTRateTableList(int typeID, int rateID) {
+		private void RefreshRTRateTableList(int typeID, int qualifierID) {
 			// Column 1 of the qualifier holds "1" when the qualifier also carries a supply rate. A
 			// qualifier must be selected, or indexing SelectedItems[0] throws.
 			bool qualifiesSupplyCommissions = listRTQualifier.SelectedItems[0].SubItems[1].Text == "1";
 
-			// Every shown caller passes the qualifier ID as the second argument.
-			ecmContext.PopulateRateTables(typeID, rateID, listRTRates);
+			ecmContext.PopulateRateTables(typeID, qualifierID, listRTRates);
 
 			listRTRates.Visible = true;
 			labelRTPeriod.Visible = true;
