@@ -153,8 +153,7 @@ namespace ecmAPP {
 			// get a supply value.
 			string supplyRate = null;
 
-			bool ok = true;
-			ok = IsValidRateValue(dgCalcRTRate, "Commission rate", ref commissionRate, true);
+			bool ok = IsValidRateValue(dgCalcRTRate, "Commission rate", ref commissionRate, true);
 
 			if (ok && qualifiesSupplyCommissions) {
 				double value = 0.0;
@@ -205,8 +204,7 @@ namespace ecmAPP {
 			int qualifierID = (int)listRTQualifier.SelectedItems[0].Tag;
 			bool qualifiesSupplyCommissions = listRTQualifier.SelectedItems[0].SubItems[1].Text == "1";
 
-			bool ok = true;
-			ok = IsValidRateValue(dgCalcRTRate, "Commission rate", ref rate, true);
+			bool ok = IsValidRateValue(dgCalcRTRate, "Commission rate", ref rate, true);
 
 			if (ok && qualifiesSupplyCommissions) {
 				supplyRate = (double)listRTRates.SelectedItems[0].SubItems[2].Tag;

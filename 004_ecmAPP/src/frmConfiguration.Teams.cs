@@ -359,8 +359,7 @@ namespace ecmAPP
             int effectivePeriod = ((int)nudSTYear.Value * 100) + selectedPeriod;
             double newRate = 0.0;
 
-            bool continueUpdate = true;
-            continueUpdate = IsValidRateValue(dgCalcSTSplitRate, "Split Rate", ref newRate, false);
+            bool continueUpdate = IsValidRateValue(dgCalcSTSplitRate, "Split Rate", ref newRate, false);
 
             // Only the rate is compared, using exact double equality. A changed category or period
             // with the same rate is refused.
@@ -489,7 +488,6 @@ namespace ecmAPP
 
             listMTMembers.Visible = (itemsAreSelected && !_editingSalesTeamDetails);
             btnMTDeleteMember.Visible = !_editingSalesTeamDetails;
-            btnMTAddMember.Visible = (itemsAreSelected && !_editingSalesTeamDetails);
             btnMTAddMember.Visible = (itemsAreSelected && !_editingSalesTeamDetails);
             btnMTDeleteMember.Enabled = (memberIsSelected || _teamEditMode == TeamEditMode.AddMembers);
             btnMTAddMember.Enabled = (!memberIsSelected);
