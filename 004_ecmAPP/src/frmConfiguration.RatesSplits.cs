@@ -195,8 +195,8 @@ namespace ecmAPP {
             // Tag.
             int rateID = year * 100 + month;
             double rate = 0.0;
-			double commissionRate = (double)listRTRates.SelectedItems[0].SubItems[1].Tag;
-			double supplyRate = 0.0;
+			double originalRate = (double)listRTRates.SelectedItems[0].SubItems[1].Tag;
+			double originalSupplyRate = 0.0;
 			double appliedSupplyRate = 0.0;
 			string supplyRateStr = null;
 
@@ -207,7 +207,7 @@ namespace ecmAPP {
 			bool ok = IsValidRateValue(dgCalcRTRate, "Commission rate", ref rate, true);
 
 			if (ok && qualifiesSupplyCommissions) {
-				supplyRate = (double)listRTRates.SelectedItems[0].SubItems[2].Tag;
+				originalSupplyRate = (double)listRTRates.SelectedItems[0].SubItems[2].Tag;
 				ok = IsValidRateValue(dgCalcRTSupplyRate, "Supply commission rate", ref appliedSupplyRate, true);
 				if (ok)
 					supplyRateStr = appliedSupplyRate.ToString();
@@ -215,7 +215,7 @@ namespace ecmAPP {
 
 			// For non-qualifying qualifiers both supply values stay 0.0, so only the commission
 			// rate decides whether anything changed.
-			if ((commissionRate == rate) && (!qualifiesSupplyCommissions || (supplyRate == appliedSupplyRate))) {
+			if ((originalRate == rate) && (!qualifiesSupplyCommissions || (originalSupplyRate == appliedSupplyRate))) {
 				MessageBox.Show("Not updated: nochange in rate(s).", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				ok = false;
 			}
@@ -442,11 +442,11 @@ namespace ecmAPP {
 			if (MessageBox.Show("Are you certain you wish to delete the selected rate entry?", Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
 				int salesRepID = (int)listSRReps.SelectedItems[0].Tag;
 				int categoryID = (int)listSRCategory.SelectedItems[0].Tag;
-				int ID = (int)listSRRates.SelectedItems[0].Tag;
+				int rateID = (int)listSRRates.SelectedItems[0].Tag;
 				int rateTypeID = (int)listSRRates.SelectedItems[0].SubItems[1].Tag;
 
 				try {
-					ecmContext.DeleteSalesRepRateRecord(salesRepID, categoryID, rateTypeID, ID);
+					ecmContext.DeleteSalesRepRateRecord(salesRepID, categoryID, rateTypeID, rateID);
 					RefreshSRRates(salesRepID, categoryID);
 				}
 				catch (Exception ex) {
@@ -491,7 +491,7 @@ namespace ecmAPP {
 			double originalRate = (double)listSRRates.SelectedItems[0].SubItems[2].Tag;
 			// This is the rate-type Tag from column 1, the same value that delete passes as
 			// rateTypeID.
-			int ID = (int)listSRRates.SelectedItems[0].SubItems[1].Tag;
+			int rateTypeID = (int)listSRRates.SelectedItems[0].SubItems[1].Tag;
 			int rateID = (int)nudSRYear.Value * 100 + month;
 			
 			double rate = 0.0;
@@ -505,7 +505,7 @@ namespace ecmAPP {
 
 			if (ok) {
 				try {
-					ecmContext.UpdateSalesRepRateRecord(salesRepID, categoryID, ID, rateID, rate);
+					ecmContext.UpdateSalesRepRateRecord(salesRepID, categoryID, rateTypeID, rateID, rate);
 					RefreshSRRates(salesRepID, categoryID);
 					listSRRates.Items[itemIndex].EnsureVisible();
 					listSRRates.Items[itemIndex].Selected = true;
