@@ -84,10 +84,10 @@ namespace ecmAPP
             else
             if (_teamEditMode == TeamEditMode.DefineMembers)
             {
-                bool _completedActions = true;
+                bool completedActions = true;
                 // The leader ID is copied here because _newTeamLeader is reset to -1 below, and
                 // the copy is needed to reselect the new team after refreshing.
-                int newMemberID = _newTeamLeader;
+                int newLeaderID = _newTeamLeader;
                 this.Cursor = Cursors.WaitCursor;
                 try
                 {
@@ -101,7 +101,7 @@ namespace ecmAPP
                         catch (Exception argh)
                         {
                             MessageBox.Show("Failed to create split and member: " + argh.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            _completedActions = false;
+                            completedActions = false;
                             // Adding stops at the first failure. Members added before it stay
                             // added.
                             break;
@@ -114,14 +114,14 @@ namespace ecmAPP
                     this.Cursor = Cursors.Default;
                 }
                 // After a failure the mode stays DefineMembers and the team list is not refreshed.
-                if (_completedActions)
+                if (completedActions)
                 {
                     MessageBox.Show("New split and members added; edit to define actual splits.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     listSTMembers.MultiSelect = false;
                     listSTMembers.SelectedItems.Clear();
                     _teamEditMode = TeamEditMode.Normal;
 
-                    RefreshSalesTeams(newMemberID);
+                    RefreshSalesTeams(newLeaderID);
                 }
             }
             else
@@ -406,9 +406,9 @@ namespace ecmAPP
 
         private void ManagementTeams_Enter(object sender, EventArgs e)
         {
-            TabPage pageSTeaM = tabConfigurationBasic.TabPages["ManagementTeams"];
+            TabPage tab = tabConfigurationBasic.TabPages["ManagementTeams"];
             // The page Tag marks the one-time setup, so it runs only on the first Enter.
-            if (pageSTeaM.Tag == null)
+            if (tab.Tag == null)
             {
                 ecmContext.PopulateSalesReps(listMTManager);
                 ecmContext.PopulateCommissionCategoriesDropDown(comboMTDetailCategory, -1);
@@ -420,7 +420,7 @@ namespace ecmAPP
 
                 groupMTTeamDetails.Visible = false;
 
-                pageSTeaM.Tag = true;
+                tab.Tag = true;
 
 
                 // The edit mode is shared with the split team controls and is reset to Normal on
@@ -465,12 +465,12 @@ namespace ecmAPP
         void ControlMTTeamVisibility()
         {
             bool itemsAreSelected = listMTTeams.SelectedItems.Count > 0;
-            int teamID = itemsAreSelected ? (int)listMTTeams.SelectedItems[0].SubItems[1].Tag : 0;
+            int managerID = itemsAreSelected ? (int)listMTTeams.SelectedItems[0].SubItems[1].Tag : 0;
             bool memberIsSelected = listMTMembers.SelectedItems.Count > 0;
 
 
             if (itemsAreSelected &&
-                teamID <= 0)
+                managerID <= 0)
             {
                 _editingSalesTeamDetails = true;
             }
@@ -479,7 +479,7 @@ namespace ecmAPP
             btnMTAddTeam.Enabled = !itemsAreSelected;
             btnMTEditDetails.Enabled = itemsAreSelected && !_editingSalesTeamDetails;
             btnMTEditMembers.Enabled = itemsAreSelected && _editingSalesTeamDetails &&
-                0 < teamID;
+                0 < managerID;
 
 
             groupMTTeamDetails.Visible = (itemsAreSelected && _editingSalesTeamDetails);
@@ -497,7 +497,7 @@ namespace ecmAPP
             // when exactly one member is selected in Normal mode.
             listMTMemberDetails.Visible = false;
             groupMTMemberDetails.Visible = false;
-            if (0 < teamID)
+            if (0 < managerID)
             {
                 listMTMembers.Columns[0].Text = "Team Member";
                 listMTMembers.Columns[0].Width = -2;
@@ -635,9 +635,8 @@ namespace ecmAPP
 
         void ControlMTMemberVisibility()
         {
-            // memberSelected is true when no member is selected. Add is enabled in Normal mode
-            // only in that case.
-            bool memberSelected = (listMTMembers.SelectedItems.Count == 0);
+            // Add is enabled in Normal mode only when no member is selected.
+            bool noMemberSelected = (listMTMembers.SelectedItems.Count == 0);
             bool itemsAreSelected = listMTMembers.SelectedItems.Count > 0;
             bool singleMemberSelected = (listMTMembers.SelectedItems.Count == 1);
 
@@ -653,7 +652,7 @@ namespace ecmAPP
             btnMTAddMember.Visible = !_editingSalesTeamDetails;
             // In AddMembers mode, Add is enabled once at least one candidate is selected.
             btnMTAddMember.Enabled = (_teamEditMode == TeamEditMode.AddMembers && itemsAreSelected) ||
-                ((_teamEditMode == TeamEditMode.Normal) && memberSelected);
+                ((_teamEditMode == TeamEditMode.Normal) && noMemberSelected);
         }
 
         private void listMTMembers_SelectedIndexChanged(object sender, EventArgs e)
