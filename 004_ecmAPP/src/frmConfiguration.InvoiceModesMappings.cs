@@ -132,7 +132,7 @@ namespace ecmAPP
 			frmSalesGroups.Init(Icon);
 			// The group list is reloaded only after the Invoice Modes page has been set up. Before
 			// that, the first visit to the page fills it.
-			if ((object)InvoiceModes.Tag!=null)
+			if (InvoiceModes.Tag!=null)
 			{
 				ecmContext.PopulateSalesGroups(listIMGroups);
 			}
@@ -145,7 +145,7 @@ namespace ecmAPP
 			TabPage p = tabConfigurationBasic.TabPages["InvoiceModes"];
 			// A non-null Tag marks a page that has already been set up. The lists are filled only
 			// on the first visit.
-			if ((object)p.Tag==null)
+			if (p.Tag==null)
 			{
 				// Keeps the selection and value handlers from firing while controls are filled
 				// programmatically.
@@ -158,7 +158,7 @@ namespace ecmAPP
 					ecmContext.PopulateSalesGroups(listIMGroups);
 					listIMGroups.Columns[0].Width = -2;
 					listIMDetails.Columns[0].Width = -2;
-					nudIMYear.Value = (decimal)_currentYear;
+					nudIMYear.Value = _currentYear;
 					ecmContext.PopulateCommissionModeDropDown(comboIMMode,0);
 					labelIMPeriod.Visible = false;
 					nudIMYear.Visible = false;
@@ -173,7 +173,7 @@ namespace ecmAPP
 				{
 					_inSetupMode = false;
 				}
-				p.Tag = (object)true;
+				p.Tag = true;
 			}
 		}
 
@@ -232,7 +232,7 @@ namespace ecmAPP
 					int year = savedPeriod / 100;
 					int period = savedPeriod - (year * 100);
 					int savedMode = (int)listIMDetails.SelectedItems[0].SubItems[1].Tag;
-					nudIMYear.Value = (decimal)year;
+					nudIMYear.Value = year;
 					Program.SelectDropDownItem(period,comboIMPeriod);
 					Program.SelectDropDownItem(savedMode,comboIMMode);
 					btnIMDelete.Enabled = true;
@@ -255,11 +255,11 @@ namespace ecmAPP
 			{
 				bool canAdd = false;
 				int savedPeriodID = 0;
-				int E = (int)nudIMYear.Value;
-				int P = comboIMPeriod.SelectedIndex >= 0 ? ((ecmReference)comboIMPeriod.SelectedItem).ID : 0;
+				int year = (int)nudIMYear.Value;
+				int period = comboIMPeriod.SelectedIndex >= 0 ? ((ecmReference)comboIMPeriod.SelectedItem).ID : 0;
 				// Builds the same year * 100 + period key as the list rows. For example, 2024 and
 				// period 3 give 202403, and that is compared with the selected row's key.
-				int thisPeriodID = (E * 100) + P;
+				int thisPeriodID = (year * 100) + period;
 				if (listIMDetails.SelectedIndices.Count > 0)
 				{
 					savedPeriodID = Int32.Parse(listIMDetails.SelectedItems[0].Text);
@@ -335,20 +335,20 @@ namespace ecmAPP
 			{
 				int year		= (int)nudIMYear.Value;
 				int period		= ((ecmReference)comboIMPeriod.SelectedItem).ID;
-				int savedPeriod = year * 100 + period;
-				int savedMode	= ((ecmReference)comboIMMode.SelectedItem).ID;
-				int typeID		= (int)listIMDetails.SelectedItems[0].Tag;
+				int newPeriod	= year * 100 + period;
+				int newMode		= ((ecmReference)comboIMMode.SelectedItem).ID;
+				int invoiceModeID = (int)listIMDetails.SelectedItems[0].Tag;
 				int oldPeriod	= Int32.Parse(listIMDetails.SelectedItems[0].Text);
 				int oldMode		= (int)listIMDetails.SelectedItems[0].SubItems[1].Tag;
-				if (oldPeriod==savedPeriod && oldMode==savedMode)
+				if (oldPeriod==newPeriod && oldMode==newMode)
 				{
 					MessageBox.Show("Not updated: no changes entered!",Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				}
-				else if (oldPeriod==savedPeriod)
+				else if (oldPeriod==newPeriod)
 				{
-					ecmContext.UpdateInvoiceMode(typeID, savedPeriod, savedMode);
-					listIMDetails.SelectedItems[0].SubItems[1].Text = ((ecmContext.CommissionMode)savedMode).ToString();
-					listIMDetails.SelectedItems[0].SubItems[1].Tag = savedMode;
+					ecmContext.UpdateInvoiceMode(invoiceModeID, newPeriod, newMode);
+					listIMDetails.SelectedItems[0].SubItems[1].Text = ((ecmContext.CommissionMode)newMode).ToString();
+					listIMDetails.SelectedItems[0].SubItems[1].Tag = newMode;
 					btnIMDelete.Enabled = false;
 					btnIMAdd.Enabled = false;
 					btnIMUpdate.Enabled = false;
@@ -356,7 +356,7 @@ namespace ecmAPP
 				}
 				else
 				{
-					ecmContext.AddInvoiceMode((int)listIMCommissionType.SelectedItems[0].Tag,(int)listIMGroups.SelectedItems[0].Tag,savedPeriod,savedMode);
+					ecmContext.AddInvoiceMode((int)listIMCommissionType.SelectedItems[0].Tag,(int)listIMGroups.SelectedItems[0].Tag,newPeriod,newMode);
 					ecmContext.PopulateInvoiceModes(listIMDetails,(int)listIMCommissionType.SelectedItems[0].Tag,(int)listIMGroups.SelectedItems[0].Tag);
 				}
 			}
@@ -383,7 +383,7 @@ namespace ecmAPP
 		private void CategoryMappings_Enter(object sender, System.EventArgs e)
 		{
 			TabPage p = tabConfigurationBasic.TabPages["CategoryMappings"];
-			if ((object)p.Tag==null)
+			if (p.Tag==null)
 			{
 				_inSetupMode = true;
 				try
@@ -402,7 +402,7 @@ namespace ecmAPP
 					btnCMAdd.Visible = false;
 					btnCMUpdate.Visible = false;
 					comboCMCategory.SelectedIndex=-1;
-					nudCMYear.Value = (decimal)_currentYear;
+					nudCMYear.Value = _currentYear;
 					comboCMPeriod.SelectedIndex=_currentPeriodIndex;
 				}
 				catch (Exception x)
@@ -413,7 +413,7 @@ namespace ecmAPP
 				{
 					_inSetupMode = false;
 				}
-				p.Tag = (object)true;
+				p.Tag = true;
 			}
 		}
 
@@ -443,7 +443,7 @@ namespace ecmAPP
                         else
                         {
                             ListViewItem i = new ListViewItem(qualifierName);
-                            i.Tag = (object)1;
+                            i.Tag = 1;
                             listCMQualifier.Items.Add(i);
                             savedSelectedIndex = 0;
                         }
@@ -484,8 +484,8 @@ namespace ecmAPP
 				if (listCMQualifier.SelectedItems.Count>0)
 				{
 					int typeID = (int)listCMCommissionType.SelectedItems[0].Tag;
-					int rateID = (int)listCMQualifier.SelectedItems[0].Tag;
-					RefreshCMMappingList(typeID,rateID);
+					int qualifierID = (int)listCMQualifier.SelectedItems[0].Tag;
+					RefreshCMMappingList(typeID,qualifierID);
 				}
 				else
 				{
@@ -503,14 +503,14 @@ namespace ecmAPP
 			}
 		}
 
-		private void RefreshCMMappingList(int typeID, int rateID)
+		private void RefreshCMMappingList(int typeID, int qualifierID)
 		{
 			// Reloading the mappings resets the period and year to the current ones and disables
 			// all buttons until a row or value is chosen.
 			_inSetupMode = true;
 			try
 			{
-				ecmContext.PopulateCommissionMappings(typeID,rateID,listCMMappings);
+				ecmContext.PopulateCommissionMappings(typeID,qualifierID,listCMMappings);
 				listCMMappings.Visible = true;
 				labelCMPeriod.Visible = true;
 				labelCMCategory.Visible = true;
@@ -524,7 +524,7 @@ namespace ecmAPP
 				btnCMAdd.Enabled = false;
 				btnCMUpdate.Enabled = false;
 				comboCMPeriod.SelectedIndex=_currentPeriodIndex;
-				nudCMYear.Value = (decimal)_currentYear;
+				nudCMYear.Value = _currentYear;
 			}
 			finally
 			{
@@ -547,12 +547,12 @@ namespace ecmAPP
 					int period				= Int32.Parse(year_period_Text.Substring(4));
 					int catID				= (int)thisItem.SubItems[1].Tag;
 
-					nudCMYear.Value = (decimal)year;
+					nudCMYear.Value = year;
 					ecmContext.PopulatePeriodDropDown(comboCMPeriod,year);
 					// Selects by position, so period IDs must start at 1 and appear in order in
 					// the drop-down.
 					comboCMPeriod.SelectedIndex=period-1;
-					nudCMYear.Value = (decimal)year;
+					nudCMYear.Value = year;
 					ecmContext.PopulateCommissionCategoriesDropDown(comboCMCategory,catID);
 					btnCMDelete.Enabled = true;
 					btnCMAdd.Enabled = false;
@@ -609,9 +609,9 @@ namespace ecmAPP
 				if (listCMMappings.SelectedItems.Count>0)
 				{
 					int savedYearPeriod	= (int)listCMMappings.SelectedItems[0].Tag;
-					int E				= (int)nudCMYear.Value;
-					int P				= ((ecmReference)comboCMPeriod.SelectedItem).ID;
-					int stateYearPeriod	= (E * 100) + P;
+					int year			= (int)nudCMYear.Value;
+					int period			= ((ecmReference)comboCMPeriod.SelectedItem).ID;
+					int stateYearPeriod	= (year * 100) + period;
 					if (stateYearPeriod != savedYearPeriod)
 					{
 						btnCMDelete.Enabled = false;
@@ -784,7 +784,7 @@ namespace ecmAPP
 		private void RateTables_Enter(object sender, System.EventArgs e)
 		{
 			TabPage p = tabConfigurationBasic.TabPages["RateTables"];
-			if ((object)p.Tag==null)
+			if (p.Tag==null)
 			{
 				_inSetupMode = true;
 				try
@@ -814,7 +814,7 @@ namespace ecmAPP
 				{
 					_inSetupMode = false;
 				}
-				p.Tag = (object)true;
+				p.Tag = true;
 			}
 		}
 
@@ -843,7 +843,7 @@ namespace ecmAPP
                         else
                         {
                             ListViewItem i = new ListViewItem(qualifierName);
-                            i.Tag = (object)1;
+                            i.Tag = 1;
                             i.SubItems.Add(new ListViewItem.ListViewSubItem(i,"0"));
                             listRTQualifier.Items.Add(i);
                             savedSelectedIndex = 0;
@@ -887,8 +887,8 @@ namespace ecmAPP
 				if (listRTQualifier.SelectedItems.Count>0)
 				{
 					int typeID = (int)listRTCommissionType.SelectedItems[0].Tag;
-					int rateID = (int)listRTQualifier.SelectedItems[0].Tag;
-					RefreshRTRateTableList(typeID,rateID);
+					int qualifierID = (int)listRTQualifier.SelectedItems[0].Tag;
+					RefreshRTRateTableList(typeID,qualifierID);
 				}
 				else
 				{
