@@ -69,17 +69,17 @@ namespace ecmAPP
             // The first line opens with "There are " and each later line with "and ". With 3
             // mappings and 2 reps in period 7 the text reads "There are 3 missing category
             // mappings", "and 2 missing sales reps", "for commission period 7!".
-            string sHiCup = "There are ";
+            string sPrefix = "There are ";
             StringBuilder sb = new StringBuilder("");
             if (0 < iMissingMappings)
             {
-              sb.Append(sHiCup + iMissingMappings.ToString() + " missing category mappings" + Environment.NewLine);
-              sHiCup = "and ";
+              sb.Append(sPrefix + iMissingMappings.ToString() + " missing category mappings" + Environment.NewLine);
+              sPrefix = "and ";
             }
             if (0 < iMissingRep)
             {
-              sb.Append(sHiCup + iMissingRep.ToString() + " missing sales reps" + Environment.NewLine);
-              sHiCup = "and ";
+              sb.Append(sPrefix + iMissingRep.ToString() + " missing sales reps" + Environment.NewLine);
+              sPrefix = "and ";
             }
             sb.Append("for commission period " + commissionPeriod.ToString() + "!");
             sb.Append(System.Environment.NewLine + System.Environment.NewLine + "You have canceled adding the missing elements.");

@@ -157,7 +157,7 @@ namespace ecmAPP
 				// The DataRow converts the decimal 1.0 and the "D" string to the double and int
 				// column types.
 				row[1] = 1.0m;
-				// The hidden ID column carries the enum's numeric value, which ExecuteschemaScript
+				// The hidden ID column carries the enum's numeric value, which ExecuteSchemaScript
 				// uses to build the @Type<id>Rate token.
 				row[2] = ( (int)value ).ToString( "D" );
 				row.EndEdit();
@@ -370,7 +370,7 @@ namespace ecmAPP
 			return "0";
 		}
 
-		private bool ExecuteschemaScript()
+		private bool ExecuteSchemaScript()
 		{
 			bool ok = false;
 			string script = _schemaScript;
@@ -489,7 +489,7 @@ namespace ecmAPP
 					textDefaultCat9.Enabled = false;
 					textDefaultCat10.Enabled = false;
 
-					if( this.ExecuteschemaScript() )
+					if( this.ExecuteSchemaScript() )
 					{
 						this.DialogResult = DialogResult.OK;
 					}
