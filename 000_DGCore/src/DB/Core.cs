@@ -17,7 +17,7 @@ namespace DG.DB.Utils
         /// <summary>Registry key (under the current user) of the suite.</summary>
         public const string RegistryRoot = @"Software\DG";
 
-        public static string RegistryKey(REG_SUBKEY_ENUM subKey)
+        public static string RegistryKeyPath(REG_SUBKEY_ENUM subKey)
         {
             return RegistryRoot + @"\Applications\" + DG.Environment.Common.ExecutingAppName;
         }
@@ -25,7 +25,7 @@ namespace DG.DB.Utils
         /// <summary>Reads a string value, "" when the key or value is missing.</summary>
         public static string GetRegValueEZString(REG_SUBKEY_ENUM subKey, string valueName)
         {
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(RegistryKey(subKey)))
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(RegistryKeyPath(subKey)))
             {
                 object value = key == null ? null : key.GetValue(valueName);
                 return value == null ? "" : value.ToString();
