@@ -11,7 +11,7 @@ namespace ecmTests
     /// frmConfiguration's tabs Sales Splits (its member handling) to Contract Reassigns, driven as a
     /// user drives them: the window opened on the tab, controls set, buttons pressed.
     /// </summary>
-    public class ConfigurationBTests
+    public class ConfigurationTeamsRulesContractsTests
     {
         /// <summary>Opens the configuration window on a tab; the advanced tabs behind the Advanced button.</summary>
         private static frmConfiguration Open(string tab)

@@ -11,10 +11,10 @@ using Xunit;
 namespace ecmTests
 {
     /// <summary>
-    /// The configuration window's part A tabs (General to Sales Splits), driven through its
+    /// The configuration window's tabs General to Sales Splits, driven through its
     /// controls and buttons as a user would.
     /// </summary>
-    public class ConfigurationATests
+    public class ConfigurationModesRatesTests
     {
         private static string[] Rows(ListView list)
         {
