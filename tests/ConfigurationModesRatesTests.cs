@@ -167,7 +167,7 @@ namespace ecmTests
         public void ExportedSettingsImportBackThroughTheFileDialogs()
         {
             TestDb.Reset();
-            string file = Path.Combine(Path.GetTempPath(), "configa-test.ecm");
+            string file = Path.Combine(Path.GetTempPath(), "configuration-test.ecm");
             File.Delete(file);
             ecmConfiguration.Instance.SaveACVMode(true, true);
             TestDb.Exec("INSERT INTO CTSalesGroups (Name, UpdaterID, LastUpdate) VALUES ('North', 'ADMIN', CURRENT_TIMESTAMP)");
