@@ -171,8 +171,8 @@ namespace ecmTests
             File.Delete(file);
             ecmConfiguration.Instance.SaveACVMode(true, true);
             TestDb.Exec("INSERT INTO CTSalesGroups (Name, UpdaterID, LastUpdate) VALUES ('North', 'ADMIN', CURRENT_TIMESTAMP)");
-            ecmContext.AddInvoiceMode(1, 2, 202701, (int)ecmContext.CommissionMode.GP);
-            ecmContext.AddRateTableRecord(4, 2, 202701, 0.1, 0.05.ToString());
+            ecmContext.AddInvoiceMode((int)ecmContext.CommissionType.SalesInvoice, 2, 202701, (int)ecmContext.CommissionMode.GP);
+            ecmContext.AddRateTableRecord((int)ecmContext.CommissionType.ContractInvoice, 2, 202701, 0.1, 0.05.ToString());
             using (frmConfiguration form = Open())
             {
                 List<string> shown = Driving(() => Ui.Click(form, "btnExportConfiguration"), f =>
@@ -188,7 +188,7 @@ namespace ecmTests
                 TestDb.Exec("DELETE FROM CTInvoiceModes");
                 TestDb.Exec("INSERT INTO CTSalesGroups (Name, UpdaterID, LastUpdate) VALUES ('South', 'ADMIN', CURRENT_TIMESTAMP)");
                 ecmConfiguration.Instance.SaveACVMode(false, false);
-                ecmContext.DeleteRateTableRecord(4, 2, 202701);
+                ecmContext.DeleteRateTableRecord((int)ecmContext.CommissionType.ContractInvoice, 2, 202701);
 
                 shown = Driving(() => Ui.Click(form, "btnImportConfiguration"), f =>
                 {

@@ -482,7 +482,7 @@ namespace ecmTests
         {
             TestDb.Reset();
             SetWeeklyPeriods();
-            ecmContext.AddCommissionRule(ecmContext.RuleType.Quota, "Printers", -1, 0, true, false, false, 3, 0, 202601, 0, -1.0);
+            ecmContext.AddCommissionRule(ecmContext.RuleType.Quota, "Printers", -1, 0, true, false, false, (int)ecmContext.PeriodType.Monthly, 0, 202601, 0, -1.0);
             ListView rules = new ListView();
             ecmContext.PopulateCommissionRuleList(rules);
             using (frmRuleRates form = Ui.New<frmRuleRates>((ecmCommissionRule)rules.Items[0].Tag, null))
