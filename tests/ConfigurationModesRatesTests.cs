@@ -216,10 +216,10 @@ namespace ecmTests
         {
             TestDb.Reset();
             // Bob Lee's INV-1005: printers (hardware) and installation (service).
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, 1);
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 3, 200501, 3);
-            ecmContext.AddSalesRepRateRecord(2, 1, 200501, 0.05);
-            ecmContext.AddSalesRepRateRecord(2, 3, 200501, 0.05);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, (int)ecmContext.CommissionCategory.HW);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 3, 200501, (int)ecmContext.CommissionCategory.SVC);
+            ecmContext.AddSalesRepRateRecord(2, (int)ecmContext.CommissionCategory.HW, 200501, 0.05);
+            ecmContext.AddSalesRepRateRecord(2, (int)ecmContext.CommissionCategory.SVC, 200501, 0.05);
             ecmContext.ProcessCommissionPeriod(202612, text => { });
             using (frmConfiguration form = Open())
             {

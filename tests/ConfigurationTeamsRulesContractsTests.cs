@@ -152,7 +152,7 @@ namespace ecmTests
         {
             TestDb.Reset();
             ecmContext.AddSplitForMember(1, 2, 202601);
-            ecmContext.AddTeamSplitRecord(1, 2, 1, 202601, 0.25);
+            ecmContext.AddTeamSplitRecord(1, 2, (int)ecmContext.CommissionCategory.HW, 202601, 0.25);
             frmConfiguration form = Open("SalesTeams");
             Select(C<ListView>(form, "listSTTeams"), "Jane Doe");
             Select(C<ListView>(form, "listSTMembers"), "Bob Lee");
@@ -250,7 +250,7 @@ namespace ecmTests
             }
             ecmContext.AddSalesTeam("South", 2, (int)ecmContext.CommissionMode.GPO, false);
             ecmContext.AddSalesTeamMember(1, 1);
-            ecmContext.AddSalesTeamMemberDetails(1, 202601, 1, 1000, 50);
+            ecmContext.AddSalesTeamMemberDetails(1, 202601, (int)ecmContext.CommissionCategory.HW, 1000, 50);
 
             frmConfiguration config = Open("ManagementTeams");
             ListView teams = C<ListView>(config, "listMTTeams"), manager = C<ListView>(config, "listMTManager");
@@ -413,7 +413,7 @@ namespace ecmTests
         {
             TestDb.Reset();
             SetWeeklyPeriods();
-            ecmContext.AddCommissionRule(ecmContext.RuleType.Quota, "Printers", -1, 0, true, false, false, (int)ecmContext.PeriodType.Monthly, 1, 202601, 0, -1.0);
+            ecmContext.AddCommissionRule(ecmContext.RuleType.Quota, "Printers", -1, 0, true, false, false, (int)ecmContext.PeriodType.Monthly, (int)ecmContext.CommissionCategory.HW, 202601, 0, -1.0);
             ecmContext.AddCommissionRuleRateEntry(1, 1000, 0.02, -1, -1, 4);        // a monthly rule holds 4 weekly periods
             ecmContext.AddCommissionRule(ecmContext.RuleType.Hurdle, "Big deals", -1, 0, true, false, false, (int)ecmContext.PeriodType.Monthly, 0, 202601, 0, 5000);
             frmConfiguration form = Open("CommissionRules");

@@ -19,11 +19,11 @@ namespace ecmTests
         {
             TestDb.Reset();
             Assert.True((bool)Ui.Call(typeof(Program), "ValidateSchema", new object[] { null }));
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, 1);
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 2, 200501, 2);
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 3, 200501, 3);
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.StandardCreditMemo, 2, 200501, 2);
-            ecmContext.AddSalesRepRateRecord(2, 1, 200501, 0.05);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, (int)ecmContext.CommissionCategory.HW);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 2, 200501, (int)ecmContext.CommissionCategory.SUP);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 3, 200501, (int)ecmContext.CommissionCategory.SVC);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.StandardCreditMemo, 2, 200501, (int)ecmContext.CommissionCategory.SUP);
+            ecmContext.AddSalesRepRateRecord(2, (int)ecmContext.CommissionCategory.HW, 200501, 0.05);
 
             using (frmECM form = new frmECM(null))
             {

@@ -273,10 +273,10 @@ namespace ecmTests
         public void AHoldPlacedThroughTheRepsPayablesStaysWhenThePeriodIsProcessedAgain()
         {
             TestDb.Reset();
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, 1);
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.VoidedInvoice, 1, 200501, 1);
-            ecmContext.AddSalesRepRateRecord(1, 1, 200501, 0.05);
-            ecmContext.AddSalesRepRateRecord(3, 1, 200501, 0.05);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, (int)ecmContext.CommissionCategory.HW);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.VoidedInvoice, 1, 200501, (int)ecmContext.CommissionCategory.HW);
+            ecmContext.AddSalesRepRateRecord(1, (int)ecmContext.CommissionCategory.HW, 200501, 0.05);
+            ecmContext.AddSalesRepRateRecord(3, (int)ecmContext.CommissionCategory.HW, 200501, 0.05);
             ecmContext.ProcessCommissionPeriod(202611, text => { });
             int janes = TestDb.Scalar("SELECT PayableID FROM CTCommissionPayables WHERE SalesRepID = 1");
             using (frmSalesRepPayables form = Ui.New<frmSalesRepPayables>(202611, 1, "Jane Doe", (Icon)null))
@@ -298,10 +298,10 @@ namespace ecmTests
         public void ASplitMembersShareReassignedStaysWithTheNewRepAndTheLeaderKeepsHisLine()
         {
             TestDb.Reset();
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, 1);
-            ecmContext.AddSalesRepRateRecord(2, 1, 200501, 0.05);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, (int)ecmContext.CommissionCategory.HW);
+            ecmContext.AddSalesRepRateRecord(2, (int)ecmContext.CommissionCategory.HW, 200501, 0.05);
             ecmContext.AddSplitForMember(2, 3, 200501);
-            ecmContext.AddTeamSplitRecord(2, 3, 1, 200501, 0.4);
+            ecmContext.AddTeamSplitRecord(2, 3, (int)ecmContext.CommissionCategory.HW, 200501, 0.4);
             ecmContext.ProcessCommissionPeriod(202612, text => { });
             using (frmReassignInvoice form = Ui.New<frmReassignInvoice>(5, "INV-1005", 202612, (Icon)null))
             {

@@ -26,17 +26,17 @@ namespace ecmTests
         {
             TestDb.Reset();
             // Sales invoices: hardware, supplies and service lines map to their categories.
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, 1);
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 2, 200501, 2);
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 3, 200501, 3);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, (int)ecmContext.CommissionCategory.HW);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 2, 200501, (int)ecmContext.CommissionCategory.SUP);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 3, 200501, (int)ecmContext.CommissionCategory.SVC);
             ecmContext.AddRateTableRecord((int)ecmContext.CommissionType.SalesInvoice, 3, 200501, 0.5, null);
-            ecmContext.AddSalesRepRateRecord(2, 1, 200501, 0.05);
-            ecmContext.AddSalesRepRateRecord(2, 3, 200501, 0.10);
-            ecmContext.AddSalesRepRateRecord(2, 2, 202701, 0.10);   // not yet in force
+            ecmContext.AddSalesRepRateRecord(2, (int)ecmContext.CommissionCategory.HW, 200501, 0.05);
+            ecmContext.AddSalesRepRateRecord(2, (int)ecmContext.CommissionCategory.SVC, 200501, 0.10);
+            ecmContext.AddSalesRepRateRecord(2, (int)ecmContext.CommissionCategory.SUP, 202701, 0.10);   // not yet in force
             // Gross profit on sales invoices; Bob Lee (2) shares hardware with Jane Doe (1) at 40%.
             ecmContext.AddInvoiceMode((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, (int)ecmContext.CommissionMode.GP);
             ecmContext.AddSplitForMember(2, 1, 200501);
-            ecmContext.AddTeamSplitRecord(2, 1, 1, 200501, 0.4);
+            ecmContext.AddTeamSplitRecord(2, 1, (int)ecmContext.CommissionCategory.HW, 200501, 0.4);
 
             Process(202612);
 
@@ -91,8 +91,8 @@ namespace ecmTests
         public void OnlyAProcessedPeriodFinalizesAndOnlyTheLastFinalizedUnfinalizes()
         {
             TestDb.Reset();
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 2, 200501, 2);
-            ecmContext.AddSalesRepRateRecord(2, 2, 200501, 0.10);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 2, 200501, (int)ecmContext.CommissionCategory.SUP);
+            ecmContext.AddSalesRepRateRecord(2, (int)ecmContext.CommissionCategory.SUP, 200501, 0.10);
             int baseCount, otherCount;
 
             Assert.Throws<Exception>(() => ecmContext.FinalizeCommissionPeriod(202611, out baseCount, out otherCount));
