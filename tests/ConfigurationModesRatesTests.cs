@@ -11,10 +11,10 @@ using Xunit;
 namespace ecmTests
 {
     /// <summary>
-    /// The configuration window's part A tabs (General to Sales Splits), driven through its
+    /// The configuration window's tabs General to Sales Splits, driven through its
     /// controls and buttons as a user would.
     /// </summary>
-    public class ConfigurationATests
+    public class ConfigurationModesRatesTests
     {
         private static string[] Rows(ListView list)
         {
@@ -167,12 +167,12 @@ namespace ecmTests
         public void ExportedSettingsImportBackThroughTheFileDialogs()
         {
             TestDb.Reset();
-            string file = Path.Combine(Path.GetTempPath(), "configa-test.ecm");
+            string file = Path.Combine(Path.GetTempPath(), "configuration-test.ecm");
             File.Delete(file);
             ecmConfiguration.Instance.SaveACVMode(true, true);
             TestDb.Exec("INSERT INTO CTSalesGroups (Name, UpdaterID, LastUpdate) VALUES ('North', 'ADMIN', CURRENT_TIMESTAMP)");
-            ecmContext.AddInvoiceMode(1, 2, 202701, (int)ecmContext.CommissionMode.GP);
-            ecmContext.AddRateTableRecord(4, 2, 202701, 0.1, 0.05.ToString());
+            ecmContext.AddInvoiceMode((int)ecmContext.CommissionType.SalesInvoice, 2, 202701, (int)ecmContext.CommissionMode.GP);
+            ecmContext.AddRateTableRecord((int)ecmContext.CommissionType.ContractInvoice, 2, 202701, 0.1, 0.05.ToString());
             using (frmConfiguration form = Open())
             {
                 List<string> shown = Driving(() => Ui.Click(form, "btnExportConfiguration"), f =>
@@ -188,7 +188,7 @@ namespace ecmTests
                 TestDb.Exec("DELETE FROM CTInvoiceModes");
                 TestDb.Exec("INSERT INTO CTSalesGroups (Name, UpdaterID, LastUpdate) VALUES ('South', 'ADMIN', CURRENT_TIMESTAMP)");
                 ecmConfiguration.Instance.SaveACVMode(false, false);
-                ecmContext.DeleteRateTableRecord(4, 2, 202701);
+                ecmContext.DeleteRateTableRecord((int)ecmContext.CommissionType.ContractInvoice, 2, 202701);
 
                 shown = Driving(() => Ui.Click(form, "btnImportConfiguration"), f =>
                 {
@@ -216,10 +216,10 @@ namespace ecmTests
         {
             TestDb.Reset();
             // Bob Lee's INV-1005: printers (hardware) and installation (service).
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, 1);
-            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 3, 200501, 3);
-            ecmContext.AddSalesRepRateRecord(2, 1, 200501, 0.05);
-            ecmContext.AddSalesRepRateRecord(2, 3, 200501, 0.05);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 1, 200501, (int)ecmContext.CommissionCategory.HW);
+            ecmContext.AddCommissionTypeMappingRecord((int)ecmContext.CommissionType.SalesInvoice, 3, 200501, (int)ecmContext.CommissionCategory.SVC);
+            ecmContext.AddSalesRepRateRecord(2, (int)ecmContext.CommissionCategory.HW, 200501, 0.05);
+            ecmContext.AddSalesRepRateRecord(2, (int)ecmContext.CommissionCategory.SVC, 200501, 0.05);
             ecmContext.ProcessCommissionPeriod(202612, text => { });
             using (frmConfiguration form = Open())
             {
