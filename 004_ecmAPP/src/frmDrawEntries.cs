@@ -156,6 +156,25 @@ namespace ecmAPP
         }
 
         /// <summary>
+        /// Refuses, with a message, an amount outside ±999999.9999. This limit is far narrower than
+        /// the control's own range of ±999999999999, so it is enforced here.
+        /// </summary>
+        private bool AmountInRange()
+        {
+          if (999999.9999 < dgCalcAmount.NumericValue)
+          {
+            MessageBox.Show("Entry value is too large!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
+          }
+          if (-999999.9999 > dgCalcAmount.NumericValue)
+          {
+            MessageBox.Show("Entry value is too small!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
+          }
+          return true;
+        }
+
+        /// <summary>
         /// Validates before adding. Draw amounts must be positive; other entry types may be
         /// negative but not zero. All are limited to ±999999.9999.
         /// </summary>
@@ -178,16 +197,8 @@ namespace ecmAPP
             MessageBox.Show("You must supply a positive dollar value for the amount!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             return;
           }
-          // This limit is far narrower than the control's own range of ±999999999999, so it is
-          // enforced here.
-          if (999999.9999 < dgCalcAmount.NumericValue)
+          if (!AmountInRange())
           {
-            MessageBox.Show("Entry value is too large!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-            return;
-          }
-          if (-999999.9999 > dgCalcAmount.NumericValue)
-          {
-            MessageBox.Show("Entry value is too small!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             return;
           }
 
@@ -234,14 +245,8 @@ namespace ecmAPP
               MessageBox.Show("You must supply a positive dollar value for the amount!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
               return;
             }
-            if (999999.9999 < dgCalcAmount.NumericValue)
+            if (!AmountInRange())
             {
-              MessageBox.Show("Entry value is too large!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-              return;
-            }
-            if (-999999.9999 > dgCalcAmount.NumericValue)
-            {
-              MessageBox.Show("Entry value is too small!", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
               return;
             }
 
