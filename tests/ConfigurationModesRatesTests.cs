@@ -16,11 +16,6 @@ namespace ecmTests
     /// </summary>
     public class ConfigurationModesRatesTests
     {
-        private static string[] Rows(ListView list)
-        {
-            return list.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
-        }
-
         private static string[] Texts(ListView list)
         {
             return list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
@@ -34,11 +29,6 @@ namespace ecmTests
             TabControl tabs = Ui.Get<TabControl>(form, "tabConfigurationBasic");
             tabs.SelectedTab = tabs.TabPages[page];
             return form;
-        }
-
-        private static T Get<T>(frmConfiguration form, string name)
-        {
-            return Ui.Get<T>(form, name);
         }
 
         /// <summary>
@@ -95,20 +85,20 @@ namespace ecmTests
             TestDb.Reset();
             using (frmConfiguration form = Open())
             {
-                Assert.StartsWith("Frequency: Monthly", Get<Label>(form, "lblPeriodFrequency").Text);
-                Get<RadioButton>(form, "radioACV").PerformClick();
-                Get<CheckBox>(form, "cbApplyInvoiceLevelDiscounts").Checked = true;
-                Assert.False(Get<Button>(form, "btnCancel").Enabled);
+                Assert.StartsWith("Frequency: Monthly", Ui.Get<Label>(form, "lblPeriodFrequency").Text);
+                Ui.Get<RadioButton>(form, "radioACV").PerformClick();
+                Ui.Get<CheckBox>(form, "cbApplyInvoiceLevelDiscounts").Checked = true;
+                Assert.False(Ui.Get<Button>(form, "btnCancel").Enabled);
                 // A save the database refuses is tried again, and then written.
                 TestDb.Exec(LockConfig);
                 Assert.StartsWith("Save error: ", Ui.Messages(() => Ui.Click(form, "btnSave")).Single());
                 TestDb.Exec("DROP TRIGGER CTConfigLocked");
                 Ui.Click(form, "btnSave");
-                Assert.True(Get<Button>(form, "btnCancel").Enabled);
+                Assert.True(Ui.Get<Button>(form, "btnCancel").Enabled);
                 Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTConfig WHERE UseAnnualContractValue = 1 AND ApplyInvoiceDiscounts = 1"));
 
-                ListView categories = Get<ListView>(form, "listCategories");
-                TextBox longName = Get<TextBox>(form, "textLongName"), shortName = Get<TextBox>(form, "textShortName");
+                ListView categories = Ui.Get<ListView>(form, "listCategories");
+                TextBox longName = Ui.Get<TextBox>(form, "textLongName"), shortName = Ui.Get<TextBox>(form, "textShortName");
                 Program.SelectListEntry("Hardware", categories);
                 longName.Text = " ";
                 Assert.Equal("You must specify a long name (1-32 characters); cannot be only spaces!", Ui.Messages(() => Ui.Click(form, "btnUpdateCategory")).Single());
@@ -117,17 +107,17 @@ namespace ecmTests
                 Assert.Equal("You must specify a short name (1-4 characters); cannot be only spaces!", Ui.Messages(() => Ui.Click(form, "btnUpdateCategory")).Single());
                 shortName.Text = "HWM";
                 Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnUpdateCategory")));
-                Assert.Equal("Hardware and MFP|HWM", Rows(categories)[0]);
+                Assert.Equal("Hardware and MFP|HWM", Ui.Rows(categories)[0]);
 
                 // Closing with an unsaved change asks; 'No' saves it.
-                Get<RadioButton>(form, "radioContactInvoices").PerformClick();
+                Ui.Get<RadioButton>(form, "radioContactInvoices").PerformClick();
                 Assert.Contains("do you wish to discard those changes?", Ui.Answering(DialogResult.No, () => form.Close()).Single());
             }
             using (frmConfiguration form = Open())
             {
-                Assert.True(Get<RadioButton>(form, "radioContactInvoices").Checked);
-                Assert.True(Get<CheckBox>(form, "cbApplyInvoiceLevelDiscounts").Checked);
-                Assert.Equal("Hardware and MFP|HWM", Rows(Get<ListView>(form, "listCategories"))[0]);
+                Assert.True(Ui.Get<RadioButton>(form, "radioContactInvoices").Checked);
+                Assert.True(Ui.Get<CheckBox>(form, "cbApplyInvoiceLevelDiscounts").Checked);
+                Assert.Equal("Hardware and MFP|HWM", Ui.Rows(Ui.Get<ListView>(form, "listCategories"))[0]);
             }
         }
 
@@ -137,13 +127,13 @@ namespace ecmTests
             TestDb.Reset();
             using (frmConfiguration form = Open("InvoiceModes"))
             {
-                Get<TabControl>(form, "tabConfigurationBasic").SelectedIndex = 0;
+                Ui.Get<TabControl>(form, "tabConfigurationBasic").SelectedIndex = 0;
                 Driving(() => Ui.Click(form, "btnSalesGroups"), f =>
                 {
                     Ui.Get<TextBox>(f, "textGroupName").Text = "North";
                     Ui.Click(f, "btnAddSalesGroup");
                 });
-                Assert.Equal(new[] { "Default", "North" }, Texts(Get<ListView>(form, "listIMGroups")));
+                Assert.Equal(new[] { "Default", "North" }, Texts(Ui.Get<ListView>(form, "listIMGroups")));
 
                 Driving(() => Ui.Click(form, "btnEditPeriodFrequency"), f =>
                 {
@@ -155,8 +145,8 @@ namespace ecmTests
                     Ui.Click(f, "btnSave");
                 });
                 Assert.Equal(1, TestDb.Scalar("SELECT FrequencyID FROM CTConfig"));
-                Assert.StartsWith("Frequency: Weekly", Get<Label>(form, "lblPeriodFrequency").Text);
-                Assert.InRange(Get<ComboBox>(form, "comboIMPeriod").Items.Count, 52, 53);
+                Assert.StartsWith("Frequency: Weekly", Ui.Get<Label>(form, "lblPeriodFrequency").Text);
+                Assert.InRange(Ui.Get<ComboBox>(form, "comboIMPeriod").Items.Count, 52, 53);
                 Type shown = null;
                 Driving(() => Ui.Click(form, "btnEditEligibilities"), f => shown = f.GetType());
                 Assert.Equal(typeof(frmInvoiceEligibility), shown);
@@ -199,15 +189,15 @@ namespace ecmTests
                     ((Button)controls.First(c => c is Button && c.Text == "Open")).PerformClick();
                 });
                 Assert.Equal("Configuration settings imported from [" + file + "].", shown.Single());
-                Assert.True(Get<RadioButton>(form, "radioACV").Checked);
+                Assert.True(Ui.Get<RadioButton>(form, "radioACV").Checked);
                 Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesGroups WHERE Name = 'South'"));
                 Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTSalesGroups WHERE GroupID = 1 AND Name = 'Default'"));
                 Assert.Equal(1, TestDb.Scalar("SELECT COUNT(*) FROM CTRateTables WHERE SupplyRate = 0.05"));
 
-                Get<TabControl>(form, "tabConfigurationBasic").SelectedTab = Get<TabPage>(form, "InvoiceModes");
-                Program.SelectListEntry("Sales invoice", Get<ListView>(form, "listIMCommissionType"));
-                Program.SelectListEntry("North", Get<ListView>(form, "listIMGroups"));
-                Assert.Equal(new[] { "202701|GP" }, Rows(Get<ListView>(form, "listIMDetails")));
+                Ui.Get<TabControl>(form, "tabConfigurationBasic").SelectedTab = Ui.Get<TabPage>(form, "InvoiceModes");
+                Program.SelectListEntry("Sales invoice", Ui.Get<ListView>(form, "listIMCommissionType"));
+                Program.SelectListEntry("North", Ui.Get<ListView>(form, "listIMGroups"));
+                Assert.Equal(new[] { "202701|GP" }, Ui.Rows(Ui.Get<ListView>(form, "listIMDetails")));
             }
         }
 
@@ -223,8 +213,8 @@ namespace ecmTests
             ecmContext.ProcessCommissionPeriod(202612, text => { });
             using (frmConfiguration form = Open())
             {
-                Assert.False(Get<Button>(form, "btnImportConfiguration").Enabled);
-                Assert.False(Get<Button>(form, "btnEditPeriodFrequency").Enabled);
+                Assert.False(Ui.Get<Button>(form, "btnImportConfiguration").Enabled);
+                Assert.False(Ui.Get<Button>(form, "btnEditPeriodFrequency").Enabled);
                 string problem = null;
                 Assert.Contains("before any commission period is processed", Assert.ThrowsAny<Exception>(() => ecmContext.ImportConfigurationSettings("none.ecm", ref problem)).Message);
 
@@ -234,10 +224,10 @@ namespace ecmTests
                     if (f is frmCommissionReps)
                     {
                         ListView invoices = Ui.Get<ListView>(f, "listInvoices");
-                        before = Rows(invoices);
+                        before = Ui.Rows(invoices);
                         Program.SelectListEntry("INV-1005", invoices);
                         Ui.Click(f, "btnReassign");
-                        after = Rows(invoices);
+                        after = Ui.Rows(invoices);
                     }
                     else
                     {
@@ -258,13 +248,13 @@ namespace ecmTests
             TestDb.Reset();
             using (frmConfiguration form = Open("InvoiceModes"))
             {
-                ListView types = Get<ListView>(form, "listIMCommissionType"), details = Get<ListView>(form, "listIMDetails");
-                NumericUpDown year = Get<NumericUpDown>(form, "nudIMYear");
-                ComboBox period = Get<ComboBox>(form, "comboIMPeriod"), mode = Get<ComboBox>(form, "comboIMMode");
+                ListView types = Ui.Get<ListView>(form, "listIMCommissionType"), details = Ui.Get<ListView>(form, "listIMDetails");
+                NumericUpDown year = Ui.Get<NumericUpDown>(form, "nudIMYear");
+                ComboBox period = Ui.Get<ComboBox>(form, "comboIMPeriod"), mode = Ui.Get<ComboBox>(form, "comboIMMode");
                 Assert.Equal(new[] { "Sales invoice", "Standard credit memo", "Service invoice", "Contract invoice", "Voided invoice", "SO shipment", "Ad hoc" }, Texts(types));
                 Assert.Equal(new[] { "Revenue", "GP", "GPO" }, mode.Items.Cast<ecmReference>().Select(r => r.Name));
                 Program.SelectListEntry("Sales invoice", types);
-                Program.SelectListEntry("Default", Get<ListView>(form, "listIMGroups"));
+                Program.SelectListEntry("Default", Ui.Get<ListView>(form, "listIMGroups"));
                 Assert.Empty(details.Items);
 
                 year.Value = 2026;
@@ -275,14 +265,14 @@ namespace ecmTests
                 period.SelectedIndex = 2;
                 Program.SelectDropDownItem((int)ecmContext.CommissionMode.Revenue, mode);
                 Ui.Click(form, "btnIMAdd");
-                Assert.Equal(new[] { "202601|GP", "202703|Revenue" }, Rows(details));
+                Assert.Equal(new[] { "202601|GP", "202703|Revenue" }, Ui.Rows(details));
                 Program.SelectDropDownItem((int)ecmContext.CommissionMode.GP, mode);
                 Assert.Equal("Failed to add new entry: There is already an invoice mode effective from that period!", Ui.Messages(() => Ui.Click(form, "btnIMAdd")).Single());
 
                 Program.SelectListEntry("202601", details);
                 Program.SelectDropDownItem((int)ecmContext.CommissionMode.GPO, mode);
                 Ui.Click(form, "btnIMUpdate");
-                Assert.Equal(new[] { "202601|GPO", "202703|Revenue" }, Rows(details));
+                Assert.Equal(new[] { "202601|GPO", "202703|Revenue" }, Ui.Rows(details));
                 Program.SelectListEntry("202601", details);
                 Program.SelectDropDownItem((int)ecmContext.CommissionMode.GP, mode);
                 Program.SelectDropDownItem((int)ecmContext.CommissionMode.GPO, mode);
@@ -295,9 +285,9 @@ namespace ecmTests
             }
             using (frmConfiguration form = Open("InvoiceModes"))
             {
-                Program.SelectListEntry("Sales invoice", Get<ListView>(form, "listIMCommissionType"));
-                Program.SelectListEntry("Default", Get<ListView>(form, "listIMGroups"));
-                Assert.Equal(new[] { "202703|Revenue" }, Rows(Get<ListView>(form, "listIMDetails")));
+                Program.SelectListEntry("Sales invoice", Ui.Get<ListView>(form, "listIMCommissionType"));
+                Program.SelectListEntry("Default", Ui.Get<ListView>(form, "listIMGroups"));
+                Assert.Equal(new[] { "202703|Revenue" }, Ui.Rows(Ui.Get<ListView>(form, "listIMDetails")));
             }
         }
 
@@ -307,9 +297,9 @@ namespace ecmTests
             TestDb.Reset();
             using (frmConfiguration form = Open("CategoryMappings"))
             {
-                ListView types = Get<ListView>(form, "listCMCommissionType"), qualifiers = Get<ListView>(form, "listCMQualifier"), mappings = Get<ListView>(form, "listCMMappings");
-                NumericUpDown year = Get<NumericUpDown>(form, "nudCMYear");
-                ComboBox period = Get<ComboBox>(form, "comboCMPeriod"), category = Get<ComboBox>(form, "comboCMCategory");
+                ListView types = Ui.Get<ListView>(form, "listCMCommissionType"), qualifiers = Ui.Get<ListView>(form, "listCMQualifier"), mappings = Ui.Get<ListView>(form, "listCMMappings");
+                NumericUpDown year = Ui.Get<NumericUpDown>(form, "nudCMYear");
+                ComboBox period = Ui.Get<ComboBox>(form, "comboCMPeriod"), category = Ui.Get<ComboBox>(form, "comboCMCategory");
                 // A type without values of its own has the one qualifier, chosen for the user.
                 Program.SelectListEntry("Ad hoc", types);
                 Assert.Equal(new[] { "Ad hoc" }, Texts(qualifiers));
@@ -327,7 +317,7 @@ namespace ecmTests
                 period.SelectedIndex = 0;
                 Program.SelectDropDownItem((int)ecmContext.CommissionCategory.SUP, category);
                 Ui.Click(form, "btnCMAdd");
-                Assert.Equal(new[] { "202611|Hardware", "202701|Supplies" }, Rows(mappings));
+                Assert.Equal(new[] { "202611|Hardware", "202701|Supplies" }, Ui.Rows(mappings));
                 year.Value = 2027;
                 period.SelectedIndex = 0;
                 Program.SelectDropDownItem((int)ecmContext.CommissionCategory.OTH, category);
@@ -337,7 +327,7 @@ namespace ecmTests
                 Assert.Equal("Hardware", category.Text);
                 Program.SelectDropDownItem((int)ecmContext.CommissionCategory.OTH, category);
                 Ui.Click(form, "btnCMUpdate");
-                Assert.Equal(new[] { "202611|Other", "202701|Supplies" }, Rows(mappings));
+                Assert.Equal(new[] { "202611|Other", "202701|Supplies" }, Ui.Rows(mappings));
                 Program.SelectDropDownItem((int)ecmContext.CommissionCategory.HW, category);
                 Program.SelectDropDownItem((int)ecmContext.CommissionCategory.OTH, category);
                 Assert.Equal("Not updated: no change in commission category!", Ui.Messages(() => Ui.Click(form, "btnCMUpdate")).Single());
@@ -349,9 +339,9 @@ namespace ecmTests
             }
             using (frmConfiguration form = Open("CategoryMappings"))
             {
-                Program.SelectListEntry("Sales invoice", Get<ListView>(form, "listCMCommissionType"));
-                Program.SelectListEntry("Supplies", Get<ListView>(form, "listCMQualifier"));
-                Assert.Equal(new[] { "202701|Supplies" }, Rows(Get<ListView>(form, "listCMMappings")));
+                Program.SelectListEntry("Sales invoice", Ui.Get<ListView>(form, "listCMCommissionType"));
+                Program.SelectListEntry("Supplies", Ui.Get<ListView>(form, "listCMQualifier"));
+                Assert.Equal(new[] { "202701|Supplies" }, Ui.Rows(Ui.Get<ListView>(form, "listCMMappings")));
             }
         }
 
@@ -361,10 +351,10 @@ namespace ecmTests
             TestDb.Reset();
             using (frmConfiguration form = Open("RateTables"))
             {
-                ListView types = Get<ListView>(form, "listRTCommissionType"), qualifiers = Get<ListView>(form, "listRTQualifier"), rates = Get<ListView>(form, "listRTRates");
-                NumericUpDown year = Get<NumericUpDown>(form, "nudRTYear");
-                ComboBox period = Get<ComboBox>(form, "comboRTPeriod");
-                DGCalc rate = Get<DGCalc>(form, "dgCalcRTRate"), supply = Get<DGCalc>(form, "dgCalcRTSupplyRate");
+                ListView types = Ui.Get<ListView>(form, "listRTCommissionType"), qualifiers = Ui.Get<ListView>(form, "listRTQualifier"), rates = Ui.Get<ListView>(form, "listRTRates");
+                NumericUpDown year = Ui.Get<NumericUpDown>(form, "nudRTYear");
+                ComboBox period = Ui.Get<ComboBox>(form, "comboRTPeriod");
+                DGCalc rate = Ui.Get<DGCalc>(form, "dgCalcRTRate"), supply = Ui.Get<DGCalc>(form, "dgCalcRTSupplyRate");
                 Assert.Equal(new[] { "Sales invoice", "Standard credit memo", "Service invoice", "Contract invoice", "SO shipment" }, Texts(types));
                 Program.SelectListEntry("Contract invoice", types);
                 Assert.Equal("Contract code", qualifiers.Columns[0].Text);
@@ -385,12 +375,12 @@ namespace ecmTests
                 period.SelectedIndex = 11;
                 rate.NumericValue = 0.2;
                 Ui.Click(form, "btnRTAdd");
-                Assert.Equal(new[] { "202612|0.2|0", "202701|0.1|0.05" }, Rows(rates));
+                Assert.Equal(new[] { "202612|0.2|0", "202701|0.1|0.05" }, Ui.Rows(rates));
 
                 Program.SelectListEntry("202612", rates);
                 rate.NumericValue = 0.25;
                 Ui.Click(form, "btnRTUpdate");
-                Assert.Equal(new[] { "202612|0.25|0", "202701|0.1|0.05" }, Rows(rates));
+                Assert.Equal(new[] { "202612|0.25|0", "202701|0.1|0.05" }, Ui.Rows(rates));
                 rate.NumericValue = 0.3;
                 rate.NumericValue = 0.25;
                 Assert.Equal("Not updated: nochange in rate(s).", Ui.Messages(() => Ui.Click(form, "btnRTUpdate")).Single());
@@ -402,19 +392,19 @@ namespace ecmTests
             }
             using (frmConfiguration form = Open("RateTables"))
             {
-                Program.SelectListEntry("Contract invoice", Get<ListView>(form, "listRTCommissionType"));
-                Program.SelectListEntry("All-inclusive, supplies included", Get<ListView>(form, "listRTQualifier"));
-                Assert.Equal(new[] { "202701|0.1|0.05" }, Rows(Get<ListView>(form, "listRTRates")));
+                Program.SelectListEntry("Contract invoice", Ui.Get<ListView>(form, "listRTCommissionType"));
+                Program.SelectListEntry("All-inclusive, supplies included", Ui.Get<ListView>(form, "listRTQualifier"));
+                Assert.Equal(new[] { "202701|0.1|0.05" }, Ui.Rows(Ui.Get<ListView>(form, "listRTRates")));
 
                 // A qualifier without supplies takes no supply rate.
-                Program.SelectListEntry("Service only", Get<ListView>(form, "listRTQualifier"));
-                Assert.False(Get<DGCalc>(form, "dgCalcRTSupplyRate").Visible);
-                DGCalc rate = Get<DGCalc>(form, "dgCalcRTRate");
+                Program.SelectListEntry("Service only", Ui.Get<ListView>(form, "listRTQualifier"));
+                Assert.False(Ui.Get<DGCalc>(form, "dgCalcRTSupplyRate").Visible);
+                DGCalc rate = Ui.Get<DGCalc>(form, "dgCalcRTRate");
                 rate.NumericValue = 0.15;
                 Ui.Click(form, "btnRTAdd");
                 string current = ecmContext.CommissionPeriodForDate(DateTime.Now).ToString();
-                Assert.Equal(new[] { current + "|0.15|" }, Rows(Get<ListView>(form, "listRTRates")));
-                Program.SelectListEntry(current, Get<ListView>(form, "listRTRates"));
+                Assert.Equal(new[] { current + "|0.15|" }, Ui.Rows(Ui.Get<ListView>(form, "listRTRates")));
+                Program.SelectListEntry(current, Ui.Get<ListView>(form, "listRTRates"));
                 Assert.Equal(0.15, rate.NumericValue);
             }
         }
@@ -425,10 +415,10 @@ namespace ecmTests
             TestDb.Reset();
             using (frmConfiguration form = Open("SalesPeople"))
             {
-                ListView reps = Get<ListView>(form, "listSRReps"), categories = Get<ListView>(form, "listSRCategory"), rates = Get<ListView>(form, "listSRRates");
-                NumericUpDown year = Get<NumericUpDown>(form, "nudSRYear");
-                ComboBox period = Get<ComboBox>(form, "comboSRPeriod");
-                DGCalc rate = Get<DGCalc>(form, "dgCalcSRRate");
+                ListView reps = Ui.Get<ListView>(form, "listSRReps"), categories = Ui.Get<ListView>(form, "listSRCategory"), rates = Ui.Get<ListView>(form, "listSRRates");
+                NumericUpDown year = Ui.Get<NumericUpDown>(form, "nudSRYear");
+                ComboBox period = Ui.Get<ComboBox>(form, "comboSRPeriod");
+                DGCalc rate = Ui.Get<DGCalc>(form, "dgCalcSRRate");
                 Assert.Equal(new[] { "Jane Doe", "Bob Lee", "Carla Wong" }, Texts(reps));
                 Program.SelectListEntry("Jane Doe", reps);
                 Assert.Equal(10, categories.Items.Count);
@@ -450,16 +440,16 @@ namespace ecmTests
                 // A boost, as a rule gives it: updated only, and a new period makes a new base rate.
                 TestDb.Exec("INSERT INTO CTSalesRepRates (SalesRepID, CategoryID, RateTypeID, EffectiveFrom, Rate, UpdaterID, LastUpdate) VALUES (1, 1, 2, 202701, 0.05, 'ADMIN', CURRENT_TIMESTAMP)");
                 Program.SelectListEntry("Hardware", categories);
-                Assert.Equal(new[] { "202612|Base|0.4", "202701|Base|0.5", "202701|Boost|0.05" }, Rows(rates));
+                Assert.Equal(new[] { "202612|Base|0.4", "202701|Base|0.5", "202701|Boost|0.05" }, Ui.Rows(rates));
                 rates.Items[2].Selected = true;
-                Assert.False(Get<Button>(form, "btnSRDelete").Enabled);
+                Assert.False(Ui.Get<Button>(form, "btnSRDelete").Enabled);
                 rate.NumericValue = 0.07;
-                Assert.False(Get<Button>(form, "btnSRAdd").Enabled);
+                Assert.False(Ui.Get<Button>(form, "btnSRAdd").Enabled);
                 Ui.Click(form, "btnSRUpdate");
                 period.SelectedIndex = 3;
-                Assert.False(Get<Button>(form, "btnSRUpdate").Enabled);
+                Assert.False(Ui.Get<Button>(form, "btnSRUpdate").Enabled);
                 Ui.Click(form, "btnSRAdd");
-                Assert.Equal(new[] { "202612|Base|0.4", "202701|Base|0.5", "202701|Boost|0.07", "202704|Base|0.07" }, Rows(rates));
+                Assert.Equal(new[] { "202612|Base|0.4", "202701|Base|0.5", "202701|Boost|0.07", "202704|Base|0.07" }, Ui.Rows(rates));
 
                 Program.SelectListEntry("202612", rates);
                 rate.NumericValue = 0.45;
@@ -469,9 +459,9 @@ namespace ecmTests
             }
             using (frmConfiguration form = Open("SalesPeople"))
             {
-                Program.SelectListEntry("Jane Doe", Get<ListView>(form, "listSRReps"));
-                Program.SelectListEntry("Hardware", Get<ListView>(form, "listSRCategory"));
-                Assert.Equal(new[] { "202612|Base|0.45", "202701|Boost|0.07", "202704|Base|0.07" }, Rows(Get<ListView>(form, "listSRRates")));
+                Program.SelectListEntry("Jane Doe", Ui.Get<ListView>(form, "listSRReps"));
+                Program.SelectListEntry("Hardware", Ui.Get<ListView>(form, "listSRCategory"));
+                Assert.Equal(new[] { "202612|Base|0.45", "202701|Boost|0.07", "202704|Base|0.07" }, Ui.Rows(Ui.Get<ListView>(form, "listSRRates")));
             }
         }
 
@@ -485,8 +475,8 @@ namespace ecmTests
             TestDb.Exec("INSERT INTO CTSplitRates (LeaderID, MemberID, CategoryID, EffectiveFrom, Rate, UpdaterID, LastUpdate) VALUES (1, 2, 1, 202603, 0.3, 'ADMIN', CURRENT_TIMESTAMP)");
             using (frmConfiguration form = Open("SalesTeams"))
             {
-                ListView members = Get<ListView>(form, "listSTMembers");
-                Program.SelectListEntry("Jane Doe", Get<ListView>(form, "listSTTeams"));
+                ListView members = Ui.Get<ListView>(form, "listSTMembers");
+                Program.SelectListEntry("Jane Doe", Ui.Get<ListView>(form, "listSTTeams"));
                 Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Texts(members));
                 Program.SelectListEntry("Bob Lee", members);
                 Assert.Equal("Are you certain you wish to remove the selected team member?", Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnSTDeleteMember")).Single());
@@ -498,16 +488,16 @@ namespace ecmTests
                 // A new split is cancelled at its leader; a leader leads one split.
                 Driving(() => Ui.Click(form, "btnSTAddTeam"), f => Ui.Click(f, "btnOK"));
                 Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Texts(members));
-                Assert.Equal("Cancel", Get<Button>(form, "btnSTDeleteMember").Text);
+                Assert.Equal("Cancel", Ui.Get<Button>(form, "btnSTDeleteMember").Text);
                 Ui.Click(form, "btnSTDeleteMember");
                 Assert.False(members.Visible);
-                Assert.True(Get<ListView>(form, "listSTTeams").Enabled);
+                Assert.True(Ui.Get<ListView>(form, "listSTTeams").Enabled);
             }
             using (frmConfiguration form = Open("SalesTeams"))
             {
-                ListView teams = Get<ListView>(form, "listSTTeams");
+                ListView teams = Ui.Get<ListView>(form, "listSTTeams");
                 Program.SelectListEntry("Jane Doe", teams);
-                Assert.Equal(new[] { "Carla Wong" }, Texts(Get<ListView>(form, "listSTMembers")));
+                Assert.Equal(new[] { "Carla Wong" }, Texts(Ui.Get<ListView>(form, "listSTMembers")));
                 Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnSTDeleteTeam"));
                 Assert.Empty(teams.Items);
                 Assert.Equal(0, TestDb.Scalar("SELECT COUNT(*) FROM CTSplitMembers"));

@@ -34,11 +34,6 @@ namespace ecmTests
             return Open(tab);
         }
 
-        private static T C<T>(Form form, string name)
-        {
-            return Ui.Get<T>(form, name);
-        }
-
         /// <summary>Selects the rows with these texts, and only those.</summary>
         private static void Select(ListView list, params string[] texts)
         {
@@ -46,16 +41,11 @@ namespace ecmTests
                 item.Selected = texts.Contains(item.Text);
         }
 
-        private static string[] Rows(ListView list)
-        {
-            return list.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
-        }
-
         /// <summary>Sets a year box and its period drop-down to a period (year * 100 + n).</summary>
         private static void SetPeriod(Form form, string year, string combo, int period)
         {
-            C<NumericUpDown>(form, year).Value = period / 100;
-            C<ComboBox>(form, combo).SelectedIndex = period % 100 - 1;
+            Ui.Get<NumericUpDown>(form, year).Value = period / 100;
+            Ui.Get<ComboBox>(form, combo).SelectedIndex = period % 100 - 1;
         }
 
         /// <summary>Runs the action and drives the first modal dialog T it shows (drive closes it).</summary>
@@ -95,7 +85,7 @@ namespace ecmTests
         private static void SetWeeklyPeriods()
         {
             TestDb.Exec("UPDATE CTConfig SET FrequencyID = 1");
-            typeof(ecmConfiguration).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            ecmConfiguration.Instance.Refresh();
         }
 
         private static int Count(string table)
@@ -108,41 +98,41 @@ namespace ecmTests
         {
             TestDb.Reset();
             frmConfiguration form = Open("SalesTeams");
-            ListView members = C<ListView>(form, "listSTMembers"), rates = C<ListView>(form, "listSTDetails");
+            ListView members = Ui.Get<ListView>(form, "listSTMembers"), rates = Ui.Get<ListView>(form, "listSTDetails");
             Ui.Answering(DialogResult.OK, () => Ui.Click(form, "btnSTAddTeam"));      // from the current period
             Select(members, "Jane Doe");
             Ui.Click(form, "btnSTAddMember");
-            Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Rows(members));          // not the leader
+            Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Ui.Rows(members));          // not the leader
             Select(members, "Bob Lee");
             Assert.Equal("New split and members added; edit to define actual splits.", Ui.Messages(() => Ui.Click(form, "btnSTAddMember")).Single());
             Ui.Answering(DialogResult.OK, () => Ui.Click(form, "btnSTAddMember"));
-            Assert.Equal(new[] { "Carla Wong" }, Rows(members));
+            Assert.Equal(new[] { "Carla Wong" }, Ui.Rows(members));
             Select(members, "Carla Wong");
             Ui.Messages(() => Ui.Click(form, "btnSTAddMember"));
 
             Select(members, "Bob Lee");
-            C<ComboBox>(form, "comboSTCategory").SelectedIndex = 0;                    // Hardware
+            Ui.Get<ComboBox>(form, "comboSTCategory").SelectedIndex = 0;                    // Hardware
             SetPeriod(form, "nudSTYear", "comboSTPeriod", 202701);
-            C<DGCalc>(form, "dgCalcSTSplitRate").NumericValue = 0.25;
+            Ui.Get<DGCalc>(form, "dgCalcSTSplitRate").NumericValue = 0.25;
             Ui.Click(form, "btnSTAddDetails");
-            C<ComboBox>(form, "comboSTCategory").SelectedIndex = 0;
+            Ui.Get<ComboBox>(form, "comboSTCategory").SelectedIndex = 0;
             SetPeriod(form, "nudSTYear", "comboSTPeriod", 202707);
-            C<DGCalc>(form, "dgCalcSTSplitRate").NumericValue = 0.4;
+            Ui.Get<DGCalc>(form, "dgCalcSTSplitRate").NumericValue = 0.4;
             Ui.Click(form, "btnSTAddDetails");
             Select(rates, "202707");
-            C<DGCalc>(form, "dgCalcSTSplitRate").NumericValue = 0.35;
+            Ui.Get<DGCalc>(form, "dgCalcSTSplitRate").NumericValue = 0.35;
             Ui.Click(form, "btnSTUpdateDetails");
             Select(rates, "202701");
             Ui.Click(form, "btnSTDeleteDetails");
 
             form = Reopen(form, "SalesTeams");
-            ListView teams = C<ListView>(form, "listSTTeams");
-            members = C<ListView>(form, "listSTMembers");
-            Assert.Equal(new[] { "Jane Doe" }, Rows(teams));
+            ListView teams = Ui.Get<ListView>(form, "listSTTeams");
+            members = Ui.Get<ListView>(form, "listSTMembers");
+            Assert.Equal(new[] { "Jane Doe" }, Ui.Rows(teams));
             Select(teams, "Jane Doe");
-            Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Rows(members));
+            Assert.Equal(new[] { "Bob Lee", "Carla Wong" }, Ui.Rows(members));
             Select(members, "Bob Lee");
-            Assert.Equal(new[] { "202707|Hardware|0.35" }, Rows(C<ListView>(form, "listSTDetails")));
+            Assert.Equal(new[] { "202707|Hardware|0.35" }, Ui.Rows(Ui.Get<ListView>(form, "listSTDetails")));
             Assert.Equal(ecmContext.CommissionPeriodForDate(DateTime.Now), TestDb.Scalar("SELECT MIN(EffectiveFrom) FROM CTSplitMembers WHERE LeaderID = 1"));
             form.Close();
         }
@@ -154,10 +144,10 @@ namespace ecmTests
             ecmContext.AddSplitForMember(1, 2, 202601);
             ecmContext.AddTeamSplitRecord(1, 2, (int)ecmContext.CommissionCategory.HW, 202601, 0.25);
             frmConfiguration form = Open("SalesTeams");
-            Select(C<ListView>(form, "listSTTeams"), "Jane Doe");
-            Select(C<ListView>(form, "listSTMembers"), "Bob Lee");
-            ListView rates = C<ListView>(form, "listSTDetails");
-            DGCalc rate = C<DGCalc>(form, "dgCalcSTSplitRate");
+            Select(Ui.Get<ListView>(form, "listSTTeams"), "Jane Doe");
+            Select(Ui.Get<ListView>(form, "listSTMembers"), "Bob Lee");
+            ListView rates = Ui.Get<ListView>(form, "listSTDetails");
+            DGCalc rate = Ui.Get<DGCalc>(form, "dgCalcSTSplitRate");
             Select(rates, "202601");
             Assert.Equal("Cannot delete the last entry!", Ui.Messages(() => Ui.Click(form, "btnSTDeleteDetails")).Single());
             rate.NumericValue = 0.3;
@@ -165,14 +155,14 @@ namespace ecmTests
             Assert.Equal("Cannot update: no changes in split rates!", Ui.Messages(() => Ui.Click(form, "btnSTUpdateDetails")).Single());
 
             rates.SelectedItems.Clear();                                             // a new entry for the same key
-            C<ComboBox>(form, "comboSTCategory").SelectedIndex = 0;
+            Ui.Get<ComboBox>(form, "comboSTCategory").SelectedIndex = 0;
             SetPeriod(form, "nudSTYear", "comboSTPeriod", 202601);
             rate.NumericValue = 0.3;
             Assert.Equal("There is already a split rate for this category effective from that period!", Ui.Messages(() => Ui.Click(form, "btnSTAddDetails")).Single());
-            C<ComboBox>(form, "comboSTCategory").SelectedIndex = 1;
+            Ui.Get<ComboBox>(form, "comboSTCategory").SelectedIndex = 1;
             rate.NumericValue = 1000000;
             Assert.StartsWith("Split Rate value is too large!", Ui.Messages(() => Ui.Click(form, "btnSTAddDetails")).Single());
-            Assert.Equal(new[] { "202601|Hardware|0.25" }, Rows(rates));
+            Assert.Equal(new[] { "202601|Hardware|0.25" }, Ui.Rows(rates));
             form.Close();
         }
 
@@ -181,50 +171,50 @@ namespace ecmTests
         {
             TestDb.Reset();
             frmConfiguration form = Open("ManagementTeams");
-            ListView teams = C<ListView>(form, "listMTTeams"), members = C<ListView>(form, "listMTMembers"), manager = C<ListView>(form, "listMTManager");
+            ListView teams = Ui.Get<ListView>(form, "listMTTeams"), members = Ui.Get<ListView>(form, "listMTMembers"), manager = Ui.Get<ListView>(form, "listMTManager");
             Driving<frmTeamDefinition>(d =>
             {
-                C<TextBox>(d, "textTeamName").Text = "North";
-                Select(C<ListView>(d, "listManager"), "Jane Doe");
-                Program.SelectDropDownItem((int)ecmContext.CommissionMode.GP, C<ComboBox>(d, "comboReference"));
-                C<RadioButton>(d, "radioDollars").Checked = true;
+                Ui.Get<TextBox>(d, "textTeamName").Text = "North";
+                Select(Ui.Get<ListView>(d, "listManager"), "Jane Doe");
+                Program.SelectDropDownItem((int)ecmContext.CommissionMode.GP, Ui.Get<ComboBox>(d, "comboReference"));
+                Ui.Get<RadioButton>(d, "radioDollars").Checked = true;
                 Ui.Click(d, "btnOK");
             }, () => Ui.Click(form, "btnMTAddTeam"));
-            Assert.Equal(new[] { "North|Jane Doe|GP|Gross profit|Dollars" }, Rows(teams));
+            Assert.Equal(new[] { "North|Jane Doe|GP|Gross profit|Dollars" }, Ui.Rows(teams));
 
             Select(teams, "North");
             Ui.Click(form, "btnMTEditDetails");
-            Assert.Equal(new[] { true, true }, new[] { manager.Items[0].Selected, C<RadioButton>(form, "radioMTRefGP").Checked });
+            Assert.Equal(new[] { true, true }, new[] { manager.Items[0].Selected, Ui.Get<RadioButton>(form, "radioMTRefGP").Checked });
             Select(manager, "Bob Lee");
-            C<RadioButton>(form, "radioMTRefGPO").PerformClick();
-            C<RadioButton>(form, "radioMTRewPercentage").PerformClick();
+            Ui.Get<RadioButton>(form, "radioMTRefGPO").PerformClick();
+            Ui.Get<RadioButton>(form, "radioMTRewPercentage").PerformClick();
             Ui.Click(form, "btnMTUpdateTeamDetails");
-            Assert.Equal(new[] { "North|Bob Lee|GPO|Gross Profit outcost|Percentage" }, Rows(teams));
+            Assert.Equal(new[] { "North|Bob Lee|GPO|Gross Profit outcost|Percentage" }, Ui.Rows(teams));
 
             Select(teams, "North");
             Ui.Click(form, "btnMTAddMember");
-            Assert.Equal(new[] { "Jane Doe", "Carla Wong" }, Rows(members));        // not the manager
+            Assert.Equal(new[] { "Jane Doe", "Carla Wong" }, Ui.Rows(members));        // not the manager
             Select(members, "Jane Doe", "Carla Wong");
             Assert.Equal("New Sales Team member(s) added; edit to define details.", Ui.Messages(() => Ui.Click(form, "btnMTAddMember")).Single());
             Select(members, "Jane Doe");
-            C<ComboBox>(form, "comboMTDetailCategory").SelectedIndex = 0;
+            Ui.Get<ComboBox>(form, "comboMTDetailCategory").SelectedIndex = 0;
             SetPeriod(form, "nudMTDetailYear", "comboMTDetailPeriod", 202701);
-            C<DGCalc>(form, "dgCalcMTDetailThreshold").NumericValue = 1000;
-            C<DGCalc>(form, "dgCalcMTDetailReward").NumericValue = 50;
+            Ui.Get<DGCalc>(form, "dgCalcMTDetailThreshold").NumericValue = 1000;
+            Ui.Get<DGCalc>(form, "dgCalcMTDetailReward").NumericValue = 50;
             Ui.Click(form, "btnMTAddDetails");
-            Select(C<ListView>(form, "listMTMemberDetails"), "202701");
-            C<DGCalc>(form, "dgCalcMTDetailThreshold").NumericValue = 1500;
+            Select(Ui.Get<ListView>(form, "listMTMemberDetails"), "202701");
+            Ui.Get<DGCalc>(form, "dgCalcMTDetailThreshold").NumericValue = 1500;
             Ui.Click(form, "btnMTUpdateDetails");
 
             form = Reopen(form, "ManagementTeams");
-            teams = C<ListView>(form, "listMTTeams");
-            members = C<ListView>(form, "listMTMembers");
+            teams = Ui.Get<ListView>(form, "listMTTeams");
+            members = Ui.Get<ListView>(form, "listMTMembers");
             Select(teams, "North");
             Select(members, "Jane Doe");
-            Assert.Equal(new[] { "202701|Hardware|1,500.00|50.00" }, Rows(C<ListView>(form, "listMTMemberDetails")));
+            Assert.Equal(new[] { "202701|Hardware|1,500.00|50.00" }, Ui.Rows(Ui.Get<ListView>(form, "listMTMemberDetails")));
             Select(members, "Carla Wong");
             Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnMTDeleteMember"));
-            Assert.Equal(new[] { "Jane Doe" }, Rows(members));
+            Assert.Equal(new[] { "Jane Doe" }, Ui.Rows(members));
             Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnMTDeleteTeam"));
             Assert.Empty(teams.Items);
             Assert.Equal(0, Count("CTSalesTeamMembers") + Count("CTSalesTeamTargets"));
@@ -253,25 +243,25 @@ namespace ecmTests
             ecmContext.AddSalesTeamMemberDetails(1, 202601, (int)ecmContext.CommissionCategory.HW, 1000, 50);
 
             frmConfiguration config = Open("ManagementTeams");
-            ListView teams = C<ListView>(config, "listMTTeams"), manager = C<ListView>(config, "listMTManager");
+            ListView teams = Ui.Get<ListView>(config, "listMTTeams"), manager = Ui.Get<ListView>(config, "listMTManager");
             Select(teams, "South");
             Ui.Click(config, "btnMTEditDetails");
             Select(teams, "North");                                                  // no manager yet: its own settings
             Assert.Equal(new[] { false, true, true }, new[] { manager.Items.Cast<ListViewItem>().Any(i => i.Selected),
-                         C<RadioButton>(config, "radioMTRefRevenue").Checked, C<RadioButton>(config, "radioMTRewDollars").Checked });
+                         Ui.Get<RadioButton>(config, "radioMTRefRevenue").Checked, Ui.Get<RadioButton>(config, "radioMTRewDollars").Checked });
             Select(manager, "Bob Lee");
             Ui.Click(config, "btnMTUpdateTeamDetails");
-            Assert.Equal("North|Bob Lee|Revenue|Revenue|Dollars", Rows(teams)[0]);
+            Assert.Equal("North|Bob Lee|Revenue|Revenue|Dollars", Ui.Rows(teams)[0]);
 
             Select(teams, "North");
-            Select(C<ListView>(config, "listMTMembers"), "Jane Doe");
-            Select(C<ListView>(config, "listMTMemberDetails"), "202601");
-            DGCalc threshold = C<DGCalc>(config, "dgCalcMTDetailThreshold");
+            Select(Ui.Get<ListView>(config, "listMTMembers"), "Jane Doe");
+            Select(Ui.Get<ListView>(config, "listMTMemberDetails"), "202601");
+            DGCalc threshold = Ui.Get<DGCalc>(config, "dgCalcMTDetailThreshold");
             threshold.NumericValue = 2000;
             threshold.NumericValue = 1000;
             Assert.Equal("No changes to update!", Ui.Messages(() => Ui.Click(config, "btnMTUpdateDetails")).Single());
-            C<ListView>(config, "listMTMemberDetails").SelectedItems.Clear();
-            C<ComboBox>(config, "comboMTDetailCategory").SelectedIndex = 0;
+            Ui.Get<ListView>(config, "listMTMemberDetails").SelectedItems.Clear();
+            Ui.Get<ComboBox>(config, "comboMTDetailCategory").SelectedIndex = 0;
             SetPeriod(config, "nudMTDetailYear", "comboMTDetailPeriod", 202601);
             threshold.NumericValue = 2000;
             Assert.Equal("There is already a threshold for this category effective from that period!", Ui.Messages(() => Ui.Click(config, "btnMTAddDetails")).Single());
@@ -283,20 +273,20 @@ namespace ecmTests
         {
             TestDb.Reset();
             frmConfiguration form = Open("ExternalActivities");
-            C<TextBox>(form, "textEAName").Text = "Demos";
-            C<TextBox>(form, "textEAUnits").Text = "Visits";
+            Ui.Get<TextBox>(form, "textEAName").Text = "Demos";
+            Ui.Get<TextBox>(form, "textEAUnits").Text = "Visits";
             SetPeriod(form, "nudEAYearFrom", "comboEAPeriodFrom", 202701);
             SetPeriod(form, "nudEAYearTo", "comboEAPeriodTo", 202706);
             Ui.Click(form, "btnEACreate");
-            ListView list = C<ListView>(form, "listEAActivities");
+            ListView list = Ui.Get<ListView>(form, "listEAActivities");
             Select(list, "Demos");
-            C<TextBox>(form, "textEAUnits").Text = "Calls";
+            Ui.Get<TextBox>(form, "textEAUnits").Text = "Calls";
             SetPeriod(form, "nudEAYearTo", "comboEAPeriodTo", 202712);
             Ui.Click(form, "btnEAUpdate");
 
             form = Reopen(form, "ExternalActivities");
-            list = C<ListView>(form, "listEAActivities");
-            Assert.Equal(new[] { "Demos|Calls|202701|202712" }, Rows(list));
+            list = Ui.Get<ListView>(form, "listEAActivities");
+            Assert.Equal(new[] { "Demos|Calls|202701|202712" }, Ui.Rows(list));
             ecmContext.AddExternalActivityData((int)list.Items[0].Tag, 1, new DateTime(2027, 3, 9), 4, 202703);
             Select(list, "Demos");
             Assert.Equal("Are you certain you wish to remove the selected external activities?", Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnEADelete")).Single());
@@ -312,7 +302,7 @@ namespace ecmTests
             ecmContext.AddExternalActivity("Demos", "Visits", 202701, 202706);
             ecmContext.AddExternalActivityData(1, 1, new DateTime(2027, 3, 9), 4, 202703);
             frmConfiguration form = Open("ExternalActivities");
-            Select(C<ListView>(form, "listEAActivities"), "Demos");
+            Select(Ui.Get<ListView>(form, "listEAActivities"), "Demos");
             SetPeriod(form, "nudEAYearTo", "comboEAPeriodTo", 202702);
             Assert.Equal("External activity data exists; effective to date cannot be earlier than 202703!", Ui.Messages(() => Ui.Click(form, "btnEAUpdate")).Single());
             SetPeriod(form, "nudEAYearTo", "comboEAPeriodTo", 202706);
@@ -320,21 +310,21 @@ namespace ecmTests
             Assert.Equal("External activity data exists; effective from date cannot be later than 202703!", Ui.Messages(() => Ui.Click(form, "btnEAUpdate")).Single());
             SetPeriod(form, "nudEAYearTo", "comboEAPeriodTo", 202701);
             Assert.Equal("Effective to period is earlier than effective from period!", Ui.Messages(() => Ui.Click(form, "btnEAUpdate")).Single());
-            Assert.Equal(new[] { "Demos|Visits|202701|202706" }, Rows(C<ListView>(form, "listEAActivities")));
+            Assert.Equal(new[] { "Demos|Visits|202701|202706" }, Ui.Rows(Ui.Get<ListView>(form, "listEAActivities")));
 
             Ui.Click(form, "btnConfigMode");
-            TabControl advanced = C<TabControl>(form, "tabConfigurationAdvanced");
-            C<ComboBox>(form, "comboCRRuleType").SelectedIndex = 2;                 // Quota
-            C<TextBox>(form, "textCRRuleName").Text = "Printers";
+            TabControl advanced = Ui.Get<TabControl>(form, "tabConfigurationAdvanced");
+            Ui.Get<ComboBox>(form, "comboCRRuleType").SelectedIndex = 2;                 // Quota
+            Ui.Get<TextBox>(form, "textCRRuleName").Text = "Printers";
             SetPeriod(form, "nudCRYearFrom", "comboCRPeriodFrom", 202707);
             SetPeriod(form, "nudCRYearTo", "comboCRPeriodTo", 202706);
             Assert.Equal("Effective to period is earlier than effective from period!", Ui.Messages(() => Ui.Click(form, "btnCRCreate")).Single());
 
             advanced.SelectedTab = advanced.TabPages["RecurringAdHocs"];
             Ui.Click(form, "btnRAHCreate");
-            C<TextBox>(form, "textRAHDescription").Text = "Car allowance";
-            Select(C<ListView>(form, "listRAHSalesReps"), "Bob Lee");
-            C<DGCalc>(form, "dgCalcRAHCommission").NumericValue = 150;
+            Ui.Get<TextBox>(form, "textRAHDescription").Text = "Car allowance";
+            Select(Ui.Get<ListView>(form, "listRAHSalesReps"), "Bob Lee");
+            Ui.Get<DGCalc>(form, "dgCalcRAHCommission").NumericValue = 150;
             SetPeriod(form, "nudRAHFirstYear", "comboRAHFirstPeriod", 202707);
             SetPeriod(form, "nudRAHLastYear", "comboRAHLastPeriod", 202706);
             Assert.Equal("First period cannot be later than last period!", Ui.Messages(() => Ui.Click(form, "btnRAHUpdate")).Single());
@@ -348,62 +338,62 @@ namespace ecmTests
             TestDb.Reset();
             ecmContext.AddExternalActivity("Demos", "Visits", 202601, 202612);
             frmConfiguration form = Open("CommissionRules");
-            ComboBox type = C<ComboBox>(form, "comboCRRuleType");
-            TextBox name = C<TextBox>(form, "textCRRuleName");
+            ComboBox type = Ui.Get<ComboBox>(form, "comboCRRuleType");
+            TextBox name = Ui.Get<TextBox>(form, "textCRRuleName");
             type.SelectedIndex = 2;                                                  // Quota
             name.Text = "Printers";
-            Program.SelectDropDownItem((int)ecmContext.PeriodType.Monthly, C<ComboBox>(form, "comboCRPeriodType"));
-            Program.SelectDropDownItem((int)ecmContext.CommissionCategory.HW, C<ComboBox>(form, "comboCRCategory"));
+            Program.SelectDropDownItem((int)ecmContext.PeriodType.Monthly, Ui.Get<ComboBox>(form, "comboCRPeriodType"));
+            Program.SelectDropDownItem((int)ecmContext.CommissionCategory.HW, Ui.Get<ComboBox>(form, "comboCRCategory"));
             SetPeriod(form, "nudCRYearFrom", "comboCRPeriodFrom", 202701);
-            C<CheckBox>(form, "checkCRNeverExpires").Checked = true;
+            Ui.Get<CheckBox>(form, "checkCRNeverExpires").Checked = true;
             Ui.Click(form, "btnCRCreate");
             type.SelectedIndex = 1;                                                  // Hurdle
             name.Text = "Big deals";
-            C<DGCalc>(form, "dgCalcCRHurdle").NumericValue = 5000;
-            C<RadioButton>(form, "radioCRExternalActivity").PerformClick();
-            C<ComboBox>(form, "comboCRExternalActivity").SelectedIndex = 0;
+            Ui.Get<DGCalc>(form, "dgCalcCRHurdle").NumericValue = 5000;
+            Ui.Get<RadioButton>(form, "radioCRExternalActivity").PerformClick();
+            Ui.Get<ComboBox>(form, "comboCRExternalActivity").SelectedIndex = 0;
             Ui.Click(form, "btnCRCreate");
             type.SelectedIndex = 0;                                                  // Context eligibility
             name.Text = "Invoices";
-            Program.SelectDropDownItem("Invoices issued", C<ComboBox>(form, "comboCRSQLQuery"));
+            Program.SelectDropDownItem("Invoices issued", Ui.Get<ComboBox>(form, "comboCRSQLQuery"));
             Ui.Click(form, "btnCRCreate");
-            ListView rules = C<ListView>(form, "listCRRules");
-            Assert.Equal(new[] { "Big deals|Hurdle", "Invoices|Context eligibility", "Printers|Quota" }, Rows(rules));
+            ListView rules = Ui.Get<ListView>(form, "listCRRules");
+            Assert.Equal(new[] { "Big deals|Hurdle", "Invoices|Context eligibility", "Printers|Quota" }, Ui.Rows(rules));
 
             Select(rules, "Printers");
-            C<RadioButton>(form, "radioCRSumGP").PerformClick();
-            C<CheckBox>(form, "checkCRNeverExpires").Checked = false;
+            Ui.Get<RadioButton>(form, "radioCRSumGP").PerformClick();
+            Ui.Get<CheckBox>(form, "checkCRNeverExpires").Checked = false;
             SetPeriod(form, "nudCRYearTo", "comboCRPeriodTo", 202712);
             Ui.Click(form, "btnCRUpdate");
             Select(rules, "Printers");
             Driving<frmRuleRates>(d =>
             {
-                C<TextBox>(d, "textThreshold").Text = "1000";
-                C<TextBox>(d, "textReward").Text = "50";
+                Ui.Get<TextBox>(d, "textThreshold").Text = "1000";
+                Ui.Get<TextBox>(d, "textReward").Text = "50";
                 Ui.Click(d, "btnCreate");
                 Ui.Click(d, "btnExit");
             }, () => Ui.Click(form, "btnCRShowTable"));
-            Select(C<ListView>(form, "listCRSalesReps"), "Jane Doe", "Carla Wong");
+            Select(Ui.Get<ListView>(form, "listCRSalesReps"), "Jane Doe", "Carla Wong");
             Ui.Click(form, "btnCRUpdateSalesReps");
 
             form = Reopen(form, "CommissionRules");
-            rules = C<ListView>(form, "listCRRules");
-            ListView reps = C<ListView>(form, "listCRSalesReps");
+            rules = Ui.Get<ListView>(form, "listCRRules");
+            ListView reps = Ui.Get<ListView>(form, "listCRSalesReps");
             Select(rules, "Printers");
             ecmCommissionRule printers = (ecmCommissionRule)rules.Items[2].Tag;
             Assert.Equal(new object[] { true, false, 202701, 202712, (int)ecmContext.CommissionCategory.HW, 1000 },
                          new object[] { printers.UseSumOfGP, printers.UseSumOfRevenue, printers.EffectiveFrom, printers.EffectiveTo, printers.CategoryID, TestDb.Scalar("SELECT Threshold FROM CTCommissionRuleRates") });
             Assert.Equal(new[] { "Jane Doe", "Carla Wong" }, reps.Items.Cast<ListViewItem>().Where(i => i.Selected).Select(i => i.Text));
             Select(rules, "Big deals");
-            Assert.Equal(new object[] { 5000.0, "Demos" }, new object[] { C<DGCalc>(form, "dgCalcCRHurdle").NumericValue, C<ComboBox>(form, "comboCRExternalActivity").Text });
+            Assert.Equal(new object[] { 5000.0, "Demos" }, new object[] { Ui.Get<DGCalc>(form, "dgCalcCRHurdle").NumericValue, Ui.Get<ComboBox>(form, "comboCRExternalActivity").Text });
             Select(rules, "Invoices");
-            Assert.Equal("Invoices issued", C<ComboBox>(form, "comboCRSQLQuery").Text);
+            Assert.Equal("Invoices issued", Ui.Get<ComboBox>(form, "comboCRSQLQuery").Text);
 
             Select(rules, "Printers");
             Ui.Click(form, "btnCRClearSalesReps");
             Assert.Equal(0, Count("CTCommissionRuleSalesReps"));
             Assert.Equal("Are you certain that you wish to remove the rule [Printers]?", Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnCRDelete")).Single());
-            Assert.Equal(new[] { "Big deals|Hurdle", "Invoices|Context eligibility" }, Rows(rules));
+            Assert.Equal(new[] { "Big deals|Hurdle", "Invoices|Context eligibility" }, Ui.Rows(rules));
             Assert.Equal(0, Count("CTCommissionRuleRates"));
             form.Close();
         }
@@ -417,24 +407,24 @@ namespace ecmTests
             ecmContext.AddCommissionRuleRateEntry(1, 1000, 0.02, -1, -1, 4);        // a monthly rule holds 4 weekly periods
             ecmContext.AddCommissionRule(ecmContext.RuleType.Hurdle, "Big deals", -1, 0, true, false, false, (int)ecmContext.PeriodType.Monthly, 0, 202601, 0, 5000);
             frmConfiguration form = Open("CommissionRules");
-            ListView rules = C<ListView>(form, "listCRRules");
+            ListView rules = Ui.Get<ListView>(form, "listCRRules");
             Select(rules, "Big deals");
-            C<DGCalc>(form, "dgCalcCRHurdle").NumericValue = 0;
+            Ui.Get<DGCalc>(form, "dgCalcCRHurdle").NumericValue = 0;
             Assert.Equal("Cannot update: invalid hurdle amount!", Ui.Messages(() => Ui.Click(form, "btnCRUpdate")).Single());
 
             Select(rules, "Printers");
-            TextBox name = C<TextBox>(form, "textCRRuleName");
+            TextBox name = Ui.Get<TextBox>(form, "textCRRuleName");
             name.Text = "Copiers";
             name.Text = "Printers";
             Assert.Equal("Cannot update: no changes!", Ui.Messages(() => Ui.Click(form, "btnCRUpdate")).Single());
-            Program.SelectDropDownItem((int)ecmContext.PeriodType.TwoWeekly, C<ComboBox>(form, "comboCRPeriodType"));
+            Program.SelectDropDownItem((int)ecmContext.PeriodType.TwoWeekly, Ui.Get<ComboBox>(form, "comboCRPeriodType"));
             Assert.Empty(Ui.Messages(() => Ui.Click(form, "btnCRUpdate")));
             Assert.Equal(2, TestDb.Scalar("SELECT PeriodCount FROM CTCommissionRuleRates"));
 
             rules.SelectedItems.Clear();
-            C<ComboBox>(form, "comboCRRuleType").SelectedIndex = 1;                 // Hurdle
+            Ui.Get<ComboBox>(form, "comboCRRuleType").SelectedIndex = 1;                 // Hurdle
             name.Text = "Small deals";
-            C<DGCalc>(form, "dgCalcCRHurdle").NumericValue = 0;
+            Ui.Get<DGCalc>(form, "dgCalcCRHurdle").NumericValue = 0;
             Assert.Equal("Cannot add: invalid hurdle amount!", Ui.Messages(() => Ui.Click(form, "btnCRCreate")).Single());
             Assert.Equal(2, Count("CTCommissionRules"));
             form.Close();
@@ -448,8 +438,8 @@ namespace ecmTests
             frmConfiguration form = null;
             Assert.Single(Ui.Messages(() => form = Open("CommissionRules")));
             TestDb.Exec("RENAME TABLE CTExternalActivitiesOff TO CTExternalActivities");
-            C<CheckBox>(form, "checkCRNeverExpires").Checked = true;
-            Assert.False(C<ComboBox>(form, "comboCRPeriodTo").Enabled);
+            Ui.Get<CheckBox>(form, "checkCRNeverExpires").Checked = true;
+            Assert.False(Ui.Get<ComboBox>(form, "comboCRPeriodTo").Enabled);
             Assert.Contains("No (valid) rule type selected!", Ui.Messages(() => Ui.Call(form, "btnCRCreate_Click", null, EventArgs.Empty)));
             form.Close();
         }
@@ -462,16 +452,16 @@ namespace ecmTests
             Ui.Click(form, "btnConfigMode");                                         // back to General
             Driving<frmConfigPeriod>(d =>
             {
-                Program.SelectDropDownItem((int)ecmContext.PeriodType.Weekly, C<ComboBox>(d, "comboFrequency"));
+                Program.SelectDropDownItem((int)ecmContext.PeriodType.Weekly, Ui.Get<ComboBox>(d, "comboFrequency"));
                 Ui.Click(d, "btnSave");
                 Ui.Click(d, "btnClose");
             }, () => Ui.Click(form, "btnEditPeriodFrequency"));
             Ui.Click(form, "btnConfigMode");
-            TabControl advanced = C<TabControl>(form, "tabConfigurationAdvanced");
+            TabControl advanced = Ui.Get<TabControl>(form, "tabConfigurationAdvanced");
             advanced.SelectedTab = advanced.TabPages["ContractBaseDates"];
             advanced.SelectedTab = advanced.TabPages["CommissionRules"];
             int now = ecmContext.CommissionPeriodForDate(DateTime.Now);
-            ComboBox from = C<ComboBox>(form, "comboCRPeriodFrom");
+            ComboBox from = Ui.Get<ComboBox>(form, "comboCRPeriodFrom");
             Assert.Equal(now % 100, ((ecmReference)from.SelectedItem).ID);
             Assert.True(from.Items.Count >= 52);
             form.Close();
@@ -521,19 +511,19 @@ namespace ecmTests
             TestDb.Reset();
             frmConfiguration form = Open("ContractBaseDates");
             Ui.Click(form, "btnCBCreateBaseDate");
-            C<TextBox>(form, "textCBMajor").Text = "CT-2001";
-            C<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 1);
+            Ui.Get<TextBox>(form, "textCBMajor").Text = "CT-2001";
+            Ui.Get<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 1);
             Ui.Click(form, "btnCBUpdateBaseDate");
-            ListView list = C<ListView>(form, "listCBBaseDates");
+            ListView list = Ui.Get<ListView>(form, "listCBBaseDates");
             Select(list, "CT-2001");
-            C<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 15);
-            C<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 1);
+            Ui.Get<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 15);
+            Ui.Get<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 1);
             Assert.Equal("No changes to update!", Ui.Messages(() => Ui.Click(form, "btnCBUpdateBaseDate")).Single());
-            C<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 15);
+            Ui.Get<DateTimePicker>(form, "dtpCBDate").Value = new DateTime(2024, 3, 15);
             Ui.Click(form, "btnCBUpdateBaseDate");
 
             form = Reopen(form, "ContractBaseDates");
-            list = C<ListView>(form, "listCBBaseDates");
+            list = Ui.Get<ListView>(form, "listCBBaseDates");
             Assert.Equal(new object[] { "CT-2001", new DateTime(2024, 3, 15) }, new object[] { list.Items[0].Text, list.Items.Cast<ListViewItem>().Single().SubItems[1].Tag });
             Select(list, "CT-2001");
             Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnCBDeleteBaseDate"));
@@ -547,13 +537,13 @@ namespace ecmTests
             TestDb.Reset();
             frmConfiguration form = Open("ContractAgeRates");
             Ui.Click(form, "btnCARTableCreate");
-            ListView tables = C<ListView>(form, "listCARTables"), rates = C<ListView>(form, "listCARRates");
-            Assert.Equal(new[] { "All-inclusive, supplies included", "Service only" }, Rows(C<ListView>(form, "listCARContractCodes")));
-            Select(C<ListView>(form, "listCARContractCodes"), "Service only");
+            ListView tables = Ui.Get<ListView>(form, "listCARTables"), rates = Ui.Get<ListView>(form, "listCARRates");
+            Assert.Equal(new[] { "All-inclusive, supplies included", "Service only" }, Ui.Rows(Ui.Get<ListView>(form, "listCARContractCodes")));
+            Select(Ui.Get<ListView>(form, "listCARContractCodes"), "Service only");
             SetPeriod(form, "nudCARTYear", "comboCARTPeriod", 202701);
             Ui.Click(form, "btnCARTableUpdate");
             Select(tables, "Service only");
-            DGCalc age = C<DGCalc>(form, "dgCalcCARTAge"), rate = C<DGCalc>(form, "dgCalcCARTRate");
+            DGCalc age = Ui.Get<DGCalc>(form, "dgCalcCARTAge"), rate = Ui.Get<DGCalc>(form, "dgCalcCARTRate");
             age.NumericValue = 12;
             rate.NumericValue = 0.05;
             Ui.Click(form, "btnCARateCreate");
@@ -567,14 +557,14 @@ namespace ecmTests
             Ui.Click(form, "btnCARTableUpdate");
 
             form = Reopen(form, "ContractAgeRates");
-            tables = C<ListView>(form, "listCARTables");
-            rates = C<ListView>(form, "listCARRates");
-            Assert.Equal(new[] { "Service only|202707|" }, Rows(tables));
+            tables = Ui.Get<ListView>(form, "listCARTables");
+            rates = Ui.Get<ListView>(form, "listCARRates");
+            Assert.Equal(new[] { "Service only|202707|" }, Ui.Rows(tables));
             Select(tables, "Service only");
-            Assert.Equal(new[] { "12|0.0500", "24|0.0200" }, Rows(rates));
+            Assert.Equal(new[] { "12|0.0500", "24|0.0200" }, Ui.Rows(rates));
             Select(rates, "12");
             Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnCARateDelete"));
-            Assert.Equal(new[] { "24|0.0200" }, Rows(rates));
+            Assert.Equal(new[] { "24|0.0200" }, Ui.Rows(rates));
             Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnCARTableDelete"));
             Assert.Empty(tables.Items);
             Assert.Equal(0, Count("CTContractAgeRates"));
@@ -592,38 +582,38 @@ namespace ecmTests
             foreach (string major in new[] { "CT-9999", "CT-2001" })
             {
                 Ui.Click(form, "btnCBCreateBaseDate");
-                C<TextBox>(form, "textCBMajor").Text = "";
-                C<TextBox>(form, "textCBMajor").Text = major;
+                Ui.Get<TextBox>(form, "textCBMajor").Text = "";
+                Ui.Get<TextBox>(form, "textCBMajor").Text = major;
                 Assert.Equal(major == "CT-2001" ? "Contract number (major) [CT-2001] already has a contractual date!" : "There is no contract number (major) [CT-9999]!",
                              Ui.Messages(() => Ui.Click(form, "btnCBUpdateBaseDate")).Single());
             }
 
-            TabControl advanced = C<TabControl>(form, "tabConfigurationAdvanced");
+            TabControl advanced = Ui.Get<TabControl>(form, "tabConfigurationAdvanced");
             advanced.SelectedTab = advanced.TabPages["ContractAgeRates"];
             Ui.Click(form, "btnCARTableCreate");
-            Select(C<ListView>(form, "listCARContractCodes"), "Service only");
+            Select(Ui.Get<ListView>(form, "listCARContractCodes"), "Service only");
             SetPeriod(form, "nudCARTYear", "comboCARTPeriod", 202701);
             Assert.Equal("There is already an age table for this contract type effective from that period!", Ui.Messages(() => Ui.Click(form, "btnCARTableUpdate")).Single());
-            Select(C<ListView>(form, "listCARTables"), "Service only");
+            Select(Ui.Get<ListView>(form, "listCARTables"), "Service only");
             SetPeriod(form, "nudCARTYear", "comboCARTPeriod", 202702);
             SetPeriod(form, "nudCARTYear", "comboCARTPeriod", 202701);
             Assert.Equal("Cannot update: nothing is changed!", Ui.Messages(() => Ui.Click(form, "btnCARTableUpdate")).Single());
-            C<DGCalc>(form, "dgCalcCARTAge").NumericValue = 12;
-            C<DGCalc>(form, "dgCalcCARTRate").NumericValue = 0.04;
+            Ui.Get<DGCalc>(form, "dgCalcCARTAge").NumericValue = 12;
+            Ui.Get<DGCalc>(form, "dgCalcCARTRate").NumericValue = 0.04;
             Assert.Equal("There is already a rate for an age of 12 months!", Ui.Messages(() => Ui.Click(form, "btnCARateCreate")).Single());
-            C<DGCalc>(form, "dgCalcCARTAge").NumericValue = 24;
-            C<DGCalc>(form, "dgCalcCARTRate").NumericValue = 1.5;
+            Ui.Get<DGCalc>(form, "dgCalcCARTAge").NumericValue = 24;
+            Ui.Get<DGCalc>(form, "dgCalcCARTRate").NumericValue = 1.5;
             Assert.Equal("Rate cannot exceed 1.0 (100%)!", Ui.Messages(() => Ui.Click(form, "btnCARateCreate")).Single());
 
             advanced.SelectedTab = advanced.TabPages["ContractReassignments"];
             Ui.Click(form, "btnCORCreate");
-            C<TextBox>(form, "textCORMajor").Text = "CT-9999";
-            Select(C<ListView>(form, "listCORSalesReps"), "Carla Wong");
-            C<DGCalc>(form, "dgCalcCORRate").NumericValue = -1.5;
+            Ui.Get<TextBox>(form, "textCORMajor").Text = "CT-9999";
+            Select(Ui.Get<ListView>(form, "listCORSalesReps"), "Carla Wong");
+            Ui.Get<DGCalc>(form, "dgCalcCORRate").NumericValue = -1.5;
             Assert.Equal("The rate cannot be less than -1.0!", Ui.Messages(() => Ui.Click(form, "btnCORUpdate")).Single());
-            C<DGCalc>(form, "dgCalcCORRate").NumericValue = 1.5;
+            Ui.Get<DGCalc>(form, "dgCalcCORRate").NumericValue = 1.5;
             Assert.Equal("The rate cannot be more than 1.0!", Ui.Messages(() => Ui.Click(form, "btnCORUpdate")).Single());
-            C<DGCalc>(form, "dgCalcCORRate").NumericValue = -0.5;
+            Ui.Get<DGCalc>(form, "dgCalcCORRate").NumericValue = -0.5;
             Assert.Equal("There is no contract number (major) [CT-9999]!", Ui.Messages(() => Ui.Click(form, "btnCORUpdate")).Single());
             Assert.Equal(new[] { 1, 1, 0 }, new[] { Count("CTContractAgeTables"), Count("CTContractAgeRates"), Count("CTContractReassignments") });
             form.Close();
@@ -637,30 +627,30 @@ namespace ecmTests
             foreach (string description in new[] { "Car allowance", "Install bonus" })
             {
                 Ui.Click(form, "btnRAHCreate");
-                C<TextBox>(form, "textRAHDescription").Text = description;
-                Select(C<ListView>(form, "listRAHSalesReps"), description == "Car allowance" ? "Bob Lee" : "Jane Doe");
-                C<DGCalc>(form, "dgCalcRAHCommission").NumericValue = description == "Car allowance" ? 150 : 75.5;
+                Ui.Get<TextBox>(form, "textRAHDescription").Text = description;
+                Select(Ui.Get<ListView>(form, "listRAHSalesReps"), description == "Car allowance" ? "Bob Lee" : "Jane Doe");
+                Ui.Get<DGCalc>(form, "dgCalcRAHCommission").NumericValue = description == "Car allowance" ? 150 : 75.5;
                 SetPeriod(form, "nudRAHFirstYear", "comboRAHFirstPeriod", 202701);
                 SetPeriod(form, "nudRAHLastYear", "comboRAHLastPeriod", 202706);
                 if (description == "Install bonus")
-                    C<DGLookup>(form, "lkupRAHInvoice").SetIDFireLookupID(8);
+                    Ui.Get<DGLookup>(form, "lkupRAHInvoice").SetIDFireLookupID(8);
                 Ui.Click(form, "btnRAHUpdate");
             }
-            ListView list = C<ListView>(form, "listRAHList");
-            Assert.Equal(new[] { "1|Car allowance|Bob Lee|$150.00|202701|202706|", "2|Install bonus|Jane Doe|$75.50|202701|202706|INV-1008" }, Rows(list));
+            ListView list = Ui.Get<ListView>(form, "listRAHList");
+            Assert.Equal(new[] { "1|Car allowance|Bob Lee|$150.00|202701|202706|", "2|Install bonus|Jane Doe|$75.50|202701|202706|INV-1008" }, Ui.Rows(list));
             Select(list, "2");
-            DGCalc commission = C<DGCalc>(form, "dgCalcRAHCommission");
+            DGCalc commission = Ui.Get<DGCalc>(form, "dgCalcRAHCommission");
             commission.NumericValue = 80;
             commission.NumericValue = 75.5;
             Assert.Equal("Cannot update: no changes!", Ui.Messages(() => Ui.Click(form, "btnRAHUpdate")).Single());
             commission.NumericValue = 80;
-            Select(C<ListView>(form, "listRAHSalesReps"), "Carla Wong");
-            C<DGLookup>(form, "lkupRAHInvoice").SetIDFireLookupID(0);
+            Select(Ui.Get<ListView>(form, "listRAHSalesReps"), "Carla Wong");
+            Ui.Get<DGLookup>(form, "lkupRAHInvoice").SetIDFireLookupID(0);
             Ui.Click(form, "btnRAHUpdate");
 
             form = Reopen(form, "RecurringAdHocs");
-            list = C<ListView>(form, "listRAHList");
-            Assert.Equal("2|Install bonus|Carla Wong|$80.00|202701|202706|", Rows(list)[1]);
+            list = Ui.Get<ListView>(form, "listRAHList");
+            Assert.Equal("2|Install bonus|Carla Wong|$80.00|202701|202706|", Ui.Rows(list)[1]);
             Select(list, "1");
             Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "btnRAHDelete"));
             Assert.Equal(new[] { "2" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
@@ -673,22 +663,22 @@ namespace ecmTests
             TestDb.Reset();
             frmConfiguration form = Open("ContractReassignments");
             Ui.Click(form, "btnCORCreate");
-            C<TextBox>(form, "textCORMajor").Text = "CT-2002";
-            C<DateTimePicker>(form, "dtpCOREffective").Value = new DateTime(2026, 7, 1);
-            Select(C<ListView>(form, "listCORSalesReps"), "Carla Wong");
-            C<DGCalc>(form, "dgCalcCORRate").NumericValue = -0.5;
+            Ui.Get<TextBox>(form, "textCORMajor").Text = "CT-2002";
+            Ui.Get<DateTimePicker>(form, "dtpCOREffective").Value = new DateTime(2026, 7, 1);
+            Select(Ui.Get<ListView>(form, "listCORSalesReps"), "Carla Wong");
+            Ui.Get<DGCalc>(form, "dgCalcCORRate").NumericValue = -0.5;
             Ui.Click(form, "btnCORUpdate");
-            ListView list = C<ListView>(form, "listCORContractReassignments");
+            ListView list = Ui.Get<ListView>(form, "listCORContractReassignments");
             Select(list, "CT-2002");
-            C<DGCalc>(form, "dgCalcCORRate").NumericValue = 0;
-            C<DGCalc>(form, "dgCalcCORRate").NumericValue = -0.5;
+            Ui.Get<DGCalc>(form, "dgCalcCORRate").NumericValue = 0;
+            Ui.Get<DGCalc>(form, "dgCalcCORRate").NumericValue = -0.5;
             Assert.Equal("No changes to update!", Ui.Messages(() => Ui.Click(form, "btnCORUpdate")).Single());
-            Select(C<ListView>(form, "listCORSalesReps"), "Jane Doe");
-            C<DGCalc>(form, "dgCalcCORRate").NumericValue = 0.25;
+            Select(Ui.Get<ListView>(form, "listCORSalesReps"), "Jane Doe");
+            Ui.Get<DGCalc>(form, "dgCalcCORRate").NumericValue = 0.25;
             Ui.Click(form, "btnCORUpdate");
 
             form = Reopen(form, "ContractReassignments");
-            list = C<ListView>(form, "listCORContractReassignments");
+            list = Ui.Get<ListView>(form, "listCORContractReassignments");
             Assert.Equal(new object[] { "CT-2002", new DateTime(2026, 7, 1), "Jane Doe", 0.25 },
                          new object[] { list.Items[0].Text, list.Items[0].SubItems[1].Tag, list.Items[0].SubItems[2].Text, list.Items[0].SubItems[3].Tag });
             Select(list, "CT-2002");

@@ -22,6 +22,12 @@ namespace ecmTests
             return (T)target.GetType().GetField(name, Any).GetValue(target);
         }
 
+        /// <summary>Each row of the list as its cells' texts joined by "|".</summary>
+        public static string[] Rows(ListView list)
+        {
+            return list.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
+        }
+
         public static object Call(object target, string name, params object[] args)
         {
             Type type = target as Type ?? target.GetType();
