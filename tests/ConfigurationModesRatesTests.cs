@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DG.Controls;
 using ecmAPP;
@@ -40,19 +39,11 @@ namespace ecmTests
             List<string> texts = new List<string>();
             HashSet<Form> seen = new HashSet<Form>();
             Exception failure = null;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            Ui.Ticking(() =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && seen.Add(f)).ToList())
                 {
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    if (text != null)
-                    {
-                        texts.Add((string)text.GetValue(f));
-                        f.DialogResult = answer;
-                        f.Close();
-                    }
-                    else
+                    if (!Ui.AnswerBox(f, answer, texts))
                     {
                         f.BeginInvoke((Action)(() =>
                         {
@@ -62,16 +53,7 @@ namespace ecmTests
                         }));
                     }
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            }, action);
             if (failure != null)
                 throw failure;
             return texts;

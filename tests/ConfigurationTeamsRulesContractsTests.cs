@@ -48,40 +48,6 @@ namespace ecmTests
             Ui.Get<ComboBox>(form, combo).SelectedIndex = period % 100 - 1;
         }
 
-        /// <summary>Runs the action and drives the first modal dialog T it shows (drive closes it).</summary>
-        private static void Driving<T>(Action<T> drive, Action action) where T : Form
-        {
-            Exception failed = null;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal);
-                if (dialog == null)
-                    return;
-                timer.Stop();
-                try
-                {
-                    drive(dialog);
-                }
-                catch (Exception ex)
-                {
-                    failed = ex;
-                    dialog.Close();
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-            if (failed != null)
-                throw failed;
-        }
-
         private static void SetWeeklyPeriods()
         {
             TestDb.Exec("UPDATE CTConfig SET FrequencyID = 1");
@@ -172,7 +138,7 @@ namespace ecmTests
             TestDb.Reset();
             frmConfiguration form = Open("ManagementTeams");
             ListView teams = Ui.Get<ListView>(form, "listMTTeams"), members = Ui.Get<ListView>(form, "listMTMembers"), manager = Ui.Get<ListView>(form, "listMTManager");
-            Driving<frmTeamDefinition>(d =>
+            Ui.Driving<frmTeamDefinition>(d =>
             {
                 Ui.Get<TextBox>(d, "textTeamName").Text = "North";
                 Select(Ui.Get<ListView>(d, "listManager"), "Jane Doe");
@@ -366,7 +332,7 @@ namespace ecmTests
             SetPeriod(form, "nudCRYearTo", "comboCRPeriodTo", 202712);
             Ui.Click(form, "btnCRUpdate");
             Select(rules, "Printers");
-            Driving<frmRuleRates>(d =>
+            Ui.Driving<frmRuleRates>(d =>
             {
                 Ui.Get<TextBox>(d, "textThreshold").Text = "1000";
                 Ui.Get<TextBox>(d, "textReward").Text = "50";
@@ -450,7 +416,7 @@ namespace ecmTests
             TestDb.Reset();
             frmConfiguration form = Open("CommissionRules");
             Ui.Click(form, "btnConfigMode");                                         // back to General
-            Driving<frmConfigPeriod>(d =>
+            Ui.Driving<frmConfigPeriod>(d =>
             {
                 Program.SelectDropDownItem((int)ecmContext.PeriodType.Weekly, Ui.Get<ComboBox>(d, "comboFrequency"));
                 Ui.Click(d, "btnSave");

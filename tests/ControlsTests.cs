@@ -114,18 +114,18 @@ namespace ecmTests
         /// <summary>Shows the menu and, once it is open, runs the action on it, then closes it if it is still open.</summary>
         private static string ShowAnd(PopupMenu menu, Action<ContextMenuStrip> whileOpen)
         {
-            using (Timer timer = new Timer { Interval = 50 })
+            string key = null;
+            bool opened = false;
+            Ui.Ticking(() =>
             {
-                timer.Tick += (s, e) =>
-                {
-                    timer.Stop();
-                    ContextMenuStrip strip = Ui.Get<ContextMenuStrip>(menu, "_menu");
-                    whileOpen(strip);
-                    strip.Close();
-                };
-                timer.Start();
-                return menu.ShowPopupMenuAndReturnKey(5, 5);
-            }
+                if (opened)
+                    return;
+                opened = true;
+                ContextMenuStrip strip = Ui.Get<ContextMenuStrip>(menu, "_menu");
+                whileOpen(strip);
+                strip.Close();
+            }, () => key = menu.ShowPopupMenuAndReturnKey(5, 5));
+            return key;
         }
 
         /// <summary>Hands a window message to the application's filters, as the message loop does.</summary>

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -79,17 +78,11 @@ namespace ecmTests
         {
             Queue<string> next = new Queue<string>(paths);
             List<string> messages = new List<string>();
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            Ui.Ticking(() =>
             {
                 List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList();
-                Form box = open.FirstOrDefault(f => f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) != null);
-                if (box != null)
-                {
-                    messages.Add(Ui.Get<string>(box, "msgbox_text"));
-                    box.Close();
+                if (open.Any(f => Ui.AnswerBox(f, DialogResult.OK, messages)))
                     return;
-                }
                 foreach (Form f in open)
                 {
                     List<Control> all = new List<Control>();
@@ -99,16 +92,7 @@ namespace ecmTests
                     Button save = all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Save");
                     f.BeginInvoke((Action)save.PerformClick); // after this tick: a timer does not tick inside its own handler
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            }, action);
             return messages;
         }
 

@@ -38,8 +38,7 @@ namespace ecmTests
             Exception failure = null;
             bool acted = false;
             List<string> after = new List<string>();
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            Ui.Ticking(() =>
             {
                 T form = Application.OpenForms.OfType<T>().FirstOrDefault();
                 if (acted)
@@ -60,16 +59,7 @@ namespace ecmTests
                 }
                 if (form.Visible)
                     form.Close();
-            };
-            timer.Start();
-            try
-            {
-                open();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            }, open);
             if (failure != null)
                 throw failure;
             return after;
@@ -78,32 +68,14 @@ namespace ecmTests
         private static void CloseBoxes(List<string> texts, DialogResult answer)
         {
             foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-            {
-                FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                if (text != null)
-                {
-                    texts.Add((string)text.GetValue(box));
-                    box.DialogResult = answer;
-                    box.Close();
-                }
-            }
+                Ui.AnswerBox(box, answer, texts);
         }
 
         /// <summary>As Ui.Answering, for the message boxes only: the dialog they are shown over stays open.</summary>
         private static List<string> Boxes(DialogResult answer, Action action)
         {
             List<string> texts = new List<string>();
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) => CloseBoxes(texts, answer);
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            Ui.Ticking(() => CloseBoxes(texts, answer), action);
             return texts;
         }
 
@@ -115,8 +87,7 @@ namespace ecmTests
         {
             List<string> offered = new List<string>();
             FieldInfo toolStrips = typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static);
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            Ui.Ticking(() =>
             {
                 foreach (WeakReference strip in ((List<WeakReference>)toolStrips.GetValue(null)).ToList())
                 {
@@ -128,16 +99,7 @@ namespace ecmTests
                         menu.Close();
                     }
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            }, action);
             return offered;
         }
 

@@ -119,20 +119,12 @@ namespace ecmTests
             TestDb.Reset();
             int period = 0;
             bool chosen = false;
-            Timer pick = new Timer { Interval = 100 };
-            pick.Tick += (s, e) =>
+            Ui.Driving<frmSelectPeriod>(form =>
             {
-                frmSelectPeriod form = Application.OpenForms.OfType<frmSelectPeriod>().FirstOrDefault();
-                if (form == null)
-                    return;
-                pick.Stop();
                 Ui.Get<NumericUpDown>(form, "nudYear").Value = 2025;
                 Ui.Get<ComboBox>(form, "comboPeriod").SelectedIndex = 2;
                 Ui.Click(form, "btnOK");
-            };
-            pick.Start();
-            chosen = frmSelectPeriod.Init("Effective from...", ref period, null);
-            pick.Dispose();
+            }, () => chosen = frmSelectPeriod.Init("Effective from...", ref period, null));
 
             Assert.True(chosen);
             Assert.Equal(202503, period);

@@ -47,31 +47,71 @@ namespace ecmTests
             Get<Button>(form, button).PerformClick();
         }
 
+        /// <summary>Runs the action while tick runs every 50 ms, also inside the dialogs the action shows.</summary>
+        public static void Ticking(Action tick, Action action)
+        {
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) => tick();
+                timer.Start();
+                action();
+            }
+        }
+
+        /// <summary>If the form is a message box, adds its text, answers it and returns true.</summary>
+        public static bool AnswerBox(Form form, DialogResult answer, List<string> texts)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", Any);
+            if (text == null)
+                return false;
+            texts.Add((string)text.GetValue(form));
+            form.DialogResult = answer;
+            form.Close();
+            return true;
+        }
+
         /// <summary>Runs the action, answers each message box or other dialog it shows, and returns their texts.</summary>
         public static List<string> Answering(DialogResult answer, Action action)
         {
             List<string> texts = new List<string>();
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            Ticking(() =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                 {
-                    FieldInfo text = f.GetType().GetField("msgbox_text", Any);
-                    texts.Add(text != null ? (string)text.GetValue(f) : f.Text + ": " + string.Join(" ", f.Controls.OfType<Label>().Select(l => l.Text)));
-                    f.DialogResult = answer;
-                    f.Close();
+                    if (!AnswerBox(f, answer, texts))
+                    {
+                        texts.Add(f.Text + ": " + string.Join(" ", f.Controls.OfType<Label>().Select(l => l.Text)));
+                        f.DialogResult = answer;
+                        f.Close();
+                    }
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            }, action);
             return texts;
+        }
+
+        /// <summary>Runs the action and drives the first modal dialog T it shows (drive closes it).</summary>
+        public static void Driving<T>(Action<T> drive, Action action) where T : Form
+        {
+            Exception failed = null;
+            bool driven = false;
+            Ticking(() =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal);
+                if (driven || dialog == null)
+                    return;
+                driven = true;
+                try
+                {
+                    drive(dialog);
+                }
+                catch (Exception ex)
+                {
+                    failed = ex;
+                    dialog.Close();
+                }
+            }, action);
+            if (failed != null)
+                throw failed;
         }
 
         public static List<string> Messages(Action action)
